@@ -1,0 +1,25 @@
+using TouhouCardEngine;
+
+namespace TouhouHeartstone
+{
+    /// <summary>
+    /// Int modifier on "cost". With isSet the value replaces the cost; otherwise it is added.
+    /// </summary>
+    public class CostModifier : IntPropModifier
+    {
+        public CostModifier(int value) :
+            base("cost", value)
+        {
+        }
+
+        public CostModifier(int value, bool isSet) :
+            base("cost", value, isSet)
+        {
+        }
+
+        public override PropModifier Clone()
+        {
+            return new CostModifier(defaultValue, isSet) { relatedPropName = relatedPropName };
+        }
+    }
+}

@@ -1,0 +1,137 @@
+using System;
+using System.Threading.Tasks;
+using TouhouCardEngine;
+using TouhouCardEngine.Interfaces;
+using TouhouCardEngine.Shared;
+using UnityEngine;
+using UnityEngine.UI;
+using MukioI18n;
+
+namespace TouhouHeartstone
+{
+    [EventChildren(typeof(MoveCardEventDefine))]
+    public class SecretTriggerEventDefine : EventDefine, IDescribableEventDefine, ICardEventDefine
+    {
+        [TranslateMsg("{0}是卡")]
+        private const string TEMPLATE = "陷阱 {0} 被触发";
+        public const string VAR_CARD = "卡牌";
+        public const string VAR_BUFF = "增益";
+        public const string VAR_EFFECT = "效果";
+        public const string VAR_EVENT = "事件";
+
+        public SecretTriggerEventDefine()
+        {
+            beforeVariableInfos = new[]
+            {
+                new EventVariableInfo()
+                {
+                    name = VAR_CARD,
+                    type = typeof(Card)
+                }
+            };
+            afterVariableInfos = new[]
+            {
+                new EventVariableInfo()
+                {
+                    name = VAR_CARD,
+                    type = typeof(Card)
+                }
+            };
+        }
+        
+        [Obsolete]
+        public override void Record(CardEngine game, EventArg arg, EventRecord record)
+        {
+            record.setCardState(VAR_CARD, arg);
+        }
+        
+        public async override Task execute(IEventArg arg)
+        {
+            CardEngine game = arg.game;
+            
+            Card card = arg.getVar<Card>(VAR_CARD);
+            Buff buff = arg.getVar<Buff>(VAR_BUFF);
+            Effect effect = arg.getVar<Effect>(VAR_EFFECT);
+            EventArg eventArg = arg.getVar<EventArg>(VAR_EVENT);
+            
+            await EffectTriggerEventDefine.doEvent(new EffectEnv(game, card, buff, eventArg, effect));
+            Player player = THHCard.getOwner(card);
+            await THHPile.moveTo(THHPlayer.getHead(player), game, card, THHPlayer.getGrave(player));
+        }
+
+        public override string toString(EventArg arg)
+        {
+            return string.Format(localizeTemplateString(), localizeStringArgs(arg));
+        }
+
+        public static Task<EventArg> doEvent(EffectEnv env)
+        {
+            CardEngine game = env.game;
+            SecretTriggerEventDefine eventDefine = game.getEventDefine<SecretTriggerEventDefine>();
+            EventArg arg = new EventArg(game, eventDefine);
+            arg.setVar(VAR_CARD, env.card);
+            arg.setVar(VAR_BUFF, env.buff);
+            arg.setVar(VAR_EFFECT, env.effect);
+            arg.setVar(VAR_EVENT, env.eventArg);
+            return game.triggers.doEvent(arg);
+        }
+
+        ICard ICardEventDefine.getCard(IEventArg arg)
+        {
+            return arg.getVar<Card>(VAR_CARD);
+        }
+
+        #region Text
+        DescribableCard IDescribableEventDefine.getCard(IGame game, EventArg eventArg, IPlayer viewer)
+        {
+            return (DescribableCard)eventArg.getVar<Card>(VAR_CARD);
+        }
+
+        DescribableCard[] IDescribableEventDefine.getTargets(IGame game, EventArg eventArg, IPlayer viewer)
+        {
+            return null;
+        }
+
+        string IDescribableEventDefine.toString(IGame game, EventArg eventArg, IPlayer viewer)
+        {
+            return this.toString(eventArg);
+        }
+
+        string IDescribableEventDefine.localizeTemplateString(IGame game, EventArg eventArg, IPlayer viewer)
+        {
+            return this.localizeTemplateString();
+        }
+
+        object[] IDescribableEventDefine.localizeStringArgs(IGame game, EventArg eventArg, IPlayer viewer)
+        {
+            return this.localizeStringArgs(eventArg);
+        }
+
+        Player IDescribableEventDefine.getPlayer(IGame game, EventArg eventArg)
+        {
+            return THHCard.getOwner(eventArg.getVar<Card>(VAR_CARD));
+        }
+
+        string IDescribableEventDefine.localizeLogItemNameTemplate(IGame game, EventArg eventArg)
+        {
+            return "陷阱";
+        }
+
+        object[] IDescribableEventDefine.localizeLogItemNameArgs(IGame game, EventArg eventArg)
+        {
+            return null;
+        }
+
+        private string localizeTemplateString()
+        {
+            return TEMPLATE;
+        }
+        
+        private object[] localizeStringArgs(EventArg eventArg)
+        {
+            Card card = eventArg.getVar<Card>(VAR_CARD);
+            return new object[]{card.getFormatString()};
+        }
+        #endregion
+    }
+}
