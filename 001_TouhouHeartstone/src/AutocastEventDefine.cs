@@ -3,6 +3,7 @@ using System;
 using System.Threading.Tasks;
 using TouhouCardEngine;
 using TouhouCardEngine.Interfaces;
+using Interfaces = TouhouCardEngine.Interfaces;
 
 namespace TouhouHeartstone {
     public class AutocastEventDefine : EventDefine, ICardEventDefine {

@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 
 using TouhouCardEngine;
+using TouhouCardEngine.Interfaces;
 using MukioI18n;
 using TouhouCardEngine.Shared;
 

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using TouhouCardEngine;
 using TouhouCardEngine.Interfaces;
+using Interfaces = TouhouCardEngine.Interfaces;
 
 namespace TouhouHeartstone {
     [EventChildren(typeof(SetCardPropEventDefine), typeof(ChangeCardVisibilityEventDefine))]

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using MukioI18n;
 using TouhouCardEngine;
 using TouhouCardEngine.Interfaces;
+using Interfaces = TouhouCardEngine.Interfaces;
 
 namespace TouhouHeartstone
 {
