@@ -49,6 +49,9 @@ namespace TouhouCardEngine
         public List<Rule> rules { get; }
         public Player[] players => playerList.ToArray();
         public bool isRunning { get; private set; }
+        public T getProp<T>(string propName) => PropHelper.convert<T>(propDict.TryGetValue(propName, out var value) ? value : null);
+        public void setProp(string propName, object value) => propDict[propName] = value;
+        readonly Dictionary<string, object> propDict = new Dictionary<string, object>();
 
         #region Defines
         public void addCardDefines(IEnumerable<CardDefine> defines)

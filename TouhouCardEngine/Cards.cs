@@ -206,7 +206,7 @@ namespace TouhouCardEngine
         {
             foreach (var (buff, effect) in getEffectPairs())
             {
-                bool shouldEnable = pile != null && (effect is IPileRangedEffect ranged ? ranged.getPiles()?.Contains(pile.name) ?? false : false);
+                bool shouldEnable = pile != null && (effect is IPileRangedEffect ranged ? ranged.getPiles()?.ContainsPileOrAny(pile.name) ?? false : false);
                 bool enabled = isEffectEnabled(buff, effect);
                 if (shouldEnable && !enabled)
                     await effect.enable(game, this, buff);
@@ -243,7 +243,7 @@ namespace TouhouCardEngine
     /// <summary>
     /// A named row of cards a player owns, such as the hand, the deck or the field.
     /// </summary>
-    public class Pile
+    public class Pile : IEnumerable<Card>
     {
         public Pile(string name, int maxCount = int.MaxValue)
         {
@@ -261,20 +261,22 @@ namespace TouhouCardEngine
         public bool isFull => cardList.Count >= maxCount;
         public Card this[int index] => index >= 0 && index < cardList.Count ? cardList[index] : null;
         public Card[] getCards() => cardList.ToArray();
-        public IEnumerable<Card> getEnumerable() => cardList;
+        public Card[] ToArray() => cardList.ToArray();
         public int indexOf(Card card) => cardList.IndexOf(card);
         public bool Contains(Card card) => cardList.Contains(card);
-        public Card[] cards => cardList.ToArray();
         public int Count => cardList.Count;
         public Card[] getCards(int start, int count) => cardList.Skip(start).Take(count).ToArray();
         /// <summary>
-        /// Puts cards in without any event, as at the start of a game.
+        /// Puts a card in without any move event, as at the start of a game.
         /// </summary>
-        public void add(CardEngine game, Card card, int position = -1)
+        public Task add(CardEngine game, Card card, int position = -1)
         {
             card.pile?.cardList.Remove(card);
             insert(card, position);
+            return card.updateEffects(game);
         }
+        public IEnumerator<Card> GetEnumerator() => cardList.GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
         public void shuffle(CardEngine game)
         {
             for (int i = cardList.Count - 1; i > 0; i--)

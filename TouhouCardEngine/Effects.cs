@@ -139,6 +139,11 @@ namespace TouhouCardEngine
         {
             return effects?.Where(e => e is not IPassiveEffect).ToArray() ?? new Effect[0];
         }
+        public static bool ContainsPileOrAny(this IEnumerable<string> piles, string pileName) => piles.Contains(PileNameRange.ANY) || piles.Contains(pileName);
+        /// <summary>
+        /// An effect is disabled on a card while the card does not hold it enabled.
+        /// </summary>
+        public static bool isDisabled(this IEffect effect, IGame game, ICard card, IBuff buff) => card == null || !card.isEffectEnabled(buff, effect);
         public static int getTargetCheckerCount(this Effect effect)
         {
             return (effect as GeneratedEffect)?.graph?.nodes.OfType<ITargetCheckerNode>().FirstOrDefault()?.targetCheckerList.Count ?? 0;
@@ -164,7 +169,6 @@ namespace TouhouCardEngine
         public const string ANY = "Any";
         public PileNameRange() { }
         public PileNameRange(IEnumerable<string> names) : base(names) { }
-        public bool ContainsPileOrAny(string pileName) => Contains(ANY) || Contains(pileName);
     }
 
     [Serializable]

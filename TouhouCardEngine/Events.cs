@@ -53,6 +53,7 @@ namespace TouhouCardEngine
             return type == EventTriggerTimeType.Before ? beforeVariableInfos : afterVariableInfos;
         }
         public EventReference getRef() => new EventReference(cardPoolId, eventName);
+        public static implicit operator EventReference(EventDefine define) => define?.getRef();
         public abstract Task execute(IEventArg arg);
         public virtual string toString(EventArg arg) => eventName;
         [Obsolete]
@@ -114,9 +115,6 @@ namespace TouhouCardEngine
         {
             this.eventRef = eventRef;
             this.type = type;
-        }
-        public EventTriggerTime(EventDefine define, EventTriggerTimeType type) : this(define.getRef(), type)
-        {
         }
         public string getTimeName() => EventHelper.getName(eventRef?.eventName, type);
         public EventTriggerTime Clone() => new EventTriggerTime(eventRef?.Clone(), type);

@@ -210,12 +210,12 @@ namespace TouhouCardEngine
     /// </summary>
     public class FlowEnv
     {
-        public FlowEnv(CardEngine game, ICard card = null, IBuff buff = null, EventArg eventArg = null, Effect effect = null)
+        public FlowEnv(CardEngine game, ICard card = null, IBuff buff = null, IEventArg eventArg = null, Effect effect = null)
         {
             this.game = game;
             this.card = card as Card;
             this.buff = buff as Buff;
-            this.eventArg = eventArg;
+            this.eventArg = eventArg as EventArg;
             this.effect = effect;
         }
         public CardEngine game { get; }
@@ -301,9 +301,12 @@ namespace TouhouCardEngine
         public object getFlowVariable(string name) => variables.TryGetValue(name, out var value) ? value : null;
         /// <summary>
         /// Runs the nodes joined after the output, one after another, until no output goes on.
+        /// An entry node, which no control comes into, runs first to set the values it hands on.
         /// </summary>
         public async Task run(ControlOutput output)
         {
+            if (output != null && !output.node.inputList.OfType<ControlInput>().Any())
+                await output.node.run(this);
             while (output != null)
             {
                 var next = output.getConnectedInputPort();

@@ -59,7 +59,7 @@ namespace TouhouHeartstone {
             var cards = arg.getVar<Card[]>(VAR_CARD);
             var player = arg.getVar<Player>(VAR_PLAYER);
             var top = arg.getVar<bool>(VAR_TOP);
-            var cardNames = string.Join(",", cards);
+            var cardNames = string.Join<Card>(",", cards);
             if (!top)
                 return $"将 {cardNames} 洗入 {player} 的牌库";
             else

@@ -119,7 +119,7 @@ namespace TouhouHeartstone
         {
             Card selfCard = arg.getVar<Card>(VAR_SELF_CARD);
             Card oppoCard = arg.getVar<Card>(VAR_OPPO_CARD);
-            return new[] {selfCard, oppoCard};
+            return new DescribableCard[] {selfCard, oppoCard};
         }
 
         string IDescribableEventDefine.toString(Interfaces.IGame game, EventArg eventArg, Interfaces.IPlayer viewer)

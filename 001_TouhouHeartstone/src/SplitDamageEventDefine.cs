@@ -57,7 +57,7 @@ namespace TouhouHeartstone {
             var source = arg.getVar<Card>(VAR_SOURCE);
             var cards = arg.getVar<Card[]>(VAR_CARD);
             var value = arg.getVar<int>(VAR_VALUE);
-            var cardNames = string.Join(",", cards);
+            var cardNames = string.Join<Card>(",", cards);
             return $"{source} 对 {cardNames} 随机分配 {value} 点伤害";
 
         }

@@ -59,7 +59,7 @@ namespace TouhouHeartstone
             var card = arg.getVar<Card>("卡牌");
             var targets = arg.getVar<Card[]>(VAR_TARGETS);
             var position = arg.getVar<int>("位置");
-            var targetString = targets.Length == 0 ? null : "，目标：" + string.Join("，", targets);
+            var targetString = targets.Length == 0 ? null : "，目标：" + string.Join<Card>("，", targets);
             game.logger.logTrace($"{player}使用{card}{targetString}");
             if (THHCard.isServant(card))
             {
