@@ -56,7 +56,8 @@ namespace TouhouHeartstone
             CardEngine game = arg.game;
             Card source = arg.getVar<Card>(VAR_HEAL_SOURCE);
             int value = arg.getVar<int>(VAR_HEAL_VALUE);
-            await THHCard.heal(THHPlayer.getMaster(THHCard.getOwner(source)), game, source, value);
+            var heal = await THHCard.heal(THHPlayer.getMaster(THHCard.getOwner(source)), game, source, value);
+            arg.setVar(VAR_HEALED_VALUE, heal?.getVar<int>(HealEventDefine.VAR_HEALED_VALUE) ?? 0);
         }
         
         public override string toString(EventArg arg)

@@ -69,7 +69,7 @@ namespace TouhouHeartstone
             {
                 if (count > 0)
                 {
-                    validOptions = cards.randomTake(game, count);
+                    validOptions = validOptions.randomTake(game, count);
                 }
                 game.logger.logTrace($"{player}从{string.Join("，", validOptions)}中选择一张");
                 Card selected = await THHGame.askSelect(game, player, validOptions, count, title);

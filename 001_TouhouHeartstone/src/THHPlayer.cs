@@ -72,11 +72,17 @@ namespace TouhouHeartstone
             game.logger.logTrace($"{player}的牌库已空，疲劳{getFatigue(player)}");
             return player.getMaster().damage(game, null, getFatigue(player));
         }
-        public static Task<EventArg> tryEnterField(this Player player, CardEngine game, Pile from, Card card, int position)
+        /// <summary>
+        /// A servant enters the field when there is room, with the shield and stealth its keywords give.
+        /// </summary>
+        public static async Task<EventArg> tryEnterField(this Player player, CardEngine game, Pile from, Card card, int position)
         {
             if (player.getField().isFull)
-                return Task.FromResult<EventArg>(null);
-            return EnterFieldEventDefine.doEvent(game, player, from, card, position);
+                return null;
+            var arg = await EnterFieldEventDefine.doEvent(game, player, from, card, position);
+            if (!arg.isCanceled)
+                await THHCard.InitConsumableKeywords(card, card.getKeywords(game), game);
+            return arg;
         }
         public static Task<EventArg> tryEnterHead(this Player player, CardEngine game, Pile from, Card card)
         {
