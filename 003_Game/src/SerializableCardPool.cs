@@ -85,10 +85,20 @@ namespace Game
         {
             if (cardPool == null) { throw new ArgumentNullException("cardPool"); }
             originLanguage = cardPool.originLanguage;
+            // Every list is sorted, so the saved order is the same for the same content.
             cardDefineList = cardPool.cardDefineList.ConvertAll(c => new SerializableCardDefine(c));
+            cardDefineList.Sort((a, b) => a.id.CompareTo(b.id));
             cardSkinList = cardPool.cardSkinList.ConvertAll(s => new SerializableCardSkinData(s));
+            cardSkinList.Sort((a, b) =>
+            {
+                var result = a._id.CompareTo(b._id); // 按卡牌ID排序
+                if (result != 0) return result;
+                return a._skinId.CompareTo(b._skinId); // 按皮肤ID排序
+            });
             buffDefineList = cardPool.buffDefineList.ConvertAll(b => new SerializableBuffDefine(b));
+            buffDefineList.Sort((a, b) => a.id.CompareTo(b.id));
             buffSkinList = cardPool.buffSkinList.ConvertAll(s => new SerializableBuffSkin(s));
+            buffSkinList.Sort((a, b) => a.buffId.CompareTo(b.buffId));
             // An empty source gets a fresh empty list instead of a conversion, so the field is
             // non-null after this constructor either way.
             if (cardPool.actionDefineList.Count > 0)
@@ -99,13 +109,19 @@ namespace Game
             {
                 actionDefineList = new List<SerializableActionDefine>();
             }
+            actionDefineList.Sort((a, b) => a.id.CompareTo(b.id));
             animationDefineList = cardPool.animationDefineList.ConvertAll(a => new SerializableAnimationDefine(a));
+            animationDefineList.Sort((a, b) => a.id.CompareTo(b.id));
             ruleLogicList = cardPool.ruleLogicList.ConvertAll(r => r.ToSerializable());
+            ruleLogicList.Sort((a, b) => a.id.CompareTo(b.id));
             // Stored as null unless at least one entry is non-null; for example a list holding
             // only two nulls is saved as null, which toCardPool turns back into an empty list.
-            // When any entry is non-null, the whole list is converted.
+            // When any entry is non-null, the whole list is converted. For resources, the ?.
+            // makes a null source list store null too.
             localizedStringList = cardPool.localizedStringList.Count(v => v != null) > 0 ? cardPool.localizedStringList.ConvertAll(s => new SerializableLocalizedString(s)) : null;
-            localizedResourceList = cardPool.localizedResourceList.Count(v => v != null) > 0 ? cardPool.localizedResourceList.ConvertAll(s => new SerializableLocalizedResource(s)) : null;
+            localizedStringList?.Sort((a, b) => GBStringComparer.Default.Compare(a.value, b.value));
+            localizedResourceList = cardPool.localizedResourceList?.Count(v => v != null) > 0 ? cardPool.localizedResourceList.ConvertAll(s => new SerializableLocalizedResource(s)) : null;
+            localizedResourceList?.Sort((a, b) => GBStringComparer.Default.Compare(a.value, b.value));
         }
 
         /// <summary>

@@ -62,16 +62,19 @@ namespace Game
             _imagePath = skin.imagePathKey;
             _desc = skin.descKey;
 
-            // Each animation reference the skin reports is wrapped and appended in the order
-            // returned.
+            // Each animation reference the skin reports is wrapped and appended.
             foreach (var a in skin.getAllAnimRefs())
             {
                 _animationRefs.Add(new SerializableSkinAnimationRef(a));
             }
+            // Animation refs sort through their own CompareTo with GBStringComparer, and sound
+            // refs sort by name, so the saved order is fixed for the same content.
+            _animationRefs.Sort((a, b) => a.CompareTo(b, GBStringComparer.Default));
             foreach (var s in skin.getAllSoundRefs())
             {
                 _soundRefs.Add(new SerializableSkinSoundRef(s));
             }
+            _soundRefs.Sort((a, b) => GBStringComparer.Default.Compare(a.name, b.name));
 
         }
 
