@@ -89,6 +89,9 @@ namespace TouhouCardEngine
         public object getProp(string propName) => propName != null && propDict.TryGetValue(propName, out var value) ? value : null;
         public void setPropRaw(string propName, object value) => propDict[propName] = value;
         public string[] getPropNames() => propDict.Keys.ToArray();
+        public Task<EventArg> setPropInvisibleTo(CardEngine game, string propName, Player player, bool invisible) => ChangeBuffPropVisibilityEventDefine.doEvent(game, this, propName, player, invisible);
+        public bool isPropInvisibleTo(string propName, Player player) => invisibleProps.Contains((propName, player));
+        internal HashSet<(string, Player)> invisibleProps = new HashSet<(string, Player)>();
         public Buff clone()
         {
             var buff = new Buff(define) { canClone = canClone };

@@ -263,3 +263,45 @@ namespace TouhouCardEngine
         ICard ICardEventDefine.getCard(IEventArg arg) => arg.getVar<Card>(VAR_CARD);
     }
 }
+namespace TouhouCardEngine
+{
+    /// <summary>
+    /// A buff's property is hidden from or shown to a player.
+    /// </summary>
+    public class ChangeBuffPropVisibilityEventDefine : EventDefine
+    {
+        public const string VAR_BUFF = "增益";
+        public const string VAR_PROP_NAME = "属性名称";
+        public const string VAR_PLAYER = "玩家";
+        public const string VAR_INVISIBLE = "不可见";
+        public ChangeBuffPropVisibilityEventDefine()
+        {
+            beforeVariableInfos = afterVariableInfos = new[]
+            {
+                new EventVariableInfo { name = VAR_BUFF, type = typeof(Buff) },
+                new EventVariableInfo { name = VAR_PROP_NAME, type = typeof(string) },
+                new EventVariableInfo { name = VAR_PLAYER, type = typeof(Player) },
+                new EventVariableInfo { name = VAR_INVISIBLE, type = typeof(bool) },
+            };
+        }
+        public override Task execute(IEventArg arg)
+        {
+            var buff = arg.getVar<Buff>(VAR_BUFF);
+            var key = (arg.getVar<string>(VAR_PROP_NAME), arg.getVar<Player>(VAR_PLAYER));
+            if (arg.getVar<bool>(VAR_INVISIBLE))
+                buff.invisibleProps.Add(key);
+            else
+                buff.invisibleProps.Remove(key);
+            return Task.CompletedTask;
+        }
+        public static Task<EventArg> doEvent(CardEngine game, Buff buff, string propName, Player player, bool invisible)
+        {
+            var arg = new EventArg(game, game.getEventDefine<ChangeBuffPropVisibilityEventDefine>());
+            arg.setVar(VAR_BUFF, buff);
+            arg.setVar(VAR_PROP_NAME, propName);
+            arg.setVar(VAR_PLAYER, player);
+            arg.setVar(VAR_INVISIBLE, invisible);
+            return game.triggers.doEvent(arg);
+        }
+    }
+}

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using TouhouCardEngine;
 using TouhouHeartstone;
+using Game;
 
 namespace Tests
 {
@@ -35,10 +36,15 @@ namespace Tests
             var entry = graph.createActiveEntryNode();
             entry.AddTargetChecker(new TargetChecker());
             entry.Define();
-            var node = new DamageNode(graph.getUniqueNodeId(), damage);
+            var node = new ActionNode(graph.getUniqueNodeId(), TestNodes.defines.First(d => d.editorName == "造成伤害"));
             graph.addNode(node);
-            graph.connect(entry.getActionOutputPort(), node.getInputPort<ControlInput>("enter"));
+            var add = new ActionNode(graph.getUniqueNodeId(), TestNodes.defines.First(d => d.editorName == "相加"));
+            graph.addNode(add);
+            add.setInputDefaultValue("x", damage - 1);
+            add.setInputDefaultValue("y", 1);
+            graph.connect(entry.getActionOutputPort(), node.getInputPort<ControlInput>(ActionDefine.enterPortName));
             graph.connect(entry.getOutputPort<ValueOutput>(ActiveEntryNode.getTargetPortName(0)), node.getInputPort<ValueInput>("target"));
+            graph.connect(add.getOutputPort<ValueOutput>(ActionDefine.returnPortName), node.getInputPort<ValueInput>("value"));
             return new CardDefine(POOL, id, DEFINE.SPELL, new Dictionary<string, object> { { DEFINE.COST, cost } }, new GeneratedActiveEffect(graph));
         }
 
@@ -57,26 +63,19 @@ namespace Tests
         public static CardDefine[] deck(CardDefine define, int count) => Enumerable.Repeat(define, count).ToArray();
     }
 
-    class DamageNode : Node
+    /// <summary>
+    /// Node functions for the test cards, found by their attributes as the editor's own are.
+    /// </summary>
+    static class TestNodes
     {
-        static readonly PortDefine enterDefine = PortDefine.Control("enter");
-        static readonly PortDefine exitDefine = PortDefine.Control("exit");
-        static readonly PortDefine targetDefine = PortDefine.Value(typeof(Card), "target");
-        readonly int value;
-        public DamageNode(int id, int value)
+        public static readonly ActionDefine[] defines = ActionDefineHelper.getMethodActionDefines(typeof(TestNodes));
+        [THHActionMethod(209901, "测试", "造成伤害")]
+        public static Task damage(CardEngine game, Card card, [ActionNodeParam("目标")] Card target, [ActionNodeParam("伤害")] int value)
         {
-            this.id = id;
-            this.value = value;
-            inputList.Add(new ControlInput(this, enterDefine));
-            inputList.Add(new ValueInput(this, targetDefine));
-            outputList.Add(new ControlOutput(this, exitDefine));
+            return target.damage(game, card, value);
         }
-        public override async Task<ControlOutput> run(Flow flow)
-        {
-            var target = await flow.getValue<Card>(getInputPort<ValueInput>("target"));
-            await target.damage(flow.env.game, flow.env.card, value);
-            return getOutputPort<ControlOutput>("exit");
-        }
-        public override Node Clone() => new DamageNode(id, value);
+        [THHActionMethod(109901, "测试", "相加")]
+        [return: ActionNodeParam("和")]
+        public static int add([ActionNodeParam("X")] int x, [ActionNodeParam("Y")] int y) => x + y;
     }
 }

@@ -61,17 +61,12 @@ namespace TouhouHeartstone
             var card = deck[deck.count - 1];
             if (player.getHand().isFull)
                 return await game.triggers.doEvent(BurnEventDefine.newEvent(game, player, card));
-            return await deck.moveTo(game, card, player.getHand());
+            return await game.triggers.doEvent(DrawEventDefine.newEvent(game, player, card));
         }
         /// <summary>
         /// Each draw from an empty deck hurts the master one more than the last.
         /// </summary>
-        public static Task<EventArg> fatigue(this Player player, CardEngine game)
-        {
-            setFatigue(player, game, getFatigue(player) + 1);
-            game.logger.logTrace($"{player}的牌库已空，疲劳{getFatigue(player)}");
-            return player.getMaster().damage(game, null, getFatigue(player));
-        }
+        public static Task<EventArg> fatigue(this Player player, CardEngine game) => FatigueEventDefine.doEvent(game, player);
         /// <summary>
         /// A servant enters the field when there is room, with the shield and stealth its keywords give.
         /// </summary>
