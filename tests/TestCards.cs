@@ -77,5 +77,8 @@ namespace Tests
         [THHActionMethod(109901, "测试", "相加")]
         [return: ActionNodeParam("和")]
         public static int add([ActionNodeParam("X")] int x, [ActionNodeParam("Y")] int y) => x + y;
+        [THHActionMethod(109902, "测试", "该卡牌")]
+        [return: ActionNodeParam("卡牌")]
+        public static Card thisCard(Card card) => card;
     }
 }
