@@ -404,6 +404,20 @@ namespace TouhouCardEngine
     public class GraphMap
     {
         public Dictionary<object, object> dict = new Dictionary<object, object>();
+        public void SetMap(object key, object value)
+        {
+            if (key != null)
+                dict[key] = value;
+        }
+        public void RemoveMap(object key)
+        {
+            if (key != null)
+                dict.Remove(key);
+        }
+        public bool HasMap(object key) => key != null && dict.ContainsKey(key);
+        public object GetMapValue(object key) => key != null && dict.TryGetValue(key, out var value) ? value : null;
+        public object[] GetMapKeys() => dict.Keys.ToArray();
+        public object[] GetMapValues() => dict.Values.ToArray();
     }
 }
 namespace TouhouCardEngine

@@ -153,6 +153,7 @@ namespace TouhouCardEngine
     {
         public const string VAR_CARD = "卡牌";
         public const string VAR_BUFF = "增益";
+        public const string VAR_SUCCESS = "是否成功";
         public RemoveBuffEventDefine()
         {
             beforeVariableInfos = afterVariableInfos = new[]
@@ -173,7 +174,7 @@ namespace TouhouCardEngine
             }
             foreach (var modifier in buff.getModifiers())
                 await modifier.beforeRemove(game, card, buff);
-            card.removeBuffRaw(buff);
+            arg.setVar(VAR_SUCCESS, card.removeBuffRaw(buff));
             foreach (var modifier in buff.getModifiers())
                 await modifier.afterRemove(game, card, buff);
         }

@@ -178,6 +178,24 @@ namespace TouhouCardEngine
         public Task<T> getValue<T>(Flow flow, ValueInput input) => flow.getValue<T>(input);
         public Task<object> getValue(Flow flow, ValueInput input) => flow.getValue(input);
         public Task runActions(Flow flow, ControlOutput output) => flow.run(output);
+        /// <summary>
+        /// Runs the actions from the node of the input on.
+        /// </summary>
+        public async Task runActions(Flow flow, ControlInput input)
+        {
+            if (input != null)
+                await flow.run(await input.node.run(flow));
+        }
+        public CardSnapshot snapshotCard(Card card) => new CardSnapshot(this, card);
+        public CardSnapshot getCardSnapshotBeforeEvent(Card card, EventArg eventArg) => snapshotAt(card, eventArg.beginStateIndex);
+        public CardSnapshot getCardSnapshotAfterEvent(Card card, EventArg eventArg) => snapshotAt(card, eventArg.endStateIndex);
+        CardSnapshot snapshotAt(Card card, int stateIndex)
+        {
+            var snapshot = snapshotCard(card);
+            triggers.revertChanges(snapshot, stateIndex);
+            return snapshot;
+        }
+        public async Task<T> getValue<T>(Flow flow, ValueOutput output) => PropHelper.convert<T>(await flow.evaluate(output));
         #endregion
 
         readonly Random random;

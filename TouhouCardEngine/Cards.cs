@@ -110,6 +110,7 @@ namespace TouhouCardEngine
         public CardDefine define { get; set; }
         public Pile pile { get; internal set; }
         public Player owner { get; internal set; }
+        public Player controller => owner;
         public long cardPoolId => define?.cardPoolId ?? 0;
         public DefineReference getDefineRef() => define?.getDefineRef();
 
@@ -138,8 +139,20 @@ namespace TouhouCardEngine
         /// <summary>
         /// Sets the card's own value without an event; the rules' setProp raises SetCardPropEvent around it.
         /// </summary>
-        public void setPropRaw(string propName, object value) => propDict[propName] = value;
-        public void clearProps() => propDict.Clear();
+        public void setPropRaw(string propName, object value)
+        {
+            recordChange();
+            propDict[propName] = value;
+        }
+        public void clearProps()
+        {
+            recordChange();
+            propDict.Clear();
+        }
+        /// <summary>
+        /// Keeps the card's state as it is before a change, for snapshots of earlier times.
+        /// </summary>
+        internal void recordChange() => game?.triggers.recordChange(this);
         public string[] getPropNames() => propDict.Keys.ToArray();
         #endregion
 
@@ -147,17 +160,23 @@ namespace TouhouCardEngine
         public Buff[] getBuffs() => buffList.ToArray();
         public Buff[] getBuffs(Func<Buff, bool> filter) => buffList.Where(filter).ToArray();
         public bool hasBuff(Buff buff) => buffList.Contains(buff);
+        public bool hasBuff(BuffDefine define) => containsBuff(define);
         public bool containsBuff(BuffDefine define) => buffList.Any(b => b.define == define);
         public bool containsBuff(Buff buff) => buffList.Contains(buff);
         public Buff getBuff(int instanceID) => buffList.FirstOrDefault(b => b.instanceID == instanceID);
         internal void addBuffRaw(Buff buff)
         {
+            recordChange();
             buff.card = this;
             if (buff.instanceID == 0)
                 buff.instanceID = ++lastBuffId;
             buffList.Add(buff);
         }
-        internal bool removeBuffRaw(Buff buff) => buffList.Remove(buff);
+        internal bool removeBuffRaw(Buff buff)
+        {
+            recordChange();
+            return buffList.Remove(buff);
+        }
         /// <summary>
         /// Adds a buff through AddBuffEvent: its modifiers apply and its effects are enabled.
         /// </summary>
@@ -271,6 +290,7 @@ namespace TouhouCardEngine
         /// </summary>
         public Task add(CardEngine game, Card card, int position = -1)
         {
+            card.recordChange();
             card.pile?.cardList.Remove(card);
             insert(card, position);
             return card.updateEffects(game);
@@ -305,12 +325,14 @@ namespace TouhouCardEngine
                 return false;
             if (to.isFull)
                 return false;
+            card.recordChange();
             from?.cardList.Remove(card);
             to.insert(card, position);
             await card.updateEffects(game);
             return true;
         }
         public override string ToString() => owner == null ? name : $"{owner.name}的{name}";
+        public static implicit operator Card[](Pile pile) => pile?.getCards();
         readonly List<Card> cardList = new List<Card>();
     }
 
@@ -334,6 +356,8 @@ namespace TouhouCardEngine
             pile.owner = this;
             pileList.Add(pile);
         }
+        public void addPile(IGame game, Pile pile) => addPile(pile);
+        public bool removePlayerPile(IGame game, Pile pile) => pileList.Remove(pile);
         public Pile getPile(string name) => pileList.FirstOrDefault(p => p.name == name);
         public Pile[] getPiles() => pileList.ToArray();
         public T getProp<T>(string propName) => PropHelper.convert<T>(getProp(propName));
@@ -358,17 +382,46 @@ namespace TouhouCardEngine
             define = card.define;
             pile = card.pile;
             owner = card.owner;
-            foreach (var name in card.getPropNames())
+            var names = card.getPropNames().Concat(define?.propDict.Keys ?? Enumerable.Empty<string>())
+                .Concat(card.getBuffs().SelectMany(b => b.getModifiers()).Select(m => m.propertyName));
+            foreach (var name in names.Distinct())
                 props[name] = card.getProp(game, name);
         }
         public Card card { get; }
         public int id { get; }
-        public CardDefine define { get; }
-        public Pile pile { get; }
-        public Player owner { get; }
+        public CardDefine define { get; private set; }
+        public Pile pile { get; private set; }
+        public Player owner { get; private set; }
         public object getProp(string name) => props.TryGetValue(name, out var value) ? value : null;
+        public T getProp<T>(string name) => PropHelper.convert<T>(getProp(name));
+        /// <summary>
+        /// Takes the state of an older snapshot of the same card.
+        /// </summary>
+        internal void revertTo(CardSnapshot older)
+        {
+            define = older.define;
+            pile = older.pile;
+            owner = older.owner;
+            props.Clear();
+            foreach (var pair in older.props)
+                props[pair.Key] = pair.Value;
+        }
         public override string ToString() => card.ToString();
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
+    }
+
+    /// <summary>
+    /// A card as it was at a point of the game's changes; a snapshot of it is turned back to that point.
+    /// </summary>
+    public class CardState
+    {
+        public CardState(Card card, int stateIndex)
+        {
+            this.card = card;
+            this.stateIndex = stateIndex;
+        }
+        public Card card { get; }
+        public int stateIndex { get; }
     }
 
     /// <summary>

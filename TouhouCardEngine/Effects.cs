@@ -16,6 +16,7 @@ namespace TouhouCardEngine
         public DefineReference cardDefineRef;
         public string name;
         public Dictionary<string, object> propDict = new Dictionary<string, object>();
+        public object getProp(string propName) => propName != null && propDict.TryGetValue(propName, out var value) ? value : null;
         public abstract Task execute(EffectEnv env);
         public virtual bool checkCondition(EffectEnv env) => true;
         public virtual int getPriority() => 0;

@@ -144,6 +144,22 @@ namespace TouhouCardEngine
         IEventArg IEventArg.parent => parent;
         public List<EventArg> children { get; } = new List<EventArg>();
         /// <summary>
+        /// How many times the event's work is done; a trigger before it may change it.
+        /// </summary>
+        public int repeatTime { get; set; } = 1;
+        public EventArg[] getAllChildEvents() => children.SelectMany(c => c.getAllChildEvents().Prepend(c)).ToArray();
+        /// <summary>
+        /// The events raised before the triggers after this event ran, and those raised by them.
+        /// </summary>
+        public EventArg[] beforeChildrenEvents => children.Take(afterChildrenIndex).ToArray();
+        public EventArg[] afterChildrenEvents => children.Skip(afterChildrenIndex).ToArray();
+        internal int afterChildrenIndex = int.MaxValue;
+        /// <summary>
+        /// The points of the game's changes where the event began and ended.
+        /// </summary>
+        internal int beginStateIndex;
+        internal int endStateIndex;
+        /// <summary>
         /// Order of the event in the game's record; -1 until it is recorded.
         /// </summary>
         public int index { get; internal set; } = -1;
@@ -185,7 +201,7 @@ namespace TouhouCardEngine
         public void setVar(string varName, IEventArg arg) => vars[varName] = arg.getVar(varName);
         public void setVar(string varName, object value) => vars[varName] = value;
         public void setCardState(string varName, IEventArg arg) => setCardState(varName, arg.getVar(varName) as Card);
-        public void setCardState(string varName, Card card) => vars[varName] = card == null ? null : new CardSnapshot(game, card);
+        public void setCardState(string varName, Card card) => vars[varName] = card == null ? null : new CardState(card, game.triggers.stateIndex);
         public void setCardStates(string varName, IEventArg arg)
         {
             var value = arg.getVar(varName);
@@ -275,18 +291,26 @@ namespace TouhouCardEngine
             arg.parent = currentEvent;
             arg.parent?.children.Add(arg);
             eventStack.Add(arg);
+            arg.beginStateIndex = stateIndex;
             try
             {
                 await runTriggers(arg, EventTriggerTimeType.Before);
+                for (int i = 0; i < arg.repeatTime && !arg.isCanceled; i++)
+                    await arg.define.execute(arg);
                 if (!arg.isCanceled)
                 {
-                    await arg.define.execute(arg);
-                    if (!arg.isCanceled)
-                        await runTriggers(arg, EventTriggerTimeType.After);
+                    arg.afterChildrenIndex = arg.children.Count;
+                    await runTriggers(arg, EventTriggerTimeType.After);
                 }
                 arg.isCompleted = true;
+                arg.endStateIndex = stateIndex;
                 arg.index = records.Count;
                 records.Add(arg);
+#pragma warning disable CS0612
+                var record = new EventRecord(game, arg);
+                arg.define.Record(game, arg, record);
+#pragma warning restore CS0612
+                eventRecords.Add(record);
             }
             finally
             {
@@ -325,15 +349,41 @@ namespace TouhouCardEngine
         {
             return records.Where(r => r.define is T).ToArray();
         }
-        public EventArg[] getRecordedEventsOfDefine(EventDefine define)
+        public EventArg[] getRecordedEventsOfDefine(EventReference define)
         {
-            return records.Where(r => r.define == define).ToArray();
+            return records.Where(r => r.define.getRef() == define).ToArray();
         }
+        /// <summary>
+        /// What the events that have ended kept of their time, oldest first.
+        /// </summary>
+        public EventRecord[] getEventRecords(bool includeCanceled = false, bool includeChildren = true)
+        {
+            return eventRecords.Where(r => (includeCanceled || !r.eventArg.isCanceled) && (includeChildren || r.eventArg.parent == null)).ToArray();
+        }
+
+        #region Card states
+        /// <summary>
+        /// The number of card changes so far: a point of the game to turn snapshots back to.
+        /// </summary>
+        public int stateIndex => changes.Count;
+        internal void recordChange(Card card) => changes.Add((card, new CardSnapshot(game, card)));
+        /// <summary>
+        /// Turns the snapshot back to how its card was at the point: the card as it was before its first change since.
+        /// </summary>
+        public void revertChanges(CardSnapshot snapshot, int stateIndex)
+        {
+            var change = changes.Skip(Math.Max(0, stateIndex)).FirstOrDefault(c => c.card == snapshot.card);
+            if (change.before != null)
+                snapshot.revertTo(change.before);
+        }
+        readonly List<(Card card, CardSnapshot before)> changes = new List<(Card, CardSnapshot)>();
+        #endregion
 
         readonly CardEngine game;
         readonly Dictionary<EventTriggerTime, List<Trigger>> triggerDict = new Dictionary<EventTriggerTime, List<Trigger>>();
         readonly List<(EventArg arg, EventTriggerTime time, Trigger trigger)> delayed = new List<(EventArg, EventTriggerTime, Trigger)>();
         readonly List<EventArg> eventStack = new List<EventArg>();
         readonly List<EventArg> records = new List<EventArg>();
+        readonly List<EventRecord> eventRecords = new List<EventRecord>();
     }
 }

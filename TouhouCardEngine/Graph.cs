@@ -64,6 +64,11 @@ namespace TouhouCardEngine
     public class ControlInput : Port
     {
         public ControlInput(Node node, PortDefine define, int paramIndex = -1) : base(node, define, paramIndex) { }
+        /// <summary>
+        /// What the node of the input gave when its actions were last asked for as a condition.
+        /// </summary>
+        public object value;
+        public T getValue<T>() => PropHelper.convert<T>(value);
     }
     public class ControlOutput : Port
     {
@@ -79,7 +84,10 @@ namespace TouhouCardEngine
         /// </summary>
         public bool hasValue() => getConnectedOutputPort() != null || node.hasInputDefaultValue(name, paramIndex);
     }
-    public class ValueOutput : Port
+    public interface IValuePort : IPort
+    {
+    }
+    public class ValueOutput : Port, IValuePort
     {
         public ValueOutput(Node node, PortDefine define, int paramIndex = -1) : base(node, define, paramIndex) { }
     }
@@ -234,7 +242,69 @@ namespace TouhouCardEngine
     public class FlowScope
     {
         public FlowScope parent;
-        public Dictionary<ValueOutput, object> values = new Dictionary<ValueOutput, object>();
+        public FlowScope parentScope => parent;
+        public bool isTerminated { get; private set; }
+        /// <summary>
+        /// Stops what is left of the actions run in this scope.
+        /// </summary>
+        public void terminate() => isTerminated = true;
+        public void setScopeVariable(string name, object value) => variables[name] = value;
+        public bool tryGetScopeVariable(string name, out object value) => variables.TryGetValue(name, out value);
+        readonly Dictionary<string, object> variables = new Dictionary<string, object>();
+    }
+
+    /// <summary>
+    /// Which pool of port values a graph's run reads and writes now.
+    /// </summary>
+    public class GraphScope
+    {
+        public int poolIndex;
+    }
+
+    /// <summary>
+    /// The values of a flow's ports, kept by scope. A temporary pool, made for a value worked out again and again,
+    /// keeps what is worked out in it apart and reads the rest from the pool it was made on.
+    /// </summary>
+    public class VariableScopesPool
+    {
+        internal VariableScopesPool(Flow flow, int poolIndex, VariableScopesPool basePool)
+        {
+            this.flow = flow;
+            this.poolIndex = poolIndex;
+            this.basePool = basePool;
+        }
+        public int poolIndex { get; }
+        public void setValueWithoutCopy(IValuePort port, object value, FlowScope scope = null)
+        {
+            if (port is not ValueOutput output)
+                return;
+            scope ??= flow.currentScope;
+            if (!values.TryGetValue(scope, out var scopeValues))
+                values[scope] = scopeValues = new Dictionary<ValueOutput, object>();
+            scopeValues[output] = value;
+        }
+        public bool tryGetValue(ValueOutput port, FlowScope scope, out object value)
+        {
+            for (; scope != null; scope = scope.parent)
+            {
+                if (values.TryGetValue(scope, out var scopeValues) && scopeValues.TryGetValue(port, out value))
+                    return true;
+            }
+            value = null;
+            return basePool != null && basePool.tryGetValue(port, flow.currentScope, out value);
+        }
+        /// <summary>
+        /// Copies the value that the port has in the scope, or in a scope around it, into the other scope.
+        /// </summary>
+        public void copyValueRecursive(FlowScope from, FlowScope to, ValueOutput port)
+        {
+            if (tryGetValue(port, from, out var value))
+                setValueWithoutCopy(port, value, to);
+        }
+        public void ReturnTempVariableScopesPool() => flow.returnPool(this);
+        readonly Flow flow;
+        readonly VariableScopesPool basePool;
+        readonly Dictionary<FlowScope, Dictionary<ValueOutput, object>> values = new Dictionary<FlowScope, Dictionary<ValueOutput, object>>();
     }
 
     /// <summary>
@@ -247,12 +317,22 @@ namespace TouhouCardEngine
         {
             this.env = env;
             currentScope = new FlowScope();
+            pools[0] = new VariableScopesPool(this, 0, null);
         }
         public Flow(CardEngine game, ICard card, IBuff buff, EventArg eventArg, Effect effect) : this(new FlowEnv(game, card, buff, eventArg, effect))
         {
         }
         public FlowEnv env { get; }
         public FlowScope currentScope { get; private set; }
+        public GraphScope currentGraphScope { get; } = new GraphScope();
+        public VariableScopesPool variableScopesPool => pools[currentGraphScope.poolIndex];
+        public VariableScopesPool CreateTempVariableScopesPool()
+        {
+            var pool = new VariableScopesPool(this, ++lastPoolIndex, variableScopesPool);
+            pools[pool.poolIndex] = pool;
+            return pool;
+        }
+        internal void returnPool(VariableScopesPool pool) => pools.Remove(pool.poolIndex);
         public FlowScope EnterScope()
         {
             currentScope = new FlowScope { parent = currentScope };
@@ -263,28 +343,8 @@ namespace TouhouCardEngine
             if (currentScope.parent != null)
                 currentScope = currentScope.parent;
         }
-        public void setValue(ValueOutput port, object value, FlowScope scope = null)
-        {
-            (scope ?? currentScope).values[port] = value;
-        }
-        public object getCachedValue(ValueOutput port)
-        {
-            for (var scope = currentScope; scope != null; scope = scope.parent)
-            {
-                if (scope.values.TryGetValue(port, out var value))
-                    return value;
-            }
-            return null;
-        }
-        bool hasCachedValue(ValueOutput port)
-        {
-            for (var scope = currentScope; scope != null; scope = scope.parent)
-            {
-                if (scope.values.ContainsKey(port))
-                    return true;
-            }
-            return false;
-        }
+        public void setValue(IValuePort port, object value, FlowScope scope = null) => variableScopesPool.setValueWithoutCopy(port, value, scope);
+        public object getCachedValue(ValueOutput port) => variableScopesPool.tryGetValue(port, currentScope, out var value) ? value : null;
         public async Task<object> getValue(ValueInput input)
         {
             if (input == null)
@@ -292,13 +352,25 @@ namespace TouhouCardEngine
             var output = input.getConnectedOutputPort();
             if (output == null)
                 return input.node.getInputDefaultValue(input.name, input.paramIndex);
-            if (hasCachedValue(output))
-                return getCachedValue(output);
+            return await evaluate(output);
+        }
+        /// <summary>
+        /// The value the output has, worked out by its node when the flow has none for it yet.
+        /// </summary>
+        public async Task<object> evaluate(ValueOutput output)
+        {
+            if (output == null)
+                return null;
+            if (variableScopesPool.tryGetValue(output, currentScope, out var value))
+                return value;
             return await output.node.getValue(this, output);
         }
+        public object getValue(ValueOutput output) => evaluate(output).Result;
         public async Task<T> getValue<T>(ValueInput input) => PropHelper.convert<T>(await getValue(input));
+        public T getValue<T>(ValueOutput output) => PropHelper.convert<T>(getValue(output));
         public void setFlowVariable(string name, object value) => variables[name] = value;
         public object getFlowVariable(string name) => variables.TryGetValue(name, out var value) ? value : null;
+        public object getVar(Node node, string name) => getFlowVariable(name);
         /// <summary>
         /// Runs the nodes joined after the output, one after another, until no output goes on.
         /// An entry node, which no control comes into, runs first to set the values it hands on.
@@ -307,7 +379,7 @@ namespace TouhouCardEngine
         {
             if (output != null && !output.node.inputList.OfType<ControlInput>().Any())
                 await output.node.run(this);
-            while (output != null)
+            while (output != null && !isTerminated())
             {
                 var next = output.getConnectedInputPort();
                 if (next == null)
@@ -315,6 +387,17 @@ namespace TouhouCardEngine
                 output = await next.node.run(this);
             }
         }
+        bool isTerminated()
+        {
+            for (var scope = currentScope; scope != null; scope = scope.parent)
+            {
+                if (scope.isTerminated)
+                    return true;
+            }
+            return false;
+        }
         readonly Dictionary<string, object> variables = new Dictionary<string, object>();
+        readonly Dictionary<int, VariableScopesPool> pools = new Dictionary<int, VariableScopesPool>();
+        int lastPoolIndex;
     }
 }

@@ -153,7 +153,11 @@ namespace TouhouHeartstone
             foreach (var buff in card.getBuffs())
                 await card.removeBuff(game, buff);
         }
-        public static Task<bool> removeBuff(Card card, IGame game, Buff buff) => card.removeBuff(game, buff);
+        public static Task<EventArg> removeBuff(Card card, IGame game, Buff buff)
+        {
+            return card.hasBuff(buff) ? RemoveBuffEventDefine.doEvent(game as CardEngine, card, buff) : Task.FromResult<EventArg>(null);
+        }
+        public static Task<EventArg> moveCardFromPileToPile(this Card card, CardEngine game, Pile from, Pile to, int position = -1) => THHPile.moveTo(from, game, card, to, position);
         public static Task<EventArg> addBuffs(Card[] cards, IGame game, BuffDefine buffDefine) => MassAddBuffEventDefine.doEvent(game as CardEngine, cards, buffDefine);
         /// <summary>
         /// Runs the effects that the card's use sets off, of its define and of its buffs.
@@ -188,14 +192,25 @@ namespace TouhouHeartstone
         /// </summary>
         public static bool hasFullTargets(this Effect effect, IGame game, Card card, Buff buff)
         {
-            var engine = game as CardEngine;
-            var candidates = engine.players.SelectMany(p => new[] { p.getMaster() }.Concat(p.getField())).Where(c => c != null).ToArray();
+            var candidates = getCharactersInPlay(game);
             for (int i = 0; i < effect.getTargetCheckerCount(); i++)
             {
                 if (!candidates.Any(c => isValidTarget(card, game, buff, effect, i, c)))
                     return false;
             }
             return true;
+        }
+        /// <summary>
+        /// The characters in play that can be the effect's next target, after those chosen already.
+        /// </summary>
+        public static Card[] getAvaliableTargets(this Effect effect, IGame game, Card card, Buff buff, Card[] selectedTargets)
+        {
+            int index = selectedTargets?.Length ?? 0;
+            return getCharactersInPlay(game).Where(c => isValidTarget(card, game, buff, effect, index, c)).ToArray();
+        }
+        static Card[] getCharactersInPlay(IGame game)
+        {
+            return (game as CardEngine).players.SelectMany(p => new[] { p.getMaster() }.Concat(p.getField())).Where(c => c != null).ToArray();
         }
         static bool isValidTarget(Card card, IGame game, Buff buff, Effect effect, int index, Card target)
         {
@@ -215,6 +230,31 @@ namespace TouhouHeartstone
             var task = flow.getValue<bool>(condition);
             return task.IsCompleted && task.Result;
         }
+        #endregion
+
+        #region Snapshots
+        /// <summary>
+        /// The same readers for a card as a snapshot kept it.
+        /// </summary>
+        public static bool isServant(this CardSnapshot card) => card?.define?.type == DEFINE.SERVANT;
+        public static bool isMaster(this CardSnapshot card) => card?.define?.type == DEFINE.MASTER;
+        public static bool isSpell(this CardSnapshot card) => card?.define?.type == DEFINE.SPELL;
+        public static bool isSkill(this CardSnapshot card) => card?.define?.type == DEFINE.SKILL;
+        public static bool isItem(this CardSnapshot card) => card?.define?.type == DEFINE.ITEM;
+        public static bool isTrap(this CardSnapshot card, IGame game) => isSpell(card) && hasKeyword(card, game, KEYWORD.TRAP);
+        public static object getProp(this CardSnapshot card, IGame game, string propName) => card.getProp(propName);
+        public static int getCost(this CardSnapshot card, IGame game) => card.getProp<int>(DEFINE.COST);
+        public static int getAttack(this CardSnapshot card, IGame game) => card.getProp<int>(DEFINE.ATTACK);
+        public static int getLife(this CardSnapshot card, IGame game) => card.getProp<int>(DEFINE.LIFE);
+        public static int getCurrentLife(this CardSnapshot card, IGame game) => card.getProp(CARD.CURRENT_LIFE) is object ? card.getProp<int>(CARD.CURRENT_LIFE) : card.getProp<int>(DEFINE.LIFE);
+        public static int getArmor(this CardSnapshot card, IGame game) => card.getProp<int>(CARD.ARMOR);
+        public static int getChargedLevel(this CardSnapshot card, IGame game) => card.getProp<int>(CARD.CHARGED_LEVEL);
+        public static bool isCharged(this CardSnapshot card, IGame game) => getChargedLevel(card, game) > 0;
+        public static bool hasKeyword(this CardSnapshot card, IGame game, string keyword) => (card.getProp(DEFINE.KEYWORDS) as string[] ?? new string[0]).Contains(keyword);
+        public static string[] getTags(this CardSnapshot card, IGame game) => card.getProp(DEFINE.TAGS) as string[] ?? new string[0];
+        public static bool hasTag(this CardSnapshot card, IGame game, string tag) => getTags(card, game).Contains(tag);
+        public static bool hasBattlecry(this CardSnapshot card, IGame game) => card.define?.getEffects().Any(e => e.hasTag(EFFECTTAG.ACTIVE_PLAYED)) ?? false;
+        public static bool hasDeathRattle(this CardSnapshot card, IGame game) => card.define?.getEffects().Any(e => e.hasTag(EFFECTTAG.PASSIVE_LASTWORD)) ?? false;
         #endregion
     }
 }

@@ -189,6 +189,7 @@ namespace TouhouHeartstone
             return sorted.Select(game.getPlayer).Where(p => p != null).ToArray();
         }
         public static Player getCurrentPlayer(CardEngine game) => game.getProp<Player>(GAME.CURRENTPLAYER);
+        public static int getTurnCount(this CardEngine game) => game.getProp<int>(GAME.TURNCOUNT);
         public static Player getOpponent(this CardEngine game, Player player) => getSortedPlayers(game).FirstOrDefault(p => p != player);
         #endregion
 

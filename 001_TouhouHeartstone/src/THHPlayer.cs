@@ -47,6 +47,13 @@ namespace TouhouHeartstone
         public static int getFatigue(this Player player) => player.getProp<int>(PLAYER.FATIGUE);
         public static void setFatigue(this Player player, IGame game, int value) => player.setProp(game, PLAYER.FATIGUE, value);
         public static int getTurnCount(this Player player) => player.getProp<int>(PLAYER.TURNCOUNT);
+        /// <summary>
+        /// A spell's damage with the spell damage of the player's characters in play added.
+        /// </summary>
+        public static int getSpellDamage(this Player player, IGame game, int baseDamage, Card spellCard)
+        {
+            return baseDamage + player.getField().Append(player.getMaster()).Where(c => c != null).Sum(c => c.getProp<int>(game, DEFINE.SPELL_DAMAGE));
+        }
         #endregion
 
         #region Actions
@@ -58,10 +65,18 @@ namespace TouhouHeartstone
             var deck = player.getDeck();
             if (deck.count == 0)
                 return await fatigue(player, game);
-            var card = deck[deck.count - 1];
+            await draw(player, game, deck[deck.count - 1], out var drawArg, out var burnArg);
+            return drawArg ?? burnArg;
+        }
+        /// <summary>
+        /// Draws the card; a full hand burns it. The event that happens is handed out at once.
+        /// </summary>
+        public static Task draw(this Player player, CardEngine game, Card card, out EventArg draw, out EventArg burn)
+        {
+            draw = burn = null;
             if (player.getHand().isFull)
-                return await game.triggers.doEvent(BurnEventDefine.newEvent(game, player, card));
-            return await game.triggers.doEvent(DrawEventDefine.newEvent(game, player, card));
+                return game.triggers.doEvent(burn = BurnEventDefine.newEvent(game, player, card));
+            return game.triggers.doEvent(draw = DrawEventDefine.newEvent(game, player, card));
         }
         /// <summary>
         /// Each draw from an empty deck hurts the master one more than the last.
