@@ -160,7 +160,7 @@ namespace TouhouCardEngine
                 var attr = param.GetCustomAttribute<ActionNodeParamAttribute>();
                 if (attr == null)
                     continue;
-                var paramType = param.ParameterType;
+                var paramType = param.IsOut ? param.ParameterType.GetElementType() : param.ParameterType;
                 if (paramType == typeof(ControlInput))
                 {
                     afterControl = true;
@@ -172,7 +172,7 @@ namespace TouhouCardEngine
                 var define = PortDefine.Value(paramType, param.Name, attr.paramName, attr.isParams, false);
                 if (attr.isConst)
                     consts.Add(define);
-                else if (attr.isOut || afterControl)
+                else if (attr.isOut || afterControl || param.IsOut)
                     outputs.Add(define);
                 else
                     inputs.Add(define);
@@ -208,6 +208,8 @@ namespace TouhouCardEngine
                     args[i] = getEnvArgument(flow, node, type);
             }
             object result = method.Invoke(null, args);
+            foreach (var param in parameters.Where(p => p.IsOut))
+                flow.setValue(node.getOutputPort<ValueOutput>(param.Name), args[param.Position]);
             if (result is Task task)
             {
                 await task;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Game;
 using TouhouCardEngine;
 using TouhouHeartstone;
 using Xunit;
@@ -8,35 +9,127 @@ using static Tests.TestCards;
 
 namespace Tests
 {
+    /// <summary>
+    /// Effects and rules written as graphs of the effect editor's own nodes, run in games.
+    /// </summary>
     public class GraphTests
     {
+        static readonly ActionDefine[] library = ActionDefineHelper.getMethodActionDefines(typeof(EffectEditorLibrary));
+        static ActionNode node(ActionGraph graph, string editorName)
+        {
+            var node = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == editorName));
+            graph.addNode(node);
+            return node;
+        }
+        static void value(ActionGraph graph, Node from, Node to, string input) => graph.connect(from.getOutputPort<ValueOutput>(ActionDefine.returnPortName), to.getInputPort<ValueInput>(input));
+        /// <summary>
+        /// Adds a node that gives the current player the count more of the gem or max gem, run from the control output.
+        /// </summary>
+        static void addToCurrentPlayer(ActionGraph graph, ControlOutput from, string editorName, int count)
+        {
+            var add = node(graph, editorName);
+            value(graph, node(graph, "获取当前回合的玩家"), add, "player");
+            add.setInputDefaultValue("count", count);
+            graph.connect(from, add.getInputPort<ControlInput>(ActionDefine.enterPortName));
+        }
+        static CardDefine servantWith(int id, Effect effect) => new CardDefine(POOL, id, DEFINE.SERVANT, new Dictionary<string, object>
+        {
+            { DEFINE.COST, 1 }, { DEFINE.ATTACK, 1 }, { DEFINE.LIFE, 3 }
+        }, effect);
+
+        [Fact]
+        public async Task activeEffectGraphRunsWhenTheCardIsUsed()
+        {
+            var graph = new ActionGraph();
+            var entry = graph.createActiveEntryNode();
+            entry.Define();
+            addToCurrentPlayer(graph, entry.getActionOutputPort(), "增加当前灵力值", 3);
+            var spell = new CardDefine(POOL, 20, DEFINE.SPELL, new Dictionary<string, object> { { DEFINE.COST, 1 } }, new GeneratedActiveEffect(graph));
+
+            var game = await startGame(1, deck(spell, 5), deck(Servant, 5), spell);
+            var first = game.players[0];
+            Assert.True(await game.use(first, first.getHand().First(), 0));
+            Assert.Equal(4, first.getGem());
+        }
+
         [Fact]
         public async Task eventEffectGraphRunsWhenItsEventHappens()
         {
             var graph = new ActionGraph();
             var entry = graph.createEventEntryNode(new TurnEndEventDefine(), EventTriggerTimeType.After);
             entry.setPiles("Field");
-            var self = new ActionNode(graph.getUniqueNodeId(), TestNodes.defines.First(d => d.editorName == "该卡牌"));
-            graph.addNode(self);
-            var damage = new ActionNode(graph.getUniqueNodeId(), TestNodes.defines.First(d => d.editorName == "造成伤害"));
-            graph.addNode(damage);
-            damage.setInputDefaultValue("value", 1);
-            graph.connect(entry.getActionOutputPort(), damage.getInputPort<ControlInput>(ActionDefine.enterPortName));
-            graph.connect(self.getOutputPort<ValueOutput>(ActionDefine.returnPortName), damage.getInputPort<ValueInput>("target"));
-            var hurtsItself = new CardDefine(POOL, 10, DEFINE.SERVANT, new Dictionary<string, object>
-            {
-                { DEFINE.COST, 1 }, { DEFINE.ATTACK, 1 }, { DEFINE.LIFE, 3 }
-            }, new GeneratedEventEffect(graph));
+            var deckCards = node(graph, "获取玩家牌库中的卡牌");
+            value(graph, node(graph, "获取当前回合的玩家"), deckCards, "player");
+            var top = node(graph, "获取第一个元素");
+            value(graph, deckCards, top, "array");
+            var draw = node(graph, "抽目标卡牌");
+            value(graph, top, draw, "targetCard");
+            graph.connect(entry.getActionOutputPort(), draw.getInputPort<ControlInput>(ActionDefine.enterPortName));
+            var drawer = servantWith(21, new GeneratedEventEffect(graph));
 
-            var game = await startGame(1, deck(hurtsItself, 5), deck(Servant, 5), hurtsItself);
+            var game = await startGame(1, deck(drawer, 8), deck(Servant, 8), drawer);
             var first = game.players[0];
-            var servant = first.getHand().First();
             await game.turnEnd(first);
-            Assert.Equal(3, servant.getCurrentLife(game));
+            Assert.Equal(4, first.getHand().count);
             await game.turnEnd(game.players[1]);
-            Assert.True(await game.use(first, servant, 0));
+            Assert.True(await game.use(first, first.getHand().First(), 0));
             await game.turnEnd(first);
-            Assert.Equal(2, servant.getCurrentLife(game));
+            Assert.Equal(5, first.getHand().count);
+        }
+
+        [Fact]
+        public async Task passiveEffectGraphRunsWhenItsCardEntersItsPile()
+        {
+            var graph = new ActionGraph();
+            var entry = graph.createPassiveEntryNode();
+            entry.Define();
+            entry.setPiles("Field");
+            addToCurrentPlayer(graph, entry.getEnableActionPort(), "增加灵力上限", 2);
+            var passive = servantWith(22, new GeneratedPassiveEffect(graph));
+
+            var game = await startGame(1, deck(passive, 5), deck(Servant, 5), passive);
+            var first = game.players[0];
+            Assert.True(await game.use(first, first.getHand().First(), 0));
+            Assert.Equal(4, first.getMaxGem());
+        }
+
+        [Fact]
+        public async Task auraGivesItsBuffToTheCardsInRangeWhileItHolds()
+        {
+            var graph = new ActionGraph();
+            var entry = graph.createAuraEntryNode();
+            entry.setPiles("Field");
+            entry.setRanges("Field");
+            entry.setInputDefaultValue(AuraEntryNode.conditionName, true);
+            entry.setInputDefaultValue(AuraEntryNode.buffDefineName, new BuffDefine(1, new AttackModifier(1)));
+            var aura = servantWith(23, new GeneratedAura(graph));
+
+            var game = await startGame(2, new[] { Servant, aura, Servant }, deck(Servant, 5), aura);
+            var first = game.players[0];
+            var servant = first.getHand().First(c => c.define == Servant);
+            Assert.True(await game.use(first, servant, 0));
+            Assert.Equal(2, servant.getAttack(game));
+            Assert.True(await game.use(first, first.getHand().First(c => c.define == aura), 1));
+            Assert.Equal(3, servant.getAttack(game));
+        }
+
+        [Fact]
+        public async Task eventRuleLogicGraphRunsForEveryTurn()
+        {
+            var graph = new ActionGraph();
+            var entry = graph.createEventRuleEntryNode(new TurnStartEventDefine(), EventTriggerTimeType.After);
+            addToCurrentPlayer(graph, entry.getActionOutputPort(), "增加当前灵力值", 5);
+            var rule = new GeneratedRule(new[] { new GeneratedRuleEventLogic(entry.triggerTime, graph) });
+
+            var option = new HearthstoneOption { shuffle = false, startGem = 1 };
+            var game = THHGame.createGame(option, new[] { Master, Skill, Coin, Servant }, null, rule);
+            await game.createPlayer(1, "先手", Master, deck(Servant, 5));
+            await game.createPlayer(2, "后手", Master, deck(Servant, 5));
+            var run = game.start();
+            foreach (var request in game.answers.getRequests())
+                game.answers.answer(request, new Card[0]);
+            await run;
+            Assert.Equal(7, game.players[0].getGem());
         }
     }
 }

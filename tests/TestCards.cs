@@ -38,13 +38,9 @@ namespace Tests
             entry.Define();
             var node = new ActionNode(graph.getUniqueNodeId(), TestNodes.defines.First(d => d.editorName == "造成伤害"));
             graph.addNode(node);
-            var add = new ActionNode(graph.getUniqueNodeId(), TestNodes.defines.First(d => d.editorName == "相加"));
-            graph.addNode(add);
-            add.setInputDefaultValue("x", damage - 1);
-            add.setInputDefaultValue("y", 1);
+            node.setInputDefaultValue("value", damage);
             graph.connect(entry.getActionOutputPort(), node.getInputPort<ControlInput>(ActionDefine.enterPortName));
             graph.connect(entry.getOutputPort<ValueOutput>(ActiveEntryNode.getTargetPortName(0)), node.getInputPort<ValueInput>("target"));
-            graph.connect(add.getOutputPort<ValueOutput>(ActionDefine.returnPortName), node.getInputPort<ValueInput>("value"));
             return new CardDefine(POOL, id, DEFINE.SPELL, new Dictionary<string, object> { { DEFINE.COST, cost } }, new GeneratedActiveEffect(graph));
         }
 
@@ -64,7 +60,7 @@ namespace Tests
     }
 
     /// <summary>
-    /// Node functions for the test cards, found by their attributes as the editor's own are.
+    /// A damage node for the test cards, which the editor's library does not hold, found by its attribute as the library's are.
     /// </summary>
     static class TestNodes
     {
@@ -74,11 +70,5 @@ namespace Tests
         {
             return target.damage(game, card, value);
         }
-        [THHActionMethod(109901, "测试", "相加")]
-        [return: ActionNodeParam("和")]
-        public static int add([ActionNodeParam("X")] int x, [ActionNodeParam("Y")] int y) => x + y;
-        [THHActionMethod(109902, "测试", "该卡牌")]
-        [return: ActionNodeParam("卡牌")]
-        public static Card thisCard(Card card) => card;
     }
 }
