@@ -140,7 +140,8 @@ namespace TouhouCardEngine
     /// <summary>
     /// A node function of a library, found by its ActionNodeMethodAttribute. Its parameters are filled from
     /// the flow (the game, the flow, the node, the card, buff, event and effect that run it), from the
-    /// node's inputs and constants, and a control or out parameter becomes an output of the node.
+    /// node's inputs and constants, and a control or out parameter becomes an output of the node, as does a value
+    /// after a control or a value the function reads anew: the element it hands to them.
     /// </summary>
     public class MethodActionDefine : ActionDefine
     {
@@ -168,7 +169,12 @@ namespace TouhouCardEngine
                     continue;
                 }
                 if (paramType.IsGenericType && paramType.GetGenericTypeDefinition() == typeof(NodeValueRef<>))
+                {
                     paramType = paramType.GetGenericArguments()[0];
+                    inputs.Add(PortDefine.Value(paramType, param.Name, attr.paramName, attr.isParams, false));
+                    afterControl = true;
+                    continue;
+                }
                 var define = PortDefine.Value(paramType, param.Name, attr.paramName, attr.isParams, false);
                 if (attr.isConst)
                     consts.Add(define);

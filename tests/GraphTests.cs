@@ -114,12 +114,17 @@ namespace Tests
         }
 
         [Fact]
-        public async Task eventRuleLogicGraphRunsForEveryTurn()
+        public async Task ruleLogicGraphsRunForEveryPlayerAndTurn()
         {
             var graph = new ActionGraph();
             var entry = graph.createEventRuleEntryNode(new TurnStartEventDefine(), EventTriggerTimeType.After);
             addToCurrentPlayer(graph, entry.getActionOutputPort(), "增加当前灵力值", 5);
-            var rule = new GeneratedRule(new[] { new GeneratedRuleEventLogic(entry.triggerTime, graph) });
+            var playerEnter = new GeneratedRuleGameLogic(GameRuleLogicType.PlayerEnter);
+            var createPile = node(playerEnter.graph, "创建牌堆");
+            playerEnter.graph.connect(playerEnter.entryNode.getOutputPort<ValueOutput>(GameRuleEntryNode.playerPortName), createPile.getInputPort<ValueInput>("player"));
+            createPile.setInputDefaultValue("pileName", "Extra");
+            playerEnter.graph.connect(playerEnter.entryNode.getActionOutputPort(), createPile.getInputPort<ControlInput>(ActionDefine.enterPortName));
+            var rule = new GeneratedRule(new GeneratedRuleLogic[] { new GeneratedRuleEventLogic(entry.triggerTime, graph), playerEnter });
 
             var option = new HearthstoneOption { shuffle = false, startGem = 1 };
             var game = THHGame.createGame(option, new[] { Master, Skill, Coin, Servant }, null, rule);
@@ -129,7 +134,37 @@ namespace Tests
             foreach (var request in game.answers.getRequests())
                 game.answers.answer(request, new Card[0]);
             await run;
+            Assert.All(game.players, p => Assert.NotNull(p.getPile("Extra")));
             Assert.Equal(7, game.players[0].getGem());
+        }
+
+        [Fact]
+        public void conditionIsWorkedOutAnewForEachElement()
+        {
+            var graph = new ActionGraph();
+            var all = node(graph, "是否所有元素都满足条件");
+            var isNull = node(graph, "是否不存在");
+            graph.connect(all.getOutputPort<ValueOutput>("element"), isNull.getInputPort<ValueInput>("value"));
+            value(graph, isNull, all, "condition");
+            var flow = new Flow(new FlowEnv(null));
+
+            all.setInputDefaultValue("array", new object[] { null, null });
+            Assert.True(flow.getValue<bool>(all.getOutputPort<ValueOutput>(ActionDefine.returnPortName)));
+            flow = new Flow(new FlowEnv(null));
+            all.setInputDefaultValue("array", new object[] { null, 1 });
+            Assert.False(flow.getValue<bool>(all.getOutputPort<ValueOutput>(ActionDefine.returnPortName)));
+        }
+
+        [Fact]
+        public async Task snapshotsGiveTheCardAsItWasAroundAnEvent()
+        {
+            var game = await startGame(1, deck(Servant, 5), deck(Servant, 5));
+            var master = game.players[1].getMaster();
+            var damage = await master.damage(game, null, 4);
+            await master.damage(game, null, 1);
+            Assert.Equal(30, EffectEditorLibrary.getCardSnapshotLife(game, EffectEditorLibrary.getSnapshotOfCardBeforeEvent(game, master, damage)));
+            Assert.Equal(26, EffectEditorLibrary.getCardSnapshotLife(game, EffectEditorLibrary.getSnapshotOfCardAfterEvent(game, master, damage)));
+            Assert.Equal(25, master.getCurrentLife(game));
         }
     }
 }
