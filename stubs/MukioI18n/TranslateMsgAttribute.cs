@@ -9,7 +9,7 @@ namespace MukioI18n
     {
         public string comment;
         public string context;
-        public TranslateMsgAttribute(string comment, string context = null)
+        public TranslateMsgAttribute(string comment = null, string context = null)
         {
             this.comment = comment;
             this.context = context;
