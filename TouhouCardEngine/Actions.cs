@@ -306,17 +306,37 @@ namespace TouhouCardEngine
     /// </summary>
     public class ActionNode : Node
     {
-        public ActionNode(int id, ActionDefine define)
+        public ActionNode(int id, ActionDefine define) : this(id, define.getReference(), define.editorName)
+        {
+            Define(define);
+        }
+        /// <summary>
+        /// A node read back from saved data: it knows its define by reference and name until it is defined.
+        /// </summary>
+        public ActionNode(int id, ActionReference defineRef, string defineName)
         {
             this.id = id;
-            this.define = define;
-            defineRef = define.getReference();
-            foreach (var input in define.inputs)
-                inputList.Add(getOrCreateInputPort(input));
-            foreach (var output in define.outputs)
-                outputList.Add(getOrCreateOutputPort(output));
+            this.defineRef = defineRef;
+            this.defineName = defineName;
         }
-        public ActionDefine define { get; }
+        public void Define(ActionDefine define)
+        {
+            this.define = define;
+            if (define == null)
+                return;
+            foreach (var input in define.inputs)
+            {
+                if (!inputList.Any(p => p.define.Equals(input)))
+                    inputList.Add(getOrCreateInputPort(input));
+            }
+            foreach (var output in define.outputs)
+            {
+                if (!outputList.Any(p => p.define.Equals(output)))
+                    outputList.Add(getOrCreateOutputPort(output));
+            }
+        }
+        public ActionDefine define { get; private set; }
+        public string defineName { get; }
         public ActionReference defineRef { get; set; }
         public void setConst(string name, object value) => propDict[name] = value;
         public object getConst(string name) => propDict.TryGetValue(name, out var value) ? value : null;
@@ -367,7 +387,8 @@ namespace TouhouCardEngine
         }
         public override Node Clone()
         {
-            var node = new ActionNode(id, define) { posX = posX, posY = posY, defineRef = defineRef };
+            var node = new ActionNode(id, defineRef, defineName) { posX = posX, posY = posY };
+            node.Define(define);
             foreach (var pair in propDict)
                 node.propDict[pair.Key] = pair.Value;
             foreach (var input in inputList.OfType<ValueInput>().Where(p => p.paramIndex >= 0))
@@ -376,6 +397,15 @@ namespace TouhouCardEngine
                 node.inputDefaultValueList.Add(value.Clone());
             return node;
         }
+    }
+
+    /// <summary>
+    /// Finds the defines that the nodes of a graph read back from saved data stand for.
+    /// </summary>
+    public interface INodeDefiner
+    {
+        ActionDefine findActionDefine(ActionReference actRef, string name);
+        EventDefine findEventDefine(EventReference eventRef);
     }
 
     /// <summary>

@@ -19,6 +19,36 @@ namespace Tests
             Assert.Equal(new[] { "回合开始", "伤害", "护甲改变", "Test" }, events.getEventTypeNamesForEditor(main));
             Assert.Equal(new[] { "回合开始时", "回合开始后", "伤害时", "伤害后", "护甲改变时", "护甲改变后", "Test时", "Test后" }, events.getEventTriggerTimes().getEventTriggerTimeNamesForEditor(main));
         }
+        [Fact]
+        public async System.Threading.Tasks.Task ruleLogicSavedAndReadBackRunsInAGame()
+        {
+            var graph = new ActionGraph();
+            var entry = graph.createEventRuleEntryNode(new TurnStartEventDefine(), EventTriggerTimeType.After);
+            var addGem = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == "增加当前灵力值"));
+            graph.addNode(addGem);
+            var currentPlayer = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == "获取当前回合的玩家"));
+            graph.addNode(currentPlayer);
+            graph.connect(currentPlayer.getOutputPort<ValueOutput>(ActionDefine.returnPortName), addGem.getInputPort<ValueInput>("player"));
+            addGem.setInputDefaultValue("count", 5);
+            graph.connect(entry.getActionOutputPort(), addGem.getInputPort<ControlInput>(ActionDefine.enterPortName));
+
+            var bytes = MessagePack.MessagePackSerializer.Serialize(new GeneratedRuleEventLogic(entry.triggerTime, graph).ToSerializable(), CardManager.serializerOptions);
+            var saved = MessagePack.MessagePackSerializer.Deserialize<SerializableGeneratedRuleLogic>(bytes, CardManager.serializerOptions);
+            var events = new EventDefine[] { new TurnStartEventDefine() };
+            var definer = new THHNodeDefiner((actRef, name) => library.FirstOrDefault(d => d.getReference() == actRef), events.FindEventDefine);
+            var rule = new GeneratedRule(new[] { saved.deserialize(definer) });
+
+            var option = new HearthstoneOption { shuffle = false, startGem = 1 };
+            var game = THHGame.createGame(option, new[] { TestCards.Master, TestCards.Skill, TestCards.Coin, TestCards.Servant }, null, rule);
+            await game.createPlayer(1, "先手", TestCards.Master, TestCards.deck(TestCards.Servant, 5));
+            await game.createPlayer(2, "后手", TestCards.Master, TestCards.deck(TestCards.Servant, 5));
+            var run = game.start();
+            foreach (var request in game.answers.getRequests())
+                game.answers.answer(request, new Card[0]);
+            await run;
+            Assert.Equal(7, game.players[0].getGem());
+        }
+        static readonly ActionDefine[] library = ActionDefineHelper.getMethodActionDefines(typeof(EffectEditorLibrary));
         class TestEventDefine : EventDefine
         {
             public override System.Threading.Tasks.Task execute(TouhouCardEngine.Interfaces.IEventArg arg) => System.Threading.Tasks.Task.CompletedTask;

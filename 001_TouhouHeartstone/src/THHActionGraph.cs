@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.Linq;
 using TouhouCardEngine;
@@ -143,6 +144,40 @@ namespace TouhouHeartstone
         {
             return graph.nodes.OfType<EventRuleEntryNode>().FirstOrDefault();
         }
+        /// <summary>
+        /// Defines the nodes of a graph read back from saved data: an action node gets its define,
+        /// an event entry node its event, and each entry node its ports.
+        /// </summary>
+        public static void DefineNodes(this ActionGraph graph, INodeDefiner nodeDefiner)
+        {
+            foreach (var node in graph.nodes)
+            {
+                switch (node)
+                {
+                    case ActionNode actionNode:
+                        actionNode.Define(nodeDefiner.findActionDefine(actionNode.defineRef, actionNode.defineName));
+                        break;
+                    case EventEntryNode eventEntry:
+                        eventEntry.setEventDefine(nodeDefiner.findEventDefine(eventEntry.triggerTime.eventRef), eventEntry.triggerTime.type);
+                        eventEntry.Define();
+                        break;
+                    case EventRuleEntryNode ruleEntry:
+                        ruleEntry.setEventDefine(nodeDefiner.findEventDefine(ruleEntry.triggerTime.eventRef), ruleEntry.triggerTime.type);
+                        ruleEntry.Define();
+                        break;
+                    case ActiveEntryNode activeEntry:
+                        activeEntry.Define();
+                        break;
+                    case PassiveEntryNode passiveEntry:
+                        passiveEntry.Define();
+                        break;
+                    case GameRuleEntryNode gameRuleEntry:
+                        gameRuleEntry.Define();
+                        break;
+                }
+            }
+        }
+        public static void AddConnections(this ActionGraph graph, IEnumerable<NodeConnection> connections) => graph.connections.AddRange(connections);
     }
 
 }

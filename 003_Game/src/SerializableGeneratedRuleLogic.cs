@@ -47,4 +47,14 @@ namespace Game
             logic.name = name;
         }
     }
+
+    public static class GeneratedRuleLogicHelper
+    {
+        public static SerializableGeneratedRuleLogic ToSerializable(this GeneratedRuleLogic logic) => logic switch
+        {
+            GeneratedRuleEventLogic eventLogic => new SerializableGeneratedRuleEventLogic(eventLogic),
+            GeneratedRuleGameLogic gameLogic => new SerializableGeneratedRuleGameLogic(gameLogic),
+            _ => throw new NotSupportedException($"无法保存规则逻辑{logic}"),
+        };
+    }
 }
