@@ -2,7 +2,13 @@ using System;
 using System.Linq;
 namespace TouhouCardEngine.Shared
 {
-    static class SharedPlaceholder { }
+    /// <summary>
+    /// Points at a card pool.
+    /// </summary>
+    public interface ICardPoolReference
+    {
+        long cardPoolId { get; }
+    }
 }
 namespace TouhouCardEngine.Shared.Library
 {
@@ -14,6 +20,15 @@ namespace TouhouCardEngine.Histories
 }
 namespace TouhouCardEngine
 {
+    /// <summary>
+    /// A card pool that another one rests on.
+    /// </summary>
+    [Serializable]
+    public class CardPoolReference : Shared.ICardPoolReference
+    {
+        public long cardPoolId { get; set; }
+    }
+
     public static class FlowEditorLibrary
     {
         /// <summary>

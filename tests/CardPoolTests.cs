@@ -48,6 +48,20 @@ namespace Tests
             await run;
             Assert.Equal(7, game.players[0].getGem());
         }
+        [Fact]
+        public void cardPoolInfoSavedAndReadBackKeepsItsTextsInDictionaryOrder()
+        {
+            var info = new CardPoolInfo { cardPoolId = 7, cardPoolNameKey = "卡池", dependencyRefs = new[] { new CardPoolReference { cardPoolId = 1 } } };
+            foreach (var text in new[] { "猪", "啊", "不" })
+                info.localizedStrings.Add(new LocalizedString(text));
+            info.localizedStrings[0].setTranslation("en", "pig");
+
+            var bytes = MessagePack.MessagePackSerializer.Serialize(new SerializableCardPoolInfo(info), CardManager.serializerOptions);
+            var read = MessagePack.MessagePackSerializer.Deserialize<SerializableCardPoolInfo>(bytes, CardManager.serializerOptions).toInfo();
+            Assert.Equal(new[] { "啊", "不", "猪" }, read.localizedStrings.Select(s => s.value));
+            Assert.Equal("pig", read.localizedStrings[2].getTranslation("en"));
+            Assert.Equal(1, read.dependencyRefs.Single().cardPoolId);
+        }
         static readonly ActionDefine[] library = ActionDefineHelper.getMethodActionDefines(typeof(EffectEditorLibrary));
         class TestEventDefine : EventDefine
         {
