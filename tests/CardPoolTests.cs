@@ -62,6 +62,51 @@ namespace Tests
             Assert.Equal("pig", read.localizedStrings[2].getTranslation("en"));
             Assert.Equal(1, read.dependencyRefs.Single().cardPoolId);
         }
+        [Fact]
+        public async System.Threading.Tasks.Task eventTriggerActionSavedAndReadBackRaisesItsEventWhenItRuns()
+        {
+            const long POOL = 9;
+            var actionGraph = new ActionGraph();
+            var action = new GeneratedActionDefine(actionGraph, POOL, 1, NodeDefineType.EventTriggerAction, "测试", "获得灵力");
+            action.inputs.AddRange(new[] { PortDefine.Control(ActionDefine.enterPortName), PortDefine.Value(typeof(int), "count") });
+            action.outputs.Add(PortDefine.Control(ActionDefine.exitPortName));
+            var entry = new GeneratedActionEntryNode { id = actionGraph.getUniqueNodeId() };
+            actionGraph.addNode(entry);
+            actionGraph.DefineGeneratedActionDefine(action);
+            var addGem = new ActionNode(actionGraph.getUniqueNodeId(), library.First(d => d.editorName == "增加当前灵力值"));
+            actionGraph.addNode(addGem);
+            var currentPlayer = new ActionNode(actionGraph.getUniqueNodeId(), library.First(d => d.editorName == "获取当前回合的玩家"));
+            actionGraph.addNode(currentPlayer);
+            actionGraph.connect(currentPlayer.getOutputPort<ValueOutput>(ActionDefine.returnPortName), addGem.getInputPort<ValueInput>("player"));
+            actionGraph.connect(entry.getOutputPort<ValueOutput>("count"), addGem.getInputPort<ValueInput>("count"));
+            actionGraph.connect(entry.getOutputPort<ControlOutput>(ActionDefine.exitPortName), addGem.getInputPort<ControlInput>(ActionDefine.enterPortName));
+
+            var main = new MainManager();
+            var bytes = MessagePack.MessagePackSerializer.Serialize(new SerializableActionDefine(action), CardManager.serializerOptions);
+            var saved = MessagePack.MessagePackSerializer.Deserialize<SerializableActionDefine>(bytes, CardManager.serializerOptions);
+            var loaded = saved.toGeneratedActionDefine(main.card.findType);
+            loaded.cardPoolId = POOL;
+            var loadedEvent = main.eventManager.generateEventDefineForActionDefine(loaded);
+            var definer = new THHNodeDefiner((actRef, name) => main.card.getLocalActionDefine(actRef), eventRef => main.card.getLocalEventDefine(eventRef, true));
+            loaded.graph.DefineNodes(definer);
+            loaded.graph.DefineGeneratedActionDefine(loaded);
+            loaded.graph.AddConnections(saved.graph.GetConnections(loaded.graph));
+
+            var spellGraph = new ActionGraph();
+            var spellEntry = spellGraph.createActiveEntryNode();
+            spellEntry.Define();
+            var gain = new ActionNode(spellGraph.getUniqueNodeId(), loaded);
+            spellGraph.addNode(gain);
+            gain.setInputDefaultValue("count", 3);
+            spellGraph.connect(spellEntry.getActionOutputPort(), gain.getInputPort<ControlInput>(ActionDefine.enterPortName));
+            var spell = new CardDefine(TestCards.POOL, 30, DEFINE.SPELL, new System.Collections.Generic.Dictionary<string, object> { { DEFINE.COST, 1 } }, new GeneratedActiveEffect(spellGraph));
+
+            var game = await TestCards.startGame(1, TestCards.deck(spell, 5), TestCards.deck(TestCards.Servant, 5), spell);
+            var first = game.players[0];
+            Assert.True(await game.use(first, first.getHand().First(), 0));
+            Assert.Equal(4, first.getGem());
+            Assert.Equal(3, game.triggers.getRecordedEventsOfDefine(loadedEvent).Single().getVar("count"));
+        }
         static readonly ActionDefine[] library = ActionDefineHelper.getMethodActionDefines(typeof(EffectEditorLibrary));
         class TestEventDefine : EventDefine
         {

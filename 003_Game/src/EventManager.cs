@@ -23,6 +23,15 @@ namespace Game
             { "SETARMOR", "ARMORCHANGE" }, { "SETCARDDEFINE", "SETDEFINE" }, { "BUFFPROPERTYCHANGE", "BUFFPROPCHANGE" }
         };
 
+        /// <summary>
+        /// The event an event-trigger action of a card pool raises; the action raises it from then on.
+        /// </summary>
+        public EventDefine generateEventDefineForActionDefine(GeneratedActionDefine define)
+        {
+            var eventDefine = new GeneratedEventDefine(define);
+            define.eventDefine = eventDefine;
+            return eventDefine;
+        }
         public string translateEventDefineNameForEditor(EventDefine define) => translateEventNameForEditor(define?.eventName);
         /// <summary>
         /// "{0}时" before the event and "{0}后" after it.

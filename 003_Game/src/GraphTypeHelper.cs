@@ -34,8 +34,9 @@ namespace Game
         /// </summary>
         public static Type getTypeByName(string typeName)
         {
-            return AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
-                .FirstOrDefault(t => t.FullName == typeName || t.Name == typeName);
+            var assemblies = AppDomain.CurrentDomain.GetAssemblies();
+            return assemblies.Select(a => a.GetType(typeName)).FirstOrDefault(t => t != null)
+                ?? assemblies.SelectMany(a => a.GetTypes()).FirstOrDefault(t => t.Name == typeName);
         }
     }
 }

@@ -34,11 +34,19 @@ namespace Game
 
         public ActionGraph toActionGraph(INodeDefiner nodeDefiner)
         {
+            var graph = createNodes();
+            graph.DefineNodes(nodeDefiner);
+            graph.AddConnections(GetConnections(graph));
+            return graph;
+        }
+        /// <summary>
+        /// The graph with its nodes, neither defined nor joined.
+        /// </summary>
+        public ActionGraph createNodes()
+        {
             var graph = new ActionGraph();
             foreach (var node in nodes)
                 graph.addNode(node.toNode());
-            graph.DefineNodes(nodeDefiner);
-            graph.AddConnections(GetConnections(graph));
             return graph;
         }
         /// <summary>
@@ -140,6 +148,12 @@ namespace Game
                     break;
                 case nameof(AuraEntryNode):
                     node = new AuraEntryNode();
+                    break;
+                case nameof(GeneratedActionEntryNode):
+                    node = new GeneratedActionEntryNode();
+                    break;
+                case nameof(GeneratedActionReturnNode):
+                    node = new GeneratedActionReturnNode();
                     break;
                 default:
                     throw new NotSupportedException($"无法读取节点类型{type}");
