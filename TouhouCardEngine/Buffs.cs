@@ -55,7 +55,7 @@ namespace TouhouCardEngine
         public List<PropModifier> propModifierList = new List<PropModifier>();
         public List<Effect> effectList = new List<Effect>();
         public virtual Effect[] getEffects() => effectList.ToArray();
-        public BuffReference getRef() => new BuffReference(cardPoolId, id);
+        public BuffReference getDefineRef() => new BuffReference(cardPoolId, id);
         public virtual BuffDefine Clone()
         {
             return new BuffDefine(id, propModifierList.Select(m => m.Clone()).ToArray())
@@ -65,6 +65,13 @@ namespace TouhouCardEngine
             };
         }
         public override string ToString() => $"Buff({cardPoolId}:{id})";
+    }
+
+    /// <summary>
+    /// A buff define of a card pool, written in the effect editor.
+    /// </summary>
+    public class GeneratedBuffDefine : BuffDefine
+    {
     }
 
     /// <summary>
@@ -82,7 +89,7 @@ namespace TouhouCardEngine
         public bool isDisabled { get; set; }
         public bool canClone = true;
         public long cardPoolId => define?.cardPoolId ?? 0;
-        public BuffReference getDefineRef() => define?.getRef();
+        public BuffReference getDefineRef() => define?.getDefineRef();
         public PropModifier[] getModifiers() => define?.propModifierList.ToArray() ?? new PropModifier[0];
         public Effect[] getEffects() => define?.getEffects() ?? new Effect[0];
         public T getProp<T>(string propName) => PropHelper.convert<T>(getProp(propName));

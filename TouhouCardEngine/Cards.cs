@@ -72,6 +72,7 @@ namespace TouhouCardEngine
         public bool hasProp(string propName) => propDict.ContainsKey(propName);
         public virtual void setProp<T>(string propName, T value) => propDict[propName] = value;
         public virtual Effect[] getEffects() => effectList.ToArray();
+        public GeneratedEffect[] getGeneratedEffects() => effectList.OfType<GeneratedEffect>().ToArray();
         public DefineReference getDefineRef() => new DefineReference(cardPoolId, id);
         public override string ToString() => $"{type}({cardPoolId}:{id})";
     }

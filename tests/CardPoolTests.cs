@@ -107,6 +107,41 @@ namespace Tests
             Assert.Equal(4, first.getGem());
             Assert.Equal(3, game.triggers.getRecordedEventsOfDefine(loadedEvent).Single().getVar("count"));
         }
+        [Fact]
+        public async System.Threading.Tasks.Task cardsAndBuffsSavedAndReadBackPlay()
+        {
+            var graph = new ActionGraph();
+            var entry = graph.createActiveEntryNode();
+            entry.Define();
+            var addGem = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == "增加当前灵力值"));
+            graph.addNode(addGem);
+            var currentPlayer = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == "获取当前回合的玩家"));
+            graph.addNode(currentPlayer);
+            graph.connect(currentPlayer.getOutputPort<ValueOutput>(ActionDefine.returnPortName), addGem.getInputPort<ValueInput>("player"));
+            addGem.setInputDefaultValue("count", 3);
+            graph.connect(entry.getActionOutputPort(), addGem.getInputPort<ControlInput>(ActionDefine.enterPortName));
+            var spell = new CardDefine(TestCards.POOL, 31, DEFINE.SPELL, new System.Collections.Generic.Dictionary<string, object> { { DEFINE.COST, 1 } }, new GeneratedActiveEffect(graph));
+            var buff = new GeneratedBuffDefine { id = 1 };
+            buff.propModifierList.Add(new AttackModifier(2));
+
+            var main = new MainManager();
+            var definer = new THHNodeDefiner((actRef, name) => main.card.getLocalActionDefine(actRef), eventRef => main.card.getLocalEventDefine(eventRef, true));
+            T readBack<T>(T saved) => MessagePack.MessagePackSerializer.Deserialize<T>(MessagePack.MessagePackSerializer.Serialize(saved, CardManager.serializerOptions), CardManager.serializerOptions);
+            var loadedSpell = readBack(new SerializableCardDefine(spell)).toCardDefine(definer);
+            loadedSpell.cardPoolId = TestCards.POOL;
+            var loadedServant = readBack(new SerializableCardDefine(TestCards.Taunt)).toCardDefine(definer);
+            loadedServant.cardPoolId = TestCards.POOL;
+            var loadedBuff = readBack(new SerializableBuffDefine(buff)).toGeneratedBuffDefine(definer);
+
+            var game = await TestCards.startGame(2, new[] { loadedServant, loadedSpell, loadedSpell, loadedSpell }, TestCards.deck(TestCards.Servant, 5), loadedSpell, loadedServant);
+            var first = game.players[0];
+            var servant = first.getHand().First(c => c.define == loadedServant);
+            Assert.True(servant.hasKeyword(game, KEYWORD.TAUNT));
+            Assert.True(await game.use(first, first.getHand().First(c => c.define == loadedSpell), 0));
+            Assert.Equal(5, first.getGem());
+            await servant.addBuff(game, new Buff(loadedBuff));
+            Assert.Equal(4, servant.getAttack(game));
+        }
         static readonly ActionDefine[] library = ActionDefineHelper.getMethodActionDefines(typeof(EffectEditorLibrary));
         class TestEventDefine : EventDefine
         {
