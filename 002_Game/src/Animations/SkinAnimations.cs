@@ -311,7 +311,7 @@ namespace Game.Animations
             var card = (triggerArg.define as IEffectEventDefine).getCard(triggerArg);
 
             // The owner is looked up lazily, only for the Player and Opponent cases.
-            System.Func<THHPlayer> toPlayer = () => THHCard.getOwner(card);
+            System.Func<Player> toPlayer = () => THHCard.getOwner(card);
             switch (positionType) {
                 case SkinPositionType.Player:
                     // Player and Opponent return the id of getMaster for that player, or -1 when
