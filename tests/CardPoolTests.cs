@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Game;
 using TouhouCardEngine;
@@ -63,84 +64,65 @@ namespace Tests
             Assert.Equal(1, read.dependencyRefs.Single().cardPoolId);
         }
         [Fact]
-        public async System.Threading.Tasks.Task eventTriggerActionSavedAndReadBackRaisesItsEventWhenItRuns()
+        public async System.Threading.Tasks.Task savedCardPoolLoadsWithItsActionsAndEventsJoinedAndItsDeckPlays()
         {
             const long POOL = 9;
             var actionGraph = new ActionGraph();
             var action = new GeneratedActionDefine(actionGraph, POOL, 1, NodeDefineType.EventTriggerAction, "测试", "获得灵力");
             action.inputs.AddRange(new[] { PortDefine.Control(ActionDefine.enterPortName), PortDefine.Value(typeof(int), "count") });
             action.outputs.Add(PortDefine.Control(ActionDefine.exitPortName));
-            var entry = new GeneratedActionEntryNode { id = actionGraph.getUniqueNodeId() };
-            actionGraph.addNode(entry);
+            var actionEntry = new GeneratedActionEntryNode { id = actionGraph.getUniqueNodeId() };
+            actionGraph.addNode(actionEntry);
             actionGraph.DefineGeneratedActionDefine(action);
-            var addGem = new ActionNode(actionGraph.getUniqueNodeId(), library.First(d => d.editorName == "增加当前灵力值"));
-            actionGraph.addNode(addGem);
-            var currentPlayer = new ActionNode(actionGraph.getUniqueNodeId(), library.First(d => d.editorName == "获取当前回合的玩家"));
-            actionGraph.addNode(currentPlayer);
-            actionGraph.connect(currentPlayer.getOutputPort<ValueOutput>(ActionDefine.returnPortName), addGem.getInputPort<ValueInput>("player"));
-            actionGraph.connect(entry.getOutputPort<ValueOutput>("count"), addGem.getInputPort<ValueInput>("count"));
-            actionGraph.connect(entry.getOutputPort<ControlOutput>(ActionDefine.exitPortName), addGem.getInputPort<ControlInput>(ActionDefine.enterPortName));
-
-            var main = new MainManager();
-            var bytes = MessagePack.MessagePackSerializer.Serialize(new SerializableActionDefine(action), CardManager.serializerOptions);
-            var saved = MessagePack.MessagePackSerializer.Deserialize<SerializableActionDefine>(bytes, CardManager.serializerOptions);
-            var loaded = saved.toGeneratedActionDefine(main.card.findType);
-            loaded.cardPoolId = POOL;
-            var loadedEvent = main.eventManager.generateEventDefineForActionDefine(loaded);
-            var definer = new THHNodeDefiner((actRef, name) => main.card.getLocalActionDefine(actRef), eventRef => main.card.getLocalEventDefine(eventRef, true));
-            loaded.graph.DefineNodes(definer);
-            loaded.graph.DefineGeneratedActionDefine(loaded);
-            loaded.graph.AddConnections(saved.graph.GetConnections(loaded.graph));
+            var addGem = libraryNode(actionGraph, "增加当前灵力值");
+            actionGraph.connect(libraryNode(actionGraph, "获取当前回合的玩家").getOutputPort<ValueOutput>(ActionDefine.returnPortName), addGem.getInputPort<ValueInput>("player"));
+            actionGraph.connect(actionEntry.getOutputPort<ValueOutput>("count"), addGem.getInputPort<ValueInput>("count"));
+            actionGraph.connect(actionEntry.getOutputPort<ControlOutput>(ActionDefine.exitPortName), addGem.getInputPort<ControlInput>(ActionDefine.enterPortName));
 
             var spellGraph = new ActionGraph();
             var spellEntry = spellGraph.createActiveEntryNode();
             spellEntry.Define();
-            var gain = new ActionNode(spellGraph.getUniqueNodeId(), loaded);
+            var gain = new ActionNode(spellGraph.getUniqueNodeId(), action);
             spellGraph.addNode(gain);
             gain.setInputDefaultValue("count", 3);
             spellGraph.connect(spellEntry.getActionOutputPort(), gain.getInputPort<ControlInput>(ActionDefine.enterPortName));
-            var spell = new CardDefine(TestCards.POOL, 30, DEFINE.SPELL, new System.Collections.Generic.Dictionary<string, object> { { DEFINE.COST, 1 } }, new GeneratedActiveEffect(spellGraph));
-
-            var game = await TestCards.startGame(1, TestCards.deck(spell, 5), TestCards.deck(TestCards.Servant, 5), spell);
-            var first = game.players[0];
-            Assert.True(await game.use(first, first.getHand().First(), 0));
-            Assert.Equal(4, first.getGem());
-            Assert.Equal(3, game.triggers.getRecordedEventsOfDefine(loadedEvent).Single().getVar("count"));
-        }
-        [Fact]
-        public async System.Threading.Tasks.Task cardsAndBuffsSavedAndReadBackPlay()
-        {
-            var graph = new ActionGraph();
-            var entry = graph.createActiveEntryNode();
-            entry.Define();
-            var addGem = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == "增加当前灵力值"));
-            graph.addNode(addGem);
-            var currentPlayer = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == "获取当前回合的玩家"));
-            graph.addNode(currentPlayer);
-            graph.connect(currentPlayer.getOutputPort<ValueOutput>(ActionDefine.returnPortName), addGem.getInputPort<ValueInput>("player"));
-            addGem.setInputDefaultValue("count", 3);
-            graph.connect(entry.getActionOutputPort(), addGem.getInputPort<ControlInput>(ActionDefine.enterPortName));
-            var spell = new CardDefine(TestCards.POOL, 31, DEFINE.SPELL, new System.Collections.Generic.Dictionary<string, object> { { DEFINE.COST, 1 } }, new GeneratedActiveEffect(graph));
+            spellGraph.addNode(new ActionNode(spellGraph.getUniqueNodeId(), new ActionReference(POOL, 99), "不存在的动作"));
             var buff = new GeneratedBuffDefine { id = 1 };
             buff.propModifierList.Add(new AttackModifier(2));
+            var cardPool = new CardPool
+            {
+                cardDefineList = new List<CardDefine>
+                {
+                    new CardDefine(POOL, 40, DEFINE.SPELL, new Dictionary<string, object> { { DEFINE.COST, 1 } }, new GeneratedActiveEffect(spellGraph)),
+                    TestCards.servant(41, 1, 2, 5, KEYWORD.TAUNT),
+                },
+                actionDefineList = new List<GeneratedActionDefine> { action },
+                buffDefineList = new List<GeneratedBuffDefine> { buff },
+            };
 
-            var main = new MainManager();
-            var definer = new THHNodeDefiner((actRef, name) => main.card.getLocalActionDefine(actRef), eventRef => main.card.getLocalEventDefine(eventRef, true));
-            T readBack<T>(T saved) => MessagePack.MessagePackSerializer.Deserialize<T>(MessagePack.MessagePackSerializer.Serialize(saved, CardManager.serializerOptions), CardManager.serializerOptions);
-            var loadedSpell = readBack(new SerializableCardDefine(spell)).toCardDefine(definer);
-            loadedSpell.cardPoolId = TestCards.POOL;
-            var loadedServant = readBack(new SerializableCardDefine(TestCards.Taunt)).toCardDefine(definer);
-            loadedServant.cardPoolId = TestCards.POOL;
-            var loadedBuff = readBack(new SerializableBuffDefine(buff)).toGeneratedBuffDefine(definer);
+            var loaded = new MainManager().card.loadCardPool(POOL, new MainManager().card.saveCardPool(cardPool));
+            var loadedEvent = loaded.eventDefineList.Single();
+            var loadedSpell = loaded.cardDefineList.Single(c => c.id == 40);
+            var loadedServant = loaded.cardDefineList.Single(c => c.id == 41);
+            var nodes = ((GeneratedActiveEffect)loadedSpell.getEffects().Single()).graph.nodes.OfType<ActionNode>().ToArray();
+            Assert.Same(loaded.actionDefineList.Single(), nodes.Single(n => n.defineRef.defineId == 1).define);
+            Assert.Null(nodes.Single(n => n.defineRef.defineId == 99).define);
 
-            var game = await TestCards.startGame(2, new[] { loadedServant, loadedSpell, loadedSpell, loadedSpell }, TestCards.deck(TestCards.Servant, 5), loadedSpell, loadedServant);
+            var game = await TestCards.startGame(1, new[] { loadedServant, loadedSpell, loadedSpell, loadedSpell }, TestCards.deck(TestCards.Servant, 5), loadedSpell, loadedServant);
             var first = game.players[0];
             var servant = first.getHand().First(c => c.define == loadedServant);
             Assert.True(servant.hasKeyword(game, KEYWORD.TAUNT));
             Assert.True(await game.use(first, first.getHand().First(c => c.define == loadedSpell), 0));
-            Assert.Equal(5, first.getGem());
-            await servant.addBuff(game, new Buff(loadedBuff));
+            Assert.Equal(4, first.getGem());
+            Assert.Equal(3, game.triggers.getRecordedEventsOfDefine(loadedEvent).Single().getVar("count"));
+            await servant.addBuff(game, new Buff(loaded.buffDefineList.Single()));
             Assert.Equal(4, servant.getAttack(game));
+        }
+        static ActionNode libraryNode(ActionGraph graph, string editorName)
+        {
+            var node = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == editorName));
+            graph.addNode(node);
+            return node;
         }
         static readonly ActionDefine[] library = ActionDefineHelper.getMethodActionDefines(typeof(EffectEditorLibrary));
         class TestEventDefine : EventDefine

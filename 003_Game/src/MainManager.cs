@@ -5,7 +5,11 @@ namespace Game
 {
     public class MainManager
     {
-        public CardManager card = new CardManager();
+        public MainManager()
+        {
+            card = new CardManager(this);
+        }
+        public CardManager card;
         public EventManager eventManager = new EventManager();
     }
 }

@@ -5,7 +5,7 @@
 using System.Collections.Generic;
 using System.Text;
 
-namespace Controllers
+namespace Game
 {
     public class GBStringComparer : IComparer<string>
     {
