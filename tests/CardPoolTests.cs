@@ -25,18 +25,15 @@ namespace Tests
         {
             var graph = new ActionGraph();
             var entry = graph.createEventRuleEntryNode(new TurnStartEventDefine(), EventTriggerTimeType.After);
-            var addGem = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == "增加当前灵力值"));
-            graph.addNode(addGem);
-            var currentPlayer = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == "获取当前回合的玩家"));
-            graph.addNode(currentPlayer);
-            graph.connect(currentPlayer.getOutputPort<ValueOutput>(ActionDefine.returnPortName), addGem.getInputPort<ValueInput>("player"));
+            var addGem = GraphTests.node(graph, "增加当前灵力值");
+            graph.connect(GraphTests.node(graph, "获取当前回合的玩家").getOutputPort<ValueOutput>(ActionDefine.returnPortName), addGem.getInputPort<ValueInput>("player"));
             addGem.setInputDefaultValue("count", 5);
             graph.connect(entry.getActionOutputPort(), addGem.getInputPort<ControlInput>(ActionDefine.enterPortName));
 
             var bytes = MessagePack.MessagePackSerializer.Serialize(new GeneratedRuleEventLogic(entry.triggerTime, graph).ToSerializable(), CardManager.serializerOptions);
             var saved = MessagePack.MessagePackSerializer.Deserialize<SerializableGeneratedRuleLogic>(bytes, CardManager.serializerOptions);
-            var events = new EventDefine[] { new TurnStartEventDefine() };
-            var definer = new THHNodeDefiner((actRef, name) => library.FirstOrDefault(d => d.getReference() == actRef), events.FindEventDefine);
+            var main = new MainManager();
+            var definer = new THHNodeDefiner((actRef, name) => main.card.getLocalActionDefine(actRef), eventRef => main.card.getLocalEventDefine(eventRef, true));
             var rule = new GeneratedRule(new[] { saved.deserialize(definer) });
 
             var option = new HearthstoneOption { shuffle = false, startGem = 1 };
@@ -74,8 +71,8 @@ namespace Tests
             var actionEntry = new GeneratedActionEntryNode { id = actionGraph.getUniqueNodeId() };
             actionGraph.addNode(actionEntry);
             actionGraph.DefineGeneratedActionDefine(action);
-            var addGem = libraryNode(actionGraph, "增加当前灵力值");
-            actionGraph.connect(libraryNode(actionGraph, "获取当前回合的玩家").getOutputPort<ValueOutput>(ActionDefine.returnPortName), addGem.getInputPort<ValueInput>("player"));
+            var addGem = GraphTests.node(actionGraph, "增加当前灵力值");
+            actionGraph.connect(GraphTests.node(actionGraph, "获取当前回合的玩家").getOutputPort<ValueOutput>(ActionDefine.returnPortName), addGem.getInputPort<ValueInput>("player"));
             actionGraph.connect(actionEntry.getOutputPort<ValueOutput>("count"), addGem.getInputPort<ValueInput>("count"));
             actionGraph.connect(actionEntry.getOutputPort<ControlOutput>(ActionDefine.exitPortName), addGem.getInputPort<ControlInput>(ActionDefine.enterPortName));
 
@@ -118,13 +115,6 @@ namespace Tests
             await servant.addBuff(game, new Buff(loaded.buffDefineList.Single()));
             Assert.Equal(4, servant.getAttack(game));
         }
-        static ActionNode libraryNode(ActionGraph graph, string editorName)
-        {
-            var node = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == editorName));
-            graph.addNode(node);
-            return node;
-        }
-        static readonly ActionDefine[] library = ActionDefineHelper.getMethodActionDefines(typeof(EffectEditorLibrary));
         class TestEventDefine : EventDefine
         {
             public override System.Threading.Tasks.Task execute(TouhouCardEngine.Interfaces.IEventArg arg) => System.Threading.Tasks.Task.CompletedTask;

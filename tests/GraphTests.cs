@@ -14,8 +14,8 @@ namespace Tests
     /// </summary>
     public class GraphTests
     {
-        static readonly ActionDefine[] library = ActionDefineHelper.getMethodActionDefines(typeof(EffectEditorLibrary));
-        static ActionNode node(ActionGraph graph, string editorName)
+        internal static readonly ActionDefine[] library = ActionDefineHelper.getMethodActionDefines(typeof(EffectEditorLibrary));
+        internal static ActionNode node(ActionGraph graph, string editorName)
         {
             var node = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == editorName));
             graph.addNode(node);
