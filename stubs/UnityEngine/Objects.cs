@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -11,14 +12,26 @@ namespace UnityEngine
     {
         public string name;
         public static implicit operator bool(Object obj) => obj is not null && !obj.destroyed;
+        /// <summary>
+        /// A copy of the component's game object, with a copy of each of its components, placed under the parent.
+        /// </summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
             if (original is not Component component)
                 return original;
-            var obj = new GameObject(component.name);
+            var obj = new GameObject(component.gameObject.name);
             obj.transform.parent = parent;
             obj.transform.position = position;
-            return (T)(Object)obj.AddComponent(component.GetType());
+            T copy = null;
+            foreach (var source in component.gameObject.components.Where(c => c is not Transform))
+            {
+                var clone = (Component)source.MemberwiseClone();
+                clone.gameObject = obj;
+                obj.components.Add(clone);
+                if (source == component)
+                    copy = (T)(Object)clone;
+            }
+            return copy;
         }
         public static void Destroy(Object obj) => obj.destroyed = true;
         bool destroyed;
@@ -45,6 +58,14 @@ namespace UnityEngine
             return component;
         }
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        /// <summary>
+        /// Calls the method of that name on each component that has one, as the host calls Awake, Start and Update.
+        /// </summary>
+        public void SendMessage(string methodName)
+        {
+            foreach (var component in components.ToArray())
+                component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null)?.Invoke(component, null);
+        }
         public T[] GetComponentsInChildren<T>() => transform.GetComponentsInChildren<T>();
         internal readonly List<Component> components = new List<Component>();
     }
