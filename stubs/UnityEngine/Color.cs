@@ -15,6 +15,9 @@ namespace UnityEngine
             this.a = a;
         }
         public static Color white => new Color(1, 1, 1, 1);
+        public static Color red => new Color(1, 0, 0, 1);
+        public static Color green => new Color(0, 1, 0, 1);
+        public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1);
         public static implicit operator Color(Vector4 v) => new Color(v.x, v.y, v.z, v.w);
         public override string ToString() => $"RGBA({r}, {g}, {b}, {a})";
     }

@@ -87,9 +87,8 @@ namespace UnityEngine
         public Particle[] particles { get; private set; } = new Particle[0];
         public void SetParticles(Particle[] particles, int size) => this.particles = particles[..size];
     }
-    public class ParticleSystemRenderer : Component
+    public class ParticleSystemRenderer : Renderer
     {
-        public Material material = new Material();
     }
     public class Material : Object
     {
@@ -105,6 +104,11 @@ namespace UnityEngine
     {
         public void Update(float deltaTime) => time += deltaTime;
         public void SetTrigger(string name) => triggers.Add(name);
+        public void SetBool(string name, bool value) => bools[name] = value;
+        public bool GetBool(string name) => bools.TryGetValue(name, out var value) && value;
+        public void Play(string stateName) => state = stateName;
+        public string state { get; private set; }
+        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public float time { get; private set; }
         public readonly List<string> triggers = new List<string>();
     }

@@ -13,27 +13,39 @@ namespace UnityEngine
         public string name;
         public static implicit operator bool(Object obj) => obj is not null && !obj.destroyed;
         /// <summary>
-        /// A copy of the component's game object, with a copy of each of its components, placed under the parent.
+        /// A copy of the object's game object with its components and children, placed under the parent;
+        /// a field that points into the copied objects points at their copies, as the engine's copy does.
         /// </summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
-            if (original is not Component component)
-                return original;
-            var obj = new GameObject(component.gameObject.name);
-            obj.transform.parent = parent;
-            obj.transform.position = position;
-            T copy = null;
-            foreach (var source in component.gameObject.components.Where(c => c is not Transform))
-            {
-                var clone = (Component)source.MemberwiseClone();
-                clone.gameObject = obj;
-                obj.components.Add(clone);
-                if (source == component)
-                    copy = (T)(Object)clone;
-            }
+            var copy = Instantiate(original, parent);
+            (copy as GameObject ?? (copy as Component)?.gameObject).transform.position = position;
             return copy;
         }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            var sourceObject = original as GameObject ?? (original as Component)?.gameObject;
+            if (sourceObject == null)
+                return original;
+            var copies = new Dictionary<Object, Object>();
+            var copyObject = sourceObject.copy(copies);
+            copyObject.transform.parent = parent;
+            foreach (var component in copies.Values.OfType<Component>())
+            {
+                for (var type = component.GetType(); type != typeof(Component); type = type.BaseType)
+                {
+                    foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (field.GetValue(component) is Object value && copies.TryGetValue(value, out var copy))
+                            field.SetValue(component, copy);
+                    }
+                }
+            }
+            return (T)copies[original];
+        }
+        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
         public static void Destroy(Object obj) => obj.destroyed = true;
+        internal Object shallowCopy() => (Object)MemberwiseClone();
         bool destroyed;
     }
 
@@ -46,7 +58,7 @@ namespace UnityEngine
             components.Add(transform);
         }
         public Transform transform { get; }
-        public bool activeSelf { get; private set; } = true;
+        public bool activeSelf { get; internal set; } = true;
         public void SetActive(bool value) => activeSelf = value;
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
@@ -58,6 +70,24 @@ namespace UnityEngine
             return component;
         }
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        internal GameObject copy(Dictionary<Object, Object> copies)
+        {
+            var copyObject = new GameObject(name) { activeSelf = activeSelf };
+            copies[this] = copyObject;
+            copies[transform] = copyObject.transform;
+            copyObject.transform.localPosition = transform.localPosition;
+            copyObject.transform.localScale = transform.localScale;
+            foreach (var component in components.Where(c => c is not Transform))
+            {
+                var clone = (Component)component.shallowCopy();
+                clone.gameObject = copyObject;
+                copyObject.components.Add(clone);
+                copies[component] = clone;
+            }
+            foreach (var child in transform.children.ToArray())
+                child.gameObject.copy(copies).transform.parent = copyObject.transform;
+            return copyObject;
+        }
         /// <summary>
         /// Calls the method of that name on each component that has one, as the host calls Awake, Start and Update.
         /// </summary>
@@ -94,7 +124,12 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        public Vector3 position;
+        public Vector3 localPosition;
+        public Vector3 position
+        {
+            get => parent == null ? localPosition : parent.position + localPosition;
+            set => localPosition = parent == null ? value : value - parent.position;
+        }
         public Vector3 localScale = Vector3.one;
         public Vector3 forward = new Vector3(0, 0, 1);
         public Transform parent
@@ -107,13 +142,28 @@ namespace UnityEngine
                 _parent?.children.Add(this);
             }
         }
+        public void SetParent(Transform parent, bool worldPositionStays = true)
+        {
+            var worldPosition = position;
+            this.parent = parent;
+            if (worldPositionStays)
+                position = worldPosition;
+        }
+        public void SetSiblingIndex(int index)
+        {
+            if (_parent == null)
+                return;
+            _parent.children.Remove(this);
+            _parent.children.Insert(Math.Clamp(index, 0, _parent.children.Count), this);
+        }
+        public Vector3 InverseTransformPoint(Vector3 point) => point - position;
         public Transform Find(string path) => children.FirstOrDefault(c => c.gameObject.name == path);
         public Vector3 TransformPoint(Vector3 point) => position + point;
         public Vector3 TransformDirection(Vector3 direction) => direction;
         public void LookAt(Vector3 point) => forward = point - position;
         internal IEnumerable<Transform> selfAndDescendants() => children.SelectMany(c => c.selfAndDescendants()).Prepend(this);
         Transform _parent;
-        readonly List<Transform> children = new List<Transform>();
+        internal readonly List<Transform> children = new List<Transform>();
     }
 
     [AttributeUsage(AttributeTargets.Field)]

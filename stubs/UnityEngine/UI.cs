@@ -1,9 +1,113 @@
-// Stand-in for Unity's UI text component (Unity is the host program and is not rebuilt):
-// it only keeps the text it is given.
+// Stand-in for the Unity engine's user interface (Unity is the host program and is not rebuilt):
+// texts, images and buttons that keep what they are given, the pointer and drag events that the
+// host's input hands to components, and TextMesh Pro's texts. Nothing is drawn; a click is a call
+// the host makes.
+using System.Collections.Generic;
+
 namespace UnityEngine.UI
 {
-    public class Text
+    public class Graphic : Behaviour
+    {
+        public Color color = Color.white;
+    }
+
+    public class Text : Graphic
     {
         public string text;
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+    }
+
+    /// <summary>
+    /// Lays out a canvas's elements; the stand-in has no layout to work out, so sizes stay as they are set.
+    /// </summary>
+    public static class LayoutRebuilder
+    {
+        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
+        {
+        }
+    }
+
+    public class Button : Behaviour
+    {
+        public class ButtonClickedEvent : Events.UnityEvent
+        {
+        }
+        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
+        public bool interactable = true;
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent
+    {
+        public void AddListener(UnityAction call) => calls.Add(call);
+        public void RemoveListener(UnityAction call) => calls.Remove(call);
+        public void RemoveAllListeners() => calls.Clear();
+        public void Invoke()
+        {
+            foreach (var call in calls.ToArray())
+                call();
+        }
+        readonly List<UnityAction> calls = new List<UnityAction>();
+    }
+
+    public class UnityEvent<T0>
+    {
+        public void AddListener(UnityAction<T0> call) => calls.Add(call);
+        public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
+        public void Invoke(T0 arg0)
+        {
+            foreach (var call in calls.ToArray())
+                call(arg0);
+        }
+        readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData
+    {
+        public Vector2 position;
+        public Vector2 delta;
+    }
+    public interface IEventSystemHandler { }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
+    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
+    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+}
+
+namespace UnityEngine.Rendering
+{
+    public class SortingGroup : Behaviour
+    {
+        public int sortingOrder;
+    }
+}
+
+namespace TMPro
+{
+    public class TMP_Text : UnityEngine.UI.Graphic
+    {
+        public string text;
+    }
+    public class TextMeshPro : TMP_Text
+    {
+    }
+    public class TextMeshProUGUI : TMP_Text
+    {
     }
 }
