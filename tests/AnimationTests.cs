@@ -2,6 +2,8 @@ using System.Linq;
 using System.Reflection;
 using Game.Animations;
 using Game.BattleTable;
+using TouhouHeartstone;
+using UI;
 using UnityEngine;
 using Xunit;
 
@@ -34,18 +36,43 @@ namespace Tests
             return transform;
         }
 
-        [Fact]
-        public void vectorEffectGoesFromSourceToTargetOverItsFramesAndAsksForItsSound()
+        /// <summary>
+        /// A vector effect that stretches with the distance it covers and plays its sound when it starts.
+        /// </summary>
+        static VectorEffect vectorEffectPrefab()
         {
-            var table = new GameObject("table").AddComponent<BattleTableManager>();
-            table.setCardTransform(1, at(0, 0, 0));
-            table.setCardTransform(2, at(0, 0, 4));
             var prefabObject = new GameObject("vector");
             var prefab = prefabObject.AddComponent<VectorEffect>();
             setSerializedField(prefab, "_scaleByDistance", true);
             setSerializedField(prefab, "_scaleFactors", Vector3.one);
             setSerializedField(prefab, "_playSoundOnStart", true);
             prefabObject.AddComponent<TableSEPlayer>().clip = new AudioClip { name = "hit" };
+            return prefab;
+        }
+        /// <summary>
+        /// Runs the animation a frame at a time as the host runs a coroutine, going into the ones it yields.
+        /// </summary>
+        static void play(TableAnimation anim, BattleTableManager table)
+        {
+            Time.deltaTime = 0.25f;
+            var running = new System.Collections.Generic.Stack<System.Collections.IEnumerator>();
+            running.Push(anim.update(table));
+            while (running.Count > 0)
+            {
+                if (!running.Peek().MoveNext())
+                    running.Pop();
+                else if (running.Peek().Current is System.Collections.IEnumerator nested)
+                    running.Push(nested);
+            }
+        }
+
+        [Fact]
+        public void vectorEffectGoesFromSourceToTargetOverItsFramesAndAsksForItsSound()
+        {
+            var table = new GameObject("table").AddComponent<BattleTableManager>();
+            table.setCardTransform(1, at(0, 0, 0));
+            table.setCardTransform(2, at(0, 0, 4));
+            var prefab = vectorEffectPrefab();
             var anim = new TableEffectAnim(new UnityAnimationDefine(1, "vector") { prefab = prefab, duration = 1 }, 1, 2);
 
             Time.deltaTime = 0.25f;
@@ -59,6 +86,29 @@ namespace Tests
             Assert.Equal(new Vector3(0, 0, 1), anim.effect.transform.forward);
             Assert.Equal(4, anim.effect.transform.localScale.z);
             Assert.Equal("hit", anim.effect.GetComponent<TableSEPlayer>().playedClips.Single().name);
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task skinAnimationOfAnEventGoesFromTheEffectsCardToTheEventsCard()
+        {
+            var game = await TestCards.startGame(1, TestCards.deck(TestCards.Servant, 5), TestCards.deck(TestCards.Servant, 5));
+            var caster = game.players[0].getMaster();
+            var target = game.players[1].getMaster();
+            var effectArg = new TouhouCardEngine.EventArg(game, game.getEventDefine<EffectTriggerEventDefine>());
+            effectArg.setVar(EffectTriggerEventDefine.VAR_CARD, caster);
+            var damage = await target.damage(game, caster, 1);
+            var table = new GameObject("table").AddComponent<BattleTableManager>();
+            table.setCardTransform(caster.id, at(0, 0, 0));
+            table.setCardTransform(target.id, at(4, 0, 0));
+            var animRef = new SkinAnimationRef("AnimRef0_1", new TouhouCardEngine.DefineReference(0, 1)) { sourcePosition = SkinPositionType.SelfCard, targetPosition = SkinPositionType.TargetCards };
+            var define = new UnityAnimationDefine(1, "vector") { prefab = vectorEffectPrefab(), duration = 1, type = AnimationType.Targeted };
+            var anim = new EventEffectAnim(define, damage, effectArg, animRef);
+
+            play(anim, table);
+            Assert.Equal(caster.id, anim.sourceCardId);
+            Assert.Equal(target.id, anim.targetCardId);
+            Assert.Equal(new Vector3(1, 0, 0), anim.effect.transform.forward);
+            Assert.True(anim.effect.isFinished());
         }
 
         [Fact]
