@@ -115,6 +115,7 @@ namespace Tests
         public void laserReachesItsTargetAndDissolvesAtTheEnd()
         {
             var laserObject = new GameObject("laser");
+            laserObject.SetActive(false);
             var particles = laserObject.AddComponent<ParticleSystem>();
             laserObject.AddComponent<ParticleSystemRenderer>();
             var laser = laserObject.AddComponent<ToonLaser>();
@@ -122,7 +123,7 @@ namespace Tests
             var hit = laser.hitEffect.AddComponent<ParticleSystem>();
             laser.flashEffect = new GameObject("flash");
             laser.flashEffect.AddComponent<ParticleSystem>();
-            laserObject.SendMessage("Awake");
+            laserObject.SetActive(true);
 
             laser.SetStartPoint(new Vector3(0, 0, 0));
             laser.SetEndPoint(new Vector3(0, 0, 6));

@@ -1,5 +1,7 @@
 // Stand-in for the Unity engine's scene objects (Unity is the host program and is not rebuilt):
 // game objects with their components, a transform tree, MonoBehaviour and the field attributes.
+// As in the engine, a component's Awake runs once when its object is first active in the scene, and
+// OnEnable each time the object becomes active; the host calls Start and Update with SendMessage.
 // Nothing is drawn; objects only keep what the game's code sets and asks.
 using System;
 using System.Collections.Generic;
@@ -11,7 +13,8 @@ namespace UnityEngine
     public class Object
     {
         public string name;
-        public static implicit operator bool(Object obj) => obj is not null && !obj.destroyed;
+        public static implicit operator bool(Object obj) => obj is not null && !obj.isDestroyed;
+        internal virtual bool isDestroyed => destroyed;
         /// <summary>
         /// A copy of the object's game object with its components and children, placed under the parent;
         /// a field that points into the copied objects points at their copies, as the engine's copy does.
@@ -30,6 +33,7 @@ namespace UnityEngine
             var copies = new Dictionary<Object, Object>();
             var copyObject = sourceObject.copy(copies);
             copyObject.transform.parent = parent;
+            copyObject.wake();
             foreach (var component in copies.Values.OfType<Component>())
             {
                 for (var type = component.GetType(); type != typeof(Component); type = type.BaseType)
@@ -44,7 +48,12 @@ namespace UnityEngine
             return (T)copies[original];
         }
         public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
-        public static void Destroy(Object obj) => obj.destroyed = true;
+        public static void Destroy(Object obj)
+        {
+            obj.destroyed = true;
+            if (obj is GameObject gameObject)
+                gameObject.transform.parent = null;
+        }
         internal Object shallowCopy() => (Object)MemberwiseClone();
         bool destroyed;
     }
@@ -59,7 +68,43 @@ namespace UnityEngine
         }
         public Transform transform { get; }
         public bool activeSelf { get; internal set; } = true;
-        public void SetActive(bool value) => activeSelf = value;
+        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public void SetActive(bool value)
+        {
+            if (activeSelf == value)
+                return;
+            activeSelf = value;
+            wake();
+        }
+        /// <summary>
+        /// Runs Awake once and OnEnable on the components of the object and its children that are now active in the scene.
+        /// </summary>
+        internal void wake()
+        {
+            if (!activeInHierarchy)
+                return;
+            foreach (var component in components.ToArray())
+            {
+                if (awoken.Add(component))
+                    call(component, "Awake");
+                call(component, "OnEnable");
+            }
+            foreach (var child in transform.children.ToArray())
+                child.gameObject.wake();
+        }
+        static void call(Component component, string methodName)
+        {
+            for (var type = component.GetType(); type != null && type != typeof(Component); type = type.BaseType)
+            {
+                var method = type.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                if (method != null)
+                {
+                    method.Invoke(component, null);
+                    return;
+                }
+            }
+        }
+        readonly HashSet<Component> awoken = new HashSet<Component>();
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
         {
@@ -67,6 +112,11 @@ namespace UnityEngine
             component.gameObject = this;
             component.name = name;
             components.Add(component);
+            if (activeInHierarchy && awoken.Add(component))
+            {
+                call(component, "Awake");
+                call(component, "OnEnable");
+            }
             return component;
         }
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
@@ -94,7 +144,7 @@ namespace UnityEngine
         public void SendMessage(string methodName)
         {
             foreach (var component in components.ToArray())
-                component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null)?.Invoke(component, null);
+                call(component, methodName);
         }
         public T[] GetComponentsInChildren<T>() => transform.GetComponentsInChildren<T>();
         internal readonly List<Component> components = new List<Component>();
@@ -104,6 +154,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
+        internal override bool isDestroyed => base.isDestroyed || gameObject.isDestroyed;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public bool TryGetComponent<T>(out T component)
         {

@@ -181,7 +181,6 @@ namespace Game.BattleTable
         {
             var item = Instantiate(_itemTemplate, _itemRoot);
             item.gameObject.SetActive(true);
-            item.gameObject.SendMessage("Awake");
             items.Add(item);
             addItemEvents(item);
             return item;
