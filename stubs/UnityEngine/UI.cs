@@ -78,6 +78,10 @@ namespace UnityEngine.EventSystems
     {
         public Vector2 position;
         public Vector2 delta;
+        /// <summary>
+        /// The object under the pointer.
+        /// </summary>
+        public GameObject pointerEnter;
     }
     public interface IEventSystemHandler { }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }

@@ -1,19 +1,321 @@
 /*
- * The battle table: it shows a game of the rules on its components and plays the game's
- * animations on them. Effects find the cards they go between by the transforms that show them.
+ * The battle table: it shows a game of the rules on its components and hands the player's input
+ * from them to the game. Each frame the host calls update: the table asks the player the game's
+ * questions in its dialogs (the start hand to replace, a card to discover), shows the events that
+ * have happened since the last frame (turn tips, damage and healing, the game's end), and makes
+ * the hands, fields, masters and gems show the game as it stands. A card dragged out of the hand is
+ * used, at the end of the field, on the character it is dropped on; a servant or master dragged
+ * onto a character attacks it; the turn-end button ends the turn. What the game refuses stays as
+ * it was. Effects find the cards they go between by the transforms that show them.
  */
 using System.Collections.Generic;
+using System.Linq;
 using Game.Animations;
+using Game.BattleTable.UI;
 using TouhouCardEngine;
 using TouhouCardEngine.Interfaces;
 using TouhouHeartstone;
+using UI;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 namespace Game.BattleTable
 {
     public class BattleTableManager : MonoBehaviour, IVFXTable
     {
+        [SerializeField]
+        private TableUI _ui;
+        [SerializeField]
+        private HandList _selfHandList;
+        [SerializeField]
+        private HandList _enemyHandList;
+        [SerializeField]
+        private Field _selfField;
+        [SerializeField]
+        private Field _enemyField;
+        [SerializeField]
+        private Master _selfMaster;
+        [SerializeField]
+        private Master _enemyMaster;
+        [SerializeField]
+        private Gem _selfGem;
+        [SerializeField]
+        private DiscoverDialog _discoverDialog;
+        [SerializeField]
+        private Button _turnEndButton;
+
         public CardEngine game { get; private set; }
+        public Player player { get; private set; }
+
+        /// <summary>
+        /// Shows the game to the player on the table, and hands the player's input from the table to the game.
+        /// </summary>
+        public void setGame(CardEngine game, Player player, CardManager cardManager = null)
+        {
+            this.game = game;
+            this.player = player;
+            this.cardManager = cardManager;
+            _selfHandList.onHandItemEndDrag += onHandItemEndDrag;
+            _selfField.onServantEndDrag += (servant, field, eventData) => attack(cardOf(servant), eventData);
+            _selfMaster.onEndDrag += (master, eventData) => attack(cardOf(master), eventData);
+            _turnEndButton.onClick.AddListener(() => _ = game.turnEnd(player));
+            _ui.StartDialog.setCustomMode();
+            var mulliganDialog = _ui.StartDialog.getMulliganDialog();
+            mulliganDialog.onItemClicked += onMulliganItemClicked;
+            mulliganDialog.onAccept += onMulliganAccept;
+            _discoverDialog.onItemClicked += onDiscoverItemClicked;
+            _ui.StartDialog.setActive(false);
+            _discoverDialog.setActive(false);
+            _ui.GameResultDialog.gameObject.SetActive(false);
+            setCardTransform(player.getMaster().id, _selfMaster.transform);
+            setCardTransform(game.getOpponent(player).getMaster().id, _enemyMaster.transform);
+        }
+        /// <summary>
+        /// Called by the host each frame.
+        /// </summary>
+        public void update(float deltaTime)
+        {
+            if (game == null)
+                return;
+            showRequests();
+            showEvents();
+            showPiles();
+            _selfHandList.updateHand(deltaTime);
+            _enemyHandList.updateHand(deltaTime);
+            _selfField.updateField(deltaTime);
+            _enemyField.updateField(deltaTime);
+        }
+
+        #region Questions
+        void showRequests()
+        {
+            foreach (var request in game.answers.getRequests(player.id).Where(r => !shownRequests.Contains(r)))
+            {
+                shownRequests.Add(request);
+                if (request.type == THHGame.REQUEST_INIT_REPLACE)
+                {
+                    var dialog = _ui.StartDialog.getMulliganDialog();
+                    dialog.clearChoices();
+                    foreach (var option in request.options.OfType<Card>())
+                    {
+                        var item = dialog.addChoice();
+                        item.setMarkVisible(false);
+                        _ = TableHelper.setCardDefine(item.card, option.define, getSkin(option.define), cardManager);
+                    }
+                    replacing.Clear();
+                    mulliganRequest = request;
+                    _ui.StartDialog.setActive(true);
+                    dialog.setActive(true);
+                }
+                else if (request.type == THHGame.REQUEST_SELECT)
+                {
+                    _discoverDialog.clearChoices();
+                    _discoverDialog.setTitleText(request.title);
+                    foreach (var option in request.options)
+                    {
+                        var define = option as CardDefine ?? (option as Card)?.define;
+                        var item = _discoverDialog.addChoice();
+                        if (define != null)
+                            _ = TableHelper.setCardDefine(item.card, define, getSkin(define), cardManager);
+                    }
+                    discoverRequest = request;
+                    _discoverDialog.setActive(true);
+                }
+            }
+        }
+        /// <summary>
+        /// A start card clicked is marked to be replaced, or clicked again, kept.
+        /// </summary>
+        void onMulliganItemClicked(int index)
+        {
+            if (mulliganRequest == null || index < 0 || index >= mulliganRequest.options.Length)
+                return;
+            if (!replacing.Remove(index))
+                replacing.Add(index);
+            _ui.StartDialog.getMulliganDialog().getItem(index).setMarkVisible(replacing.Contains(index));
+        }
+        void onMulliganAccept()
+        {
+            if (mulliganRequest == null)
+                return;
+            var replaced = replacing.Select(i => mulliganRequest.options[i]).Cast<Card>().ToArray();
+            game.answers.answer(mulliganRequest, replaced);
+            mulliganRequest = null;
+            _ui.StartDialog.setActive(false);
+        }
+        void onDiscoverItemClicked(int index)
+        {
+            if (discoverRequest == null || index < 0 || index >= discoverRequest.options.Length)
+                return;
+            game.answers.answer(discoverRequest, discoverRequest.options[index]);
+            discoverRequest = null;
+            _discoverDialog.setActive(false);
+        }
+        #endregion
+
+        #region Events
+        void showEvents()
+        {
+            var records = game.triggers.getRecordedEvents(true);
+            for (; shownEventCount < records.Length; shownEventCount++)
+            {
+                var arg = records[shownEventCount] as EventArg;
+                switch (arg.define)
+                {
+                    case TurnStartEventDefine _:
+                        _ui.TurnTipImage.setFriendly(arg.getVar<Player>(TurnStartEventDefine.VAR_PLAYER) == player);
+                        _ui.TurnTipImage.setActive(true);
+                        _ui.TurnTipImage.play();
+                        break;
+                    case DamageEventDefine _:
+                        getCharacter(arg.getVar<Card>(DamageEventDefine.VAR_TARGET), out var damagedServant, out var damagedMaster);
+                        damagedServant?.showDamageText(arg.getVar<int>(DamageEventDefine.VAR_DAMAGE_VALUE));
+                        damagedMaster?.showDamageText(arg.getVar<int>(DamageEventDefine.VAR_DAMAGE_VALUE));
+                        break;
+                    case HealEventDefine _:
+                        getCharacter(arg.getVar<Card>(HealEventDefine.VAR_CARD), out var healedServant, out var healedMaster);
+                        healedServant?.showHealText(arg.getVar<int>(HealEventDefine.VAR_VALUE));
+                        healedMaster?.showHealText(arg.getVar<int>(HealEventDefine.VAR_VALUE));
+                        break;
+                    case GameEndEventDefine _:
+                        _ui.GameResultDialog.gameObject.SetActive(true);
+                        isWinner = arg.getVar<Player[]>(GameEndEventDefine.VAR_WINNERS)?.Contains(player) ?? false;
+                        break;
+                }
+            }
+        }
+        /// <summary>
+        /// Whether the player won the game that has ended.
+        /// </summary>
+        public bool isWinner { get; private set; }
+        #endregion
+
+        #region Piles
+        void showPiles()
+        {
+            var opponent = game.getOpponent(player);
+            showHand(player.getHand(), _selfHandList, true);
+            showHand(opponent.getHand(), _enemyHandList, false);
+            showField(player.getField(), _selfField);
+            showField(opponent.getField(), _enemyField);
+            showMaster(player.getMaster(), _selfMaster);
+            showMaster(opponent.getMaster(), _enemyMaster);
+            _selfGem.setGem(player.getGem());
+            _selfGem.setMaxGem(player.getMaxGem());
+        }
+        /// <summary>
+        /// The hand shows an item for each card in the hand, in its order; the player's own cards show their faces.
+        /// </summary>
+        void showHand(Pile hand, HandList handList, bool showFaces)
+        {
+            foreach (var item in Enumerable.Range(0, handList.count).Select(i => handList[i]).ToArray())
+            {
+                if (!hand.Contains(cardOf(item)))
+                {
+                    handList.removeHand(item);
+                    forget(item);
+                }
+            }
+            for (int i = 0; i < hand.count; i++)
+            {
+                var card = hand[i];
+                if (views.TryGetValue(card, out var view) && view is HandItem)
+                    continue;
+                var item = handList.insertHand(i);
+                remember(card, item);
+                if (showFaces)
+                    _ = TableHelper.setCardDefine(item.card, card.define, getSkin(card.define), cardManager);
+            }
+        }
+        void showField(Pile field, Field fieldView)
+        {
+            foreach (var servant in fieldView.ToArray())
+            {
+                if (!field.Contains(cardOf(servant)))
+                {
+                    fieldView.removeServant(servant);
+                    forget(servant);
+                }
+            }
+            for (int i = 0; i < field.count; i++)
+            {
+                var card = field[i];
+                if (!views.TryGetValue(card, out var view) || !(view is Servant servant))
+                {
+                    servant = fieldView.insertServant(i);
+                    remember(card, servant);
+                }
+                servant.setAttack(card.getAttack(game));
+                servant.setLife(card.getCurrentLife(game));
+                servant.setTaunt(card.hasKeyword(game, KEYWORD.TAUNT));
+                servant.setShield(card.isShield(game));
+                servant.setStealth(card.isStealth(game));
+            }
+        }
+        void showMaster(Card card, Master master)
+        {
+            master.setLife(card.getCurrentLife(game));
+            master.setAttack(card.getAttack(game));
+            master.setArmor(card.getArmor(game));
+            master.setArmorDisplay(card.getArmor(game) > 0);
+        }
+        void remember(Card card, Component view)
+        {
+            forget(views.TryGetValue(card, out var old) ? old : null);
+            views[card] = view;
+            cards[view] = card;
+            setCardTransform(card.id, view.transform);
+        }
+        void forget(Component view)
+        {
+            if (view != null && cards.TryGetValue(view, out var card))
+            {
+                cards.Remove(view);
+                views.Remove(card);
+            }
+        }
+        void getCharacter(Card card, out Servant servant, out Master master)
+        {
+            servant = card != null && views.TryGetValue(card, out var view) ? view as Servant : null;
+            master = card == null ? null : card == player.getMaster() ? _selfMaster : card == game.getOpponent(player).getMaster() ? _enemyMaster : null;
+        }
+        #endregion
+
+        #region Input
+        /// <summary>
+        /// A card dropped back on the hand stays; dropped elsewhere, it is used at the end of the field, on the character it is dropped on.
+        /// </summary>
+        void onHandItemEndDrag(HandItem item, HandList handList, PointerEventData eventData)
+        {
+            if (handList.containsPosition(eventData.position))
+                return;
+            var card = cardOf(item);
+            var target = characterOf(eventData.pointerEnter);
+            _ = game.use(player, card, player.getField().count, target == null ? new Card[0] : new[] { target });
+        }
+        void attack(Card card, PointerEventData eventData)
+        {
+            var target = characterOf(eventData.pointerEnter);
+            if (card != null && target != null)
+                _ = game.attack(player, card, target);
+        }
+        /// <summary>
+        /// The card of the servant or master that the object belongs to.
+        /// </summary>
+        Card characterOf(GameObject obj)
+        {
+            if (obj == null)
+                return null;
+            if (obj.GetComponent<Servant>() is Servant servant)
+                return cardOf(servant);
+            var master = obj.GetComponent<Master>();
+            return master == _selfMaster ? player.getMaster() : master == _enemyMaster ? game.getOpponent(player).getMaster() : null;
+        }
+        Card cardOf(Component view) => view != null && cards.TryGetValue(view, out var card) ? card : view == _selfMaster ? player.getMaster() : null;
+        #endregion
+
+        CardSkinData getSkin(CardDefine define) => cardManager?.getCardPool(define.cardPoolId)?.cardSkinList.FirstOrDefault(s => s.id == define.id);
 
         /// <summary>
         /// The transform that shows the card; nothing for a card the table does not show.
@@ -25,11 +327,19 @@ namespace Game.BattleTable
         /// </summary>
         public Transform getEventSkinAnimArea(EventArg effectArg, IEventArg eventArg)
         {
-            var card = (effectArg?.define as IEffectEventDefine)?.getCard(effectArg) as Card;
+            var card = (effectArg?.define as IEffectEventDefine)?.getCard(effectArg);
             var master = card?.owner?.getMaster();
             return master == null ? null : getCardTransform(master.id);
         }
 
+        CardManager cardManager;
+        Request mulliganRequest;
+        Request discoverRequest;
+        int shownEventCount;
+        readonly HashSet<Request> shownRequests = new HashSet<Request>();
+        readonly List<int> replacing = new List<int>();
+        readonly Dictionary<Card, Component> views = new Dictionary<Card, Component>();
+        readonly Dictionary<Component, Card> cards = new Dictionary<Component, Card>();
         readonly Dictionary<int, Transform> cardTransforms = new Dictionary<int, Transform>();
     }
 }

@@ -157,6 +157,9 @@ namespace Game.BattleTable
         public event Action<CardUIItem> onClick;
         public event Action<CardUIItem> onPointerEnter;
         public event Action<CardUIItem> onPointerExit;
+        [SerializeField]
+        private TableCard _card;
+        public TableCard card => _card;
         protected virtual void Awake()
         {
         }

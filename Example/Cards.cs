@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using System.Linq;
+using Game;
+using TouhouCardEngine;
+using TouhouHeartstone;
+using UI;
+
+namespace Example
+{
+    /// <summary>
+    /// The example's card pool: a master and its skill, the coin, two servants and a spell written as a graph of the effect
+    /// editor's nodes, with the skins that name them. It is saved and read back through the card manager, as the game
+    /// loads its pools.
+    /// </summary>
+    public static class Cards
+    {
+        const long POOL = 1;
+        public static readonly MainManager main = new MainManager();
+        public static readonly CardPool pool = main.card.loadCardPool(POOL, main.card.saveCardPool(create()));
+        public static readonly CardDefine[] all = pool.cardDefineList.ToArray();
+        public static CardDefine master => find(1000);
+        public static CardDefine fairy => find(1);
+        public static CardDefine guard => find(2);
+        public static CardDefine spirit => find(3);
+        static CardDefine find(int id) => all.First(d => d.id == id);
+
+        static CardPool create()
+        {
+            var cardPool = new CardPool
+            {
+                cardDefineList = new List<CardDefine>
+                {
+                    new CardDefine(POOL, 1000, DEFINE.MASTER, new Dictionary<string, object> { { DEFINE.LIFE, 30 }, { DEFINE.CARD_PROP_SKILL_ID, 1001 } }),
+                    new CardDefine(POOL, 1001, DEFINE.SKILL, new Dictionary<string, object> { { DEFINE.COST, 2 } }),
+                    new CardDefine(POOL, 148, DEFINE.SPELL, new Dictionary<string, object> { { DEFINE.COST, 0 } }, gainGem(1)),
+                    servant(1, 1, 1, 2),
+                    servant(2, 2, 2, 3, KEYWORD.TAUNT),
+                    new CardDefine(POOL, 3, DEFINE.SPELL, new Dictionary<string, object> { { DEFINE.COST, 1 } }, gainGem(2)),
+                },
+            };
+            cardPool.cardSkinList.AddRange(new[]
+            {
+                skin(1000, "灵梦", "博丽神社的巫女"), skin(1001, "梦想封印", "技能"), skin(148, "幸运币", "获得1点灵力"),
+                skin(1, "小妖精", ""), skin(2, "守卫", "嘲讽"), skin(3, "灵力之泉", "获得2点灵力"),
+            });
+            return cardPool;
+        }
+        static CardDefine servant(int id, int cost, int attack, int life, params string[] keywords)
+        {
+            return new CardDefine(POOL, id, DEFINE.SERVANT, new Dictionary<string, object>
+            {
+                { DEFINE.COST, cost }, { DEFINE.ATTACK, attack }, { DEFINE.LIFE, life }, { DEFINE.KEYWORDS, keywords }
+            });
+        }
+        /// <summary>
+        /// A spell effect that gives the player whose turn it is the count of gems.
+        /// </summary>
+        static Effect gainGem(int count)
+        {
+            var library = ActionDefineHelper.getMethodActionDefines(typeof(EffectEditorLibrary));
+            var graph = new ActionGraph();
+            var entry = graph.createActiveEntryNode();
+            entry.Define();
+            var addGem = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == "增加当前灵力值"));
+            graph.addNode(addGem);
+            var currentPlayer = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == "获取当前回合的玩家"));
+            graph.addNode(currentPlayer);
+            graph.connect(currentPlayer.getOutputPort<ValueOutput>(ActionDefine.returnPortName), addGem.getInputPort<ValueInput>("player"));
+            addGem.setInputDefaultValue("count", count);
+            graph.connect(entry.getActionOutputPort(), addGem.getInputPort<ControlInput>(ActionDefine.enterPortName));
+            return new GeneratedActiveEffect(graph);
+        }
+        static CardSkinData skin(int id, string name, string desc) => new CardSkinData { id = id, nameKey = name, descKey = desc };
+    }
+}

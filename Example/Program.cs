@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Game.BattleTable;
+using TMPro;
+using TouhouCardEngine;
+using TouhouHeartstone;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Example
+{
+    /// <summary>
+    /// A game between two players on the battle table, played by one person with typed commands. The program does the
+    /// host's part: it builds a table for each player, runs their frames, and turns each command into the pointer
+    /// events and clicks the table's own components take; after each step it prints what the table shows.
+    /// </summary>
+    public static class Program
+    {
+        const string HELP = "命令：keep | replace 1 2 … | play N [目标] | attack 随从序号或master 目标 | pick N | end | quit\n目标：master（对方英雄）、eN（对方第N个随从）、sN（己方第N个随从）";
+
+        public static async Task Main()
+        {
+            var game = createGame();
+            var players = new[] { await game.createPlayer(1, "先手", Cards.master, deck()), await game.createPlayer(2, "后手", Cards.master, deck()) };
+            var scenes = players.Select(p =>
+            {
+                var scene = new TableScene();
+                scene.table.setGame(game, p, Cards.main.card);
+                return scene;
+            }).ToArray();
+            _ = game.start();
+            Console.WriteLine(HELP);
+            while (true)
+            {
+                foreach (var scene in scenes)
+                    scene.table.update(0.1f);
+                var current = scenes.FirstOrDefault(s => s.find<StartDialog>("_ui/_startDialog").isShowing) ?? scenes.FirstOrDefault(s => THHGame.getCurrentPlayer(game) == s.table.player) ?? scenes[0];
+                Console.WriteLine(show(current));
+                if (!game.isRunning && current.find<GameObject>("_ui/_gameResultDialog").activeSelf)
+                    break;
+                Console.Write("> ");
+                var line = Console.ReadLine();
+                if (line == null || line.Trim() == "quit")
+                    break;
+                if (!execute(current, line.Split(' ', StringSplitOptions.RemoveEmptyEntries)))
+                    Console.WriteLine(HELP);
+            }
+        }
+
+        static CardEngine createGame()
+        {
+            var option = new HearthstoneOption { shuffle = true, startGem = 1 };
+            return THHGame.createGame(option, Cards.all);
+        }
+        static IEnumerable<CardDefine> deck() => Enumerable.Range(0, 10).SelectMany(_ => new[] { Cards.fairy, Cards.guard, Cards.spirit });
+
+        /// <summary>
+        /// Turns a command into what a person does on the table: clicks, and drags that end on a character.
+        /// </summary>
+        public static bool execute(TableScene scene, string[] words)
+        {
+            if (words.Length == 0)
+                return false;
+            var mulliganDialog = scene.find<MulliganDialog>("_ui/_startDialog/_customMulliganDialog");
+            switch (words[0])
+            {
+                case "keep":
+                case "replace":
+                    foreach (var word in words.Skip(1))
+                        mulliganDialog.getItem(int.Parse(word) - 1)?.OnPointerClick(new PointerEventData());
+                    scene.find<Button>("_ui/_startDialog/_customMulliganDialog/_acceptButton").onClick.Invoke();
+                    return true;
+                case "play" when words.Length >= 2:
+                    var hands = scene.find<HandList>("_selfHandList");
+                    int index = int.Parse(words[1]) - 1;
+                    if (index < 0 || index >= hands.count)
+                        return false;
+                    hands[index].card.OnEndDrag(new PointerEventData { position = new Vector2(0, 100), pointerEnter = target(scene, words.Skip(2).FirstOrDefault()) });
+                    return true;
+                case "attack" when words.Length >= 3:
+                    var drag = new PointerEventData { pointerEnter = target(scene, words[2]) };
+                    if (words[1] == "master")
+                        ((IEndDragHandler)scene.find<Master>("_selfMaster")).OnEndDrag(drag);
+                    else
+                        (servant(scene.find<Field>("_selfField"), words[1]) as IEndDragHandler)?.OnEndDrag(drag);
+                    return true;
+                case "pick" when words.Length >= 2:
+                    scene.find<DiscoverDialog>("_discoverDialog").getCard(int.Parse(words[1]) - 1)?.OnPointerClick(new PointerEventData());
+                    return true;
+                case "end":
+                    scene.find<Button>("_turnEndButton").onClick.Invoke();
+                    return true;
+            }
+            return false;
+        }
+        static GameObject target(TableScene scene, string word)
+        {
+            if (word == null)
+                return null;
+            if (word == "master")
+                return scene.find<Master>("_enemyMaster").gameObject;
+            if (word.StartsWith("e"))
+                return servant(scene.find<Field>("_enemyField"), word.Substring(1))?.gameObject;
+            if (word.StartsWith("s"))
+                return servant(scene.find<Field>("_selfField"), word.Substring(1))?.gameObject;
+            return null;
+        }
+        static Servant servant(Field field, string number)
+        {
+            return int.TryParse(number, out var n) && n >= 1 && n <= field.Count ? field[n - 1] : null;
+        }
+
+        /// <summary>
+        /// What the table shows to the player.
+        /// </summary>
+        public static string show(TableScene scene)
+        {
+            var lines = new List<string> { $"—— {scene.table.player} 的桌面 ——" };
+            var startDialog = scene.find<StartDialog>("_ui/_startDialog");
+            if (startDialog.isShowing)
+            {
+                var dialog = scene.find<MulliganDialog>("_ui/_startDialog/_customMulliganDialog");
+                var items = Enumerable.Range(0, 10).Select(dialog.getItem).TakeWhile(i => i != null).ToArray();
+                lines.Add("换牌：" + string.Join("  ", items.Select((item, i) => $"{i + 1}.{face(item.card)}")));
+            }
+            var discover = scene.find<DiscoverDialog>("_discoverDialog");
+            if (discover.IsActive())
+                lines.Add("发现：" + string.Join("  ", discover.GetComponentsInChildren<DiscoverItem>().Where(item => item.gameObject.activeSelf).Select((item, i) => $"{i + 1}.{face(item.card)}")));
+            lines.Add($"对方英雄 生命{scene.find<Master>("_enemyMaster").lifeNumber.text}  手牌{scene.find<HandList>("_enemyHandList").count}张");
+            lines.Add("对方场上：" + string.Join("  ", scene.find<Field>("_enemyField").Select((s, i) => $"e{i + 1}.{s.attackNumber.text}/{s.lifeNumber.text}")));
+            lines.Add("己方场上：" + string.Join("  ", scene.find<Field>("_selfField").Select((s, i) => $"s{i + 1}.{s.attackNumber.text}/{s.lifeNumber.text}")));
+            lines.Add($"己方英雄 生命{scene.find<Master>("_selfMaster").lifeNumber.text}  灵力{scene.find<TextMeshPro>("_selfGem/_gemText").text}");
+            var hands = scene.find<HandList>("_selfHandList");
+            lines.Add("手牌：" + string.Join("  ", Enumerable.Range(0, hands.count).Select(i => $"{i + 1}.{face(hands[i].card)}")));
+            if (scene.find<GameObject>("_ui/_gameResultDialog").activeSelf)
+                lines.Add(scene.table.isWinner ? "你赢了！" : "你输了。");
+            return string.Join(Environment.NewLine, lines);
+        }
+        static string face(TableCard card)
+        {
+            CardFace face = card.servantFace.gameObject.activeSelf ? card.servantFace : card.itemFace.gameObject.activeSelf ? card.itemFace : (CardFace)card.spellFace;
+            var text = $"{face.nameText.text}({face.costPropNumber.text})";
+            if (face is ServantCardFace servant)
+                text += $"{servant.attackPropNumber.text}/{servant.lifePropNumber.text}";
+            return text;
+        }
+    }
+}

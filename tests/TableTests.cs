@@ -1,0 +1,84 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Example;
+using Game.BattleTable;
+using TouhouCardEngine;
+using TouhouHeartstone;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Games played on the battle table through its own components, as the example's commands do.
+    /// </summary>
+    public class TableTests
+    {
+        static async Task<(CardEngine game, TableScene[] scenes)> startOnTables(params CardDefine[][] decks)
+        {
+            var game = THHGame.createGame(new HearthstoneOption { shuffle = false, startGem = 1 }, Cards.all);
+            for (int i = 0; i < decks.Length; i++)
+                await game.createPlayer(i + 1, "玩家" + (i + 1), Cards.master, decks[i]);
+            var scenes = game.players.Select(player =>
+            {
+                var scene = new TableScene();
+                scene.table.setGame(game, player, Cards.main.card);
+                return scene;
+            }).ToArray();
+            _ = game.start();
+            update(scenes);
+            return (game, scenes);
+        }
+        static void update(TableScene[] scenes)
+        {
+            foreach (var scene in scenes)
+                scene.table.update(0.1f);
+        }
+        static void command(TableScene[] scenes, int player, string line)
+        {
+            Assert.True(Program.execute(scenes[player], line.Split(' ')));
+            update(scenes);
+        }
+        /// <summary>
+        /// The number the table gives a card of the hand, by the name on its face.
+        /// </summary>
+        static int handNumberOf(TableScene scene, string name)
+        {
+            var hands = scene.find<HandList>("_selfHandList");
+            return Enumerable.Range(0, hands.count).First(i => hands[i].card.servantFace.nameText.text == name || hands[i].card.spellFace.nameText.text == name) + 1;
+        }
+
+        [Fact]
+        public async Task startHandsAreReplacedServantsPlayedAndMastersAttackedOnTheTable()
+        {
+            var deck = Enumerable.Repeat(Cards.fairy, 6).Concat(new[] { Cards.guard, Cards.guard, Cards.fairy, Cards.fairy }).ToArray();
+            var (game, scenes) = await startOnTables(deck, deck);
+            var mulligan = scenes[0].find<MulliganDialog>("_ui/_startDialog/_customMulliganDialog");
+            Assert.True(scenes[0].find<StartDialog>("_ui/_startDialog").isShowing);
+            Assert.Equal("守卫", mulligan.getItem(2).card.servantFace.nameText.text);
+
+            command(scenes, 0, "replace 3");
+            command(scenes, 1, "keep");
+            Assert.False(scenes[0].find<StartDialog>("_ui/_startDialog").isShowing);
+            var first = game.players[0];
+            Assert.Equal(4, scenes[0].find<HandList>("_selfHandList").count);
+            Assert.Equal(first.getHand().count, scenes[0].find<HandList>("_selfHandList").count);
+
+            command(scenes, 0, "play " + handNumberOf(scenes[0], "小妖精"));
+            var field = scenes[0].find<Field>("_selfField");
+            Assert.Equal(1, field.Count);
+            Assert.Equal("1/2", field[0].attackNumber.text + "/" + field[0].lifeNumber.text);
+            Assert.Equal(1, scenes[1].find<Field>("_enemyField").Count);
+
+            command(scenes, 0, "play " + handNumberOf(scenes[0], "守卫"));
+            Assert.Equal(1, field.Count);
+            Assert.Equal(3, scenes[0].find<HandList>("_selfHandList").count);
+
+            command(scenes, 0, "end");
+            command(scenes, 1, "end");
+            command(scenes, 0, "attack 1 master");
+            Assert.Equal("29", scenes[0].find<Master>("_enemyMaster").lifeNumber.text);
+            Assert.Equal("29", scenes[1].find<Master>("_selfMaster").lifeNumber.text);
+        }
+    }
+}
