@@ -8,13 +8,15 @@ using UI;
 namespace Example
 {
     /// <summary>
-    /// The example's card pool: a master and its skill, the coin, two servants and a spell written as a graph of the effect
-    /// editor's nodes, with the skins that name them. It is saved and read back through the card manager, as the game
+    /// The example's card pool: a master and its skill, the coin, two servants, an item, and two spells written as graphs
+    /// of the effect editor's nodes (one gives gems, one lets the player discover a card of the deck and draw it), with the
+    /// skins that name them. It is saved and read back through the card manager, as the game
     /// loads its pools.
     /// </summary>
     public static class Cards
     {
         const long POOL = 1;
+        static readonly ActionDefine[] library = ActionDefineHelper.getMethodActionDefines(typeof(EffectEditorLibrary));
         public static readonly MainManager main = new MainManager();
         public static readonly CardPool pool = main.card.loadCardPool(POOL, main.card.saveCardPool(create()));
         public static readonly CardDefine[] all = pool.cardDefineList.ToArray();
@@ -22,6 +24,8 @@ namespace Example
         public static CardDefine fairy => find(1);
         public static CardDefine guard => find(2);
         public static CardDefine spirit => find(3);
+        public static CardDefine gohei => find(4);
+        public static CardDefine peek => find(5);
         static CardDefine find(int id) => all.First(d => d.id == id);
 
         static CardPool create()
@@ -36,12 +40,15 @@ namespace Example
                     servant(1, 1, 1, 2),
                     servant(2, 2, 2, 3, KEYWORD.TAUNT),
                     new CardDefine(POOL, 3, DEFINE.SPELL, new Dictionary<string, object> { { DEFINE.COST, 1 } }, gainGem(2)),
+                    new CardDefine(POOL, 4, DEFINE.ITEM, new Dictionary<string, object> { { DEFINE.COST, 1 }, { DEFINE.ATTACK, 1 }, { DEFINE.LIFE, 2 } }),
+                    new CardDefine(POOL, 5, DEFINE.SPELL, new Dictionary<string, object> { { DEFINE.COST, 1 } }, discoverFromDeck()),
                 },
             };
             cardPool.cardSkinList.AddRange(new[]
             {
                 skin(1000, "灵梦", "博丽神社的巫女"), skin(1001, "梦想封印", "技能"), skin(148, "幸运币", "获得1点灵力"),
                 skin(1, "小妖精", ""), skin(2, "守卫", "嘲讽"), skin(3, "灵力之泉", "获得2点灵力"),
+                skin(4, "御币", ""), skin(5, "窥视", "从牌库中发现一张牌并抽取"),
             });
             return cardPool;
         }
@@ -57,18 +64,45 @@ namespace Example
         /// </summary>
         static Effect gainGem(int count)
         {
-            var library = ActionDefineHelper.getMethodActionDefines(typeof(EffectEditorLibrary));
             var graph = new ActionGraph();
             var entry = graph.createActiveEntryNode();
             entry.Define();
-            var addGem = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == "增加当前灵力值"));
-            graph.addNode(addGem);
-            var currentPlayer = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.editorName == "获取当前回合的玩家"));
-            graph.addNode(currentPlayer);
+            var addGem = node(graph, 201008);
+            var currentPlayer = node(graph, 101005);
             graph.connect(currentPlayer.getOutputPort<ValueOutput>(ActionDefine.returnPortName), addGem.getInputPort<ValueInput>("player"));
             addGem.setInputDefaultValue("count", count);
             graph.connect(entry.getActionOutputPort(), addGem.getInputPort<ControlInput>(ActionDefine.enterPortName));
             return new GeneratedActiveEffect(graph);
+        }
+        /// <summary>
+        /// A spell effect that lets the player whose turn it is choose one of three cards of the deck, and draw it.
+        /// </summary>
+        static Effect discoverFromDeck()
+        {
+            var graph = new ActionGraph();
+            var entry = graph.createActiveEntryNode();
+            entry.Define();
+            var currentPlayer = node(graph, 101005);
+            var deckCards = node(graph, 101008);
+            graph.connect(currentPlayer.getOutputPort<ValueOutput>(ActionDefine.returnPortName), deckCards.getInputPort<ValueInput>("player"));
+            var select = node(graph, 201016);
+            graph.connect(currentPlayer.getOutputPort<ValueOutput>(ActionDefine.returnPortName), select.getInputPort<ValueInput>("player"));
+            graph.connect(deckCards.getOutputPort<ValueOutput>(ActionDefine.returnPortName), select.getInputPort<ValueInput>("cards"));
+            select.setInputDefaultValue("count", 3);
+            var draw = node(graph, 201003);
+            graph.connect(select.getOutputPort<ValueOutput>(ActionDefine.returnPortName), draw.getInputPort<ValueInput>("targetCard"));
+            graph.connect(entry.getActionOutputPort(), select.getInputPort<ControlInput>(ActionDefine.enterPortName));
+            graph.connect(select.getOutputPort<ControlOutput>(ActionDefine.exitPortName), draw.getInputPort<ControlInput>(ActionDefine.enterPortName));
+            return new GeneratedActiveEffect(graph);
+        }
+        /// <summary>
+        /// A node of the effect editor's library, by the id of its define.
+        /// </summary>
+        static ActionNode node(ActionGraph graph, int defineId)
+        {
+            var node = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.defineId == defineId));
+            graph.addNode(node);
+            return node;
         }
         static CardSkinData skin(int id, string name, string desc) => new CardSkinData { id = id, nameKey = name, descKey = desc };
     }

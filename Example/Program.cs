@@ -19,7 +19,7 @@ namespace Example
     /// </summary>
     public static class Program
     {
-        const string HELP = "命令：keep | replace 1 2 … | play N [目标] | attack 随从序号或master 目标 | pick N | end | quit\n目标：master（对方英雄）、eN（对方第N个随从）、sN（己方第N个随从）";
+        const string HELP = "命令：keep | replace 1 2 … | play N [目标] | attack 随从序号或master 目标 | pick N | deck | close | end | quit\n目标：master（对方英雄）、eN（对方第N个随从）、sN（己方第N个随从）";
 
         public static async Task Main()
         {
@@ -55,7 +55,7 @@ namespace Example
             var option = new HearthstoneOption { shuffle = true, startGem = 1 };
             return THHGame.createGame(option, Cards.all);
         }
-        static IEnumerable<CardDefine> deck() => Enumerable.Range(0, 10).SelectMany(_ => new[] { Cards.fairy, Cards.guard, Cards.spirit });
+        static IEnumerable<CardDefine> deck() => Enumerable.Range(0, 6).SelectMany(_ => new[] { Cards.fairy, Cards.guard, Cards.spirit, Cards.gohei, Cards.peek });
 
         /// <summary>
         /// Turns a command into what a person does on the table: clicks, and drags that end on a character.
@@ -89,6 +89,12 @@ namespace Example
                     return true;
                 case "pick" when words.Length >= 2:
                     scene.find<DiscoverDialog>("_discoverDialog").getCard(int.Parse(words[1]) - 1)?.OnPointerClick(new PointerEventData());
+                    return true;
+                case "deck":
+                    ((IPointerClickHandler)scene.find<Game.BattleTable.Deck>("_selfDeck")).OnPointerClick(new PointerEventData());
+                    return true;
+                case "close":
+                    scene.find<Button>("_ui/_pilePanel/_closeButton").onClick.Invoke();
                     return true;
                 case "end":
                     scene.find<Button>("_turnEndButton").onClick.Invoke();
@@ -133,6 +139,14 @@ namespace Example
             lines.Add("对方场上：" + string.Join("  ", scene.find<Field>("_enemyField").Select((s, i) => $"e{i + 1}.{s.attackNumber.text}/{s.lifeNumber.text}")));
             lines.Add("己方场上：" + string.Join("  ", scene.find<Field>("_selfField").Select((s, i) => $"s{i + 1}.{s.attackNumber.text}/{s.lifeNumber.text}")));
             lines.Add($"己方英雄 生命{scene.find<Master>("_selfMaster").lifeNumber.text}  灵力{scene.find<TextMeshPro>("_selfGem/_gemText").text}");
+            var item = scene.find<Item>("_selfItem");
+            if (item.gameObject.activeSelf)
+                lines.Add($"道具 {item.attackNumber.text}/{item.durabilityNumber.text}");
+            if (scene.find<Fatigue>("_selfFatigue").gameObject.activeSelf)
+                lines.Add("疲劳：" + scene.find<TextMeshPro>("_selfFatigue/_desc").text);
+            var pilePanel = scene.find<PilePanel>("_ui/_pilePanel");
+            if (pilePanel.isShowing)
+                lines.Add("牌库：" + string.Join("  ", pilePanel.GetComponentsInChildren<PilePanelItem>().Where(i => i.gameObject.activeSelf).Select(i => face(i.card))));
             var hands = scene.find<HandList>("_selfHandList");
             lines.Add("手牌：" + string.Join("  ", Enumerable.Range(0, hands.count).Select(i => $"{i + 1}.{face(hands[i].card)}")));
             if (scene.find<GameObject>("_ui/_gameResultDialog").activeSelf)

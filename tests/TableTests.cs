@@ -45,7 +45,14 @@ namespace Tests
         static int handNumberOf(TableScene scene, string name)
         {
             var hands = scene.find<HandList>("_selfHandList");
-            return Enumerable.Range(0, hands.count).First(i => hands[i].card.servantFace.nameText.text == name || hands[i].card.spellFace.nameText.text == name) + 1;
+            return Enumerable.Range(0, hands.count).First(i => nameOf(hands[i].card) == name) + 1;
+        }
+        /// <summary>
+        /// The name on the face the card shows.
+        /// </summary>
+        static string nameOf(TableCard card)
+        {
+            return new CardFace[] { card.servantFace, card.spellFace, card.itemFace }.First(f => f.gameObject.activeSelf).nameText.text;
         }
 
         [Fact]
@@ -79,6 +86,58 @@ namespace Tests
             command(scenes, 0, "attack 1 master");
             Assert.Equal("29", scenes[0].find<Master>("_enemyMaster").lifeNumber.text);
             Assert.Equal("29", scenes[1].find<Master>("_selfMaster").lifeNumber.text);
+        }
+
+        [Fact]
+        public async Task spellsItemsDiscoveryAndThePilePanelOnTheTable()
+        {
+            var deck = Enumerable.Repeat(Cards.fairy, 6).Concat(new[] { Cards.guard, Cards.spirit, Cards.peek, Cards.gohei }).ToArray();
+            var (game, scenes) = await startOnTables(deck, deck);
+            command(scenes, 0, "keep");
+            command(scenes, 1, "keep");
+            var first = game.players[0];
+
+            command(scenes, 0, "play " + handNumberOf(scenes[0], "御币"));
+            Assert.True(scenes[0].find<Item>("_selfItem").gameObject.activeSelf);
+            Assert.Equal("1/2", scenes[0].find<Item>("_selfItem").attackNumber.text + "/" + scenes[0].find<Item>("_selfItem").durabilityNumber.text);
+            Assert.True(scenes[1].find<Item>("_enemyItem").gameObject.activeSelf);
+
+            command(scenes, 0, "play " + handNumberOf(scenes[0], "窥视"));
+            var discover = scenes[0].find<DiscoverDialog>("_discoverDialog");
+            Assert.True(discover.IsActive());
+            var chosen = nameOf(discover.getCard(0));
+            command(scenes, 0, "pick 1");
+            Assert.False(discover.IsActive());
+            var hands = scenes[0].find<HandList>("_selfHandList");
+            Assert.Equal(first.getHand().count, hands.count);
+            Assert.Equal(chosen, nameOf(hands[hands.count - 1].card));
+
+            command(scenes, 0, "end");
+            command(scenes, 1, "end");
+            command(scenes, 0, "play " + handNumberOf(scenes[0], "灵力之泉"));
+            Assert.Equal("4/3", scenes[0].find<TMPro.TextMeshPro>("_selfGem/_gemText").text);
+
+            command(scenes, 0, "deck");
+            var pilePanel = scenes[0].find<PilePanel>("_ui/_pilePanel");
+            Assert.True(pilePanel.isShowing);
+            Assert.Equal(first.getDeck().count, pilePanel.GetComponentsInChildren<PilePanelItem>().Count(i => i.gameObject.activeSelf));
+            command(scenes, 0, "close");
+            Assert.False(pilePanel.isShowing);
+        }
+
+        [Fact]
+        public async Task fatigueAndTheGamesEndAreShownOnTheTable()
+        {
+            var (game, scenes) = await startOnTables(new CardDefine[0], new CardDefine[0]);
+            command(scenes, 0, "keep");
+            command(scenes, 1, "keep");
+            Assert.True(scenes[0].find<Fatigue>("_selfFatigue").gameObject.activeSelf);
+            Assert.Equal("没有牌了，你受到了1点伤害！", scenes[0].find<TMPro.TextMeshPro>("_selfFatigue/_desc").text);
+            for (int turn = 0; game.isRunning; turn++)
+                command(scenes, turn % 2, "end");
+            Assert.True(scenes[0].find<GameObject>("_ui/_gameResultDialog").activeSelf);
+            Assert.False(scenes[0].table.isWinner);
+            Assert.True(scenes[1].table.isWinner);
         }
     }
 }

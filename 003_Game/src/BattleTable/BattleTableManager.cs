@@ -2,8 +2,9 @@
  * The battle table: it shows a game of the rules on its components and hands the player's input
  * from them to the game. Each frame the host calls update: the table asks the player the game's
  * questions in its dialogs (the start hand to replace, a card to discover), shows the events that
- * have happened since the last frame (turn tips, damage and healing, the game's end), and makes
- * the hands, fields, masters and gems show the game as it stands. A card dragged out of the hand is
+ * have happened since the last frame (turn tips, damage and healing, fatigue, the game's end),
+ * and makes the hands, fields, masters, items and gems show the game as it stands. A click on the
+ * deck shows its cards in the pile panel. A card dragged out of the hand is
  * used, at the end of the field, on the character it is dropped on; a servant or master dragged
  * onto a character attacks it; the turn-end button ends the turn. What the game refuses stays as
  * it was. Effects find the cards they go between by the transforms that show them.
@@ -39,7 +40,15 @@ namespace Game.BattleTable
         [SerializeField]
         private Master _enemyMaster;
         [SerializeField]
+        private Item _selfItem;
+        [SerializeField]
+        private Item _enemyItem;
+        [SerializeField]
         private Gem _selfGem;
+        [SerializeField]
+        private Deck _selfDeck;
+        [SerializeField]
+        private Fatigue _selfFatigue;
         [SerializeField]
         private DiscoverDialog _discoverDialog;
         [SerializeField]
@@ -60,6 +69,10 @@ namespace Game.BattleTable
             _selfField.onServantEndDrag += (servant, field, eventData) => attack(cardOf(servant), eventData);
             _selfMaster.onEndDrag += (master, eventData) => attack(cardOf(master), eventData);
             _turnEndButton.onClick.AddListener(() => _ = game.turnEnd(player));
+            _selfDeck.onClick += (deck, eventData) => showPile(player.getDeck());
+            _ui.PilePanel.onCloseButtonClicked += () => _ui.PilePanel.setActive(false);
+            _ui.PilePanel.setActive(false);
+            _selfFatigue.setActive(false);
             _ui.StartDialog.setCustomMode();
             var mulliganDialog = _ui.StartDialog.getMulliganDialog();
             mulliganDialog.onItemClicked += onMulliganItemClicked;
@@ -178,6 +191,13 @@ namespace Game.BattleTable
                         healedServant?.showHealText(arg.getVar<int>(HealEventDefine.VAR_VALUE));
                         healedMaster?.showHealText(arg.getVar<int>(HealEventDefine.VAR_VALUE));
                         break;
+                    case FatigueEventDefine _:
+                        if (arg.getVar<Player>(FatigueEventDefine.VAR_PLAYER) == player)
+                        {
+                            _selfFatigue.setDamage(arg.getVar<int>(FatigueEventDefine.VAR_FATIGUE), lang);
+                            _selfFatigue.setActive(true);
+                        }
+                        break;
                     case GameEndEventDefine _:
                         _ui.GameResultDialog.gameObject.SetActive(true);
                         isWinner = arg.getVar<Player[]>(GameEndEventDefine.VAR_WINNERS)?.Contains(player) ?? false;
@@ -201,6 +221,8 @@ namespace Game.BattleTable
             showField(opponent.getField(), _enemyField);
             showMaster(player.getMaster(), _selfMaster);
             showMaster(opponent.getMaster(), _enemyMaster);
+            showItem(player.getItem(), _selfItem);
+            showItem(opponent.getItem(), _enemyItem);
             _selfGem.setGem(player.getGem());
             _selfGem.setMaxGem(player.getMaxGem());
         }
@@ -259,6 +281,26 @@ namespace Game.BattleTable
             master.setAttack(card.getAttack(game));
             master.setArmor(card.getArmor(game));
             master.setArmorDisplay(card.getArmor(game) > 0);
+        }
+        void showItem(Card card, Item item)
+        {
+            item.gameObject.SetActive(card != null);
+            if (card == null)
+                return;
+            item.setAttack(card.getAttack(game));
+            item.setLife(card.getCurrentLife(game));
+            setCardTransform(card.id, item.transform);
+        }
+        /// <summary>
+        /// The pile panel shows the pile's cards by cost, not in their order.
+        /// </summary>
+        void showPile(Pile pile)
+        {
+            var panel = _ui.PilePanel;
+            panel.clearCards();
+            foreach (var card in pile.OrderBy(c => c.getCost(game)).ThenBy(c => c.define.id))
+                _ = TableHelper.setCardDefine(panel.addCard().card, card.define, getSkin(card.define), cardManager);
+            panel.setActive(true);
         }
         void remember(Card card, Component view)
         {
@@ -333,6 +375,7 @@ namespace Game.BattleTable
         }
 
         CardManager cardManager;
+        readonly LangManager lang = new LangManager();
         Request mulliganRequest;
         Request discoverRequest;
         int shownEventCount;
