@@ -56,7 +56,7 @@ namespace Tests
         }
 
         [Fact]
-        public async Task startHandsAreReplacedServantsPlayedAndMastersAttackedOnTheTable()
+        public async Task startHandsAreReplacedServantsPlayedAndCharactersAttackedOnTheTable()
         {
             var deck = Enumerable.Repeat(Cards.fairy, 6).Concat(new[] { Cards.guard, Cards.guard, Cards.fairy, Cards.fairy }).ToArray();
             var (game, scenes) = await startOnTables(deck, deck);
@@ -71,6 +71,11 @@ namespace Tests
             Assert.Equal(4, scenes[0].find<HandList>("_selfHandList").count);
             Assert.Equal(first.getHand().count, scenes[0].find<HandList>("_selfHandList").count);
 
+            Assert.True(scenes[0].find<TurnTipImage>("_ui/_turnTipImage").gameObject.activeSelf);
+            var hands = scenes[0].find<HandList>("_selfHandList");
+            var fairy = hands[handNumberOf(scenes[0], "小妖精") - 1];
+            ((UnityEngine.EventSystems.IPointerEnterHandler)fairy.card).OnPointerEnter(new UnityEngine.EventSystems.PointerEventData());
+            Assert.Equal("小妖精", scenes[0].find<Game.BattleTable.UI.CardPopUpTable>("_ui/_cardPopUp").GetComponentsInChildren<ServantCardFace>().Single().nameText.text);
             command(scenes, 0, "play " + handNumberOf(scenes[0], "小妖精"));
             var field = scenes[0].find<Field>("_selfField");
             Assert.Equal(1, field.Count);
@@ -82,14 +87,18 @@ namespace Tests
             Assert.Equal(3, scenes[0].find<HandList>("_selfHandList").count);
 
             command(scenes, 0, "end");
+            command(scenes, 1, "play " + handNumberOf(scenes[1], "守卫"));
             command(scenes, 1, "end");
             command(scenes, 0, "attack 1 master");
-            Assert.Equal("29", scenes[0].find<Master>("_enemyMaster").lifeNumber.text);
-            Assert.Equal("29", scenes[1].find<Master>("_selfMaster").lifeNumber.text);
+            Assert.Equal("30", scenes[0].find<Master>("_enemyMaster").lifeNumber.text);
+            command(scenes, 0, "attack 1 e1");
+            Assert.Equal(0, field.Count);
+            var enemyServant = scenes[0].find<Field>("_enemyField")[0];
+            Assert.Equal("2/2", enemyServant.attackNumber.text + "/" + enemyServant.lifeNumber.text);
         }
 
         [Fact]
-        public async Task spellsItemsDiscoveryAndThePilePanelOnTheTable()
+        public async Task spellsItemsMasterAttacksDiscoveryAndThePilePanelOnTheTable()
         {
             var deck = Enumerable.Repeat(Cards.fairy, 6).Concat(new[] { Cards.guard, Cards.spirit, Cards.peek, Cards.gohei }).ToArray();
             var (game, scenes) = await startOnTables(deck, deck);
@@ -101,6 +110,9 @@ namespace Tests
             Assert.True(scenes[0].find<Item>("_selfItem").gameObject.activeSelf);
             Assert.Equal("1/2", scenes[0].find<Item>("_selfItem").attackNumber.text + "/" + scenes[0].find<Item>("_selfItem").durabilityNumber.text);
             Assert.True(scenes[1].find<Item>("_enemyItem").gameObject.activeSelf);
+            command(scenes, 0, "attack master master");
+            Assert.Equal("29", scenes[0].find<Master>("_enemyMaster").lifeNumber.text);
+            Assert.Equal("29", scenes[1].find<Master>("_selfMaster").lifeNumber.text);
 
             command(scenes, 0, "play " + handNumberOf(scenes[0], "窥视"));
             var discover = scenes[0].find<DiscoverDialog>("_discoverDialog");

@@ -4,7 +4,7 @@
  * questions in its dialogs (the start hand to replace, a card to discover), shows the events that
  * have happened since the last frame (turn tips, damage and healing, fatigue, the game's end),
  * and makes the hands, fields, masters, items and gems show the game as it stands. A click on the
- * deck shows its cards in the pile panel. A card dragged out of the hand is
+ * deck shows its cards in the pile panel, and a card of the hand under the pointer pops up. A card dragged out of the hand is
  * used, at the end of the field, on the character it is dropped on; a servant or master dragged
  * onto a character attacks it; the turn-end button ends the turn. What the game refuses stays as
  * it was. Effects find the cards they go between by the transforms that show them.
@@ -73,6 +73,15 @@ namespace Game.BattleTable
             _ui.PilePanel.onCloseButtonClicked += () => _ui.PilePanel.setActive(false);
             _ui.PilePanel.setActive(false);
             _selfFatigue.setActive(false);
+            _ui.CardPopUp.initTable(this);
+            _ui.CardPopUp.hide();
+            _selfHandList.onHandItemPointerEnter += (item, handList, eventData) =>
+            {
+                var card = cardOf(item);
+                if (card != null)
+                    _ = _ui.CardPopUp.show(card.define, getSkin(card.define), cardManager);
+            };
+            _selfHandList.onHandItemPointerExit += (item, handList, eventData) => _ui.CardPopUp.hide();
             _ui.StartDialog.setCustomMode();
             var mulliganDialog = _ui.StartDialog.getMulliganDialog();
             mulliganDialog.onItemClicked += onMulliganItemClicked;

@@ -62,6 +62,12 @@ namespace UI
     /// </summary>
     public abstract class CardPopUp : MonoBehaviour
     {
+        public System.Threading.Tasks.Task show(CardDefine card, CardSkinData skin, CardManager cardManager)
+        {
+            gameObject.SetActive(true);
+            return setTokenCardDefine(card, skin, cardManager);
+        }
+        public void hide() => gameObject.SetActive(false);
         protected abstract System.Threading.Tasks.Task setTokenCardDefine(CardDefine card, CardSkinData skin, CardManager cardManager);
     }
 
