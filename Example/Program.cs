@@ -19,7 +19,7 @@ namespace Example
     /// </summary>
     public static class Program
     {
-        const string HELP = "命令：keep | replace 1 2 … | play N [目标] | attack 随从序号或master 目标 | pick N | deck | close | end | quit\n目标：master（对方英雄）、eN（对方第N个随从）、sN（己方第N个随从）";
+        const string HELP = "命令：keep | replace 1 2 … | play N [目标] | attack 随从序号或master 目标 | pick N | hover 目标 | deck | close | end | rate N up或down | accept | quit\n目标：master（对方英雄）、eN（对方第N个随从）、sN（己方第N个随从）";
 
         public static async Task Main()
         {
@@ -39,7 +39,7 @@ namespace Example
                     scene.table.update(0.1f);
                 var current = scenes.FirstOrDefault(s => s.find<StartDialog>("_ui/_startDialog").isShowing) ?? scenes.FirstOrDefault(s => THHGame.getCurrentPlayer(game) == s.table.player) ?? scenes[0];
                 Console.WriteLine(show(current));
-                if (!game.isRunning && current.find<GameObject>("_ui/_gameResultDialog").activeSelf)
+                if (!game.isRunning && !current.find<CardRatingDialog>("_cardRatingDialog").gameObject.activeSelf)
                     break;
                 Console.Write("> ");
                 var line = Console.ReadLine();
@@ -96,6 +96,19 @@ namespace Example
                 case "close":
                     scene.find<Button>("_ui/_pilePanel/_closeButton").onClick.Invoke();
                     return true;
+                case "hover" when words.Length >= 2:
+                    (target(scene, words[1])?.GetComponent<Servant>() as IPointerEnterHandler)?.OnPointerEnter(new PointerEventData());
+                    return true;
+                case "rate" when words.Length >= 3:
+                    var button = words[2] == "up" ? "_upvoteButton" : "_downvoteButton";
+                    var item = scene.find<CardRatingDialog>("_cardRatingDialog").getItem(int.Parse(words[1]) - 1);
+                    if (item == null)
+                        return false;
+                    item.GetComponentsInChildren<Button>().First(b => b.gameObject.name == button).onClick.Invoke();
+                    return true;
+                case "accept":
+                    scene.find<Button>("_cardRatingDialog/_acceptButton").onClick.Invoke();
+                    return true;
                 case "end":
                     scene.find<Button>("_turnEndButton").onClick.Invoke();
                     return true;
@@ -149,8 +162,14 @@ namespace Example
                 lines.Add("牌库：" + string.Join("  ", pilePanel.GetComponentsInChildren<PilePanelItem>().Where(i => i.gameObject.activeSelf).Select(i => face(i.card))));
             var hands = scene.find<HandList>("_selfHandList");
             lines.Add("手牌：" + string.Join("  ", Enumerable.Range(0, hands.count).Select(i => $"{i + 1}.{face(hands[i].card)}")));
+            var keywordPopUp = scene.find<Game.BattleTable.UI.KeywordPopUp>("_keywordPopUp");
+            if (keywordPopUp.gameObject.activeSelf)
+                lines.Add("关键词：" + string.Join("  ", keywordPopUp.GetComponentsInChildren<Game.BattleTable.UI.KeywordPopUpItem>().Where(i => i.gameObject.activeSelf).Select(i => i.GetComponentsInChildren<TextMeshProUGUI>().First().text).Where(t => !string.IsNullOrEmpty(t))));
             if (scene.find<GameObject>("_ui/_gameResultDialog").activeSelf)
                 lines.Add(scene.table.isWinner ? "你赢了！" : "你输了。");
+            var rating = scene.find<CardRatingDialog>("_cardRatingDialog");
+            if (rating.gameObject.activeSelf)
+                lines.Add("为卡组里的卡评价：" + string.Join("  ", Enumerable.Range(0, 30).Select(rating.getItem).TakeWhile(i => i != null).Select((item, i) => $"{i + 1}.{face(item.card)}")));
             return string.Join(Environment.NewLine, lines);
         }
         static string face(TableCard card)

@@ -10,7 +10,7 @@ namespace Example
     /// <summary>
     /// The host's part of the battle table's scene: it builds the table's objects and components and sets their fields
     /// as the scene would. A field that points at a component or an object gets an object of its own, built the same
-    /// way; a template gets the component that its list makes copies of. Objects are found again by their path of
+    /// way; a template gets the component that its list makes copies of as well. Objects are found again by their path of
     /// field names, as a person finds them on the screen.
     /// </summary>
     public class TableScene
@@ -61,7 +61,7 @@ namespace Example
         static Type templateOf(Type owner, string fieldName)
         {
             if (fieldName == "_itemTemplate")
-                return owner == typeof(HeadSlots) ? typeof(Secret) : owner == typeof(PilePanel) ? typeof(PilePanelItem) : null;
+                return owner == typeof(HeadSlots) ? typeof(Secret) : owner == typeof(PilePanel) ? typeof(PilePanelItem) : owner == typeof(Game.BattleTable.UI.KeywordPopUp) ? typeof(Game.BattleTable.UI.KeywordPopUpItem) : null;
             return templates.TryGetValue(fieldName, out var type) ? type : null;
         }
         object make(Type type, string name, Transform parent, string path, int depth, Type template)
@@ -79,6 +79,8 @@ namespace Example
             }
             var component = type == typeof(Transform) ? obj.transform : obj.AddComponent(type);
             fill(component, path, depth);
+            if (template != null)
+                fill(obj.AddComponent(template), path, depth);
             return component;
         }
         readonly Dictionary<string, object> objects = new Dictionary<string, object>();

@@ -95,6 +95,10 @@ namespace Tests
             Assert.Equal(0, field.Count);
             var enemyServant = scenes[0].find<Field>("_enemyField")[0];
             Assert.Equal("2/2", enemyServant.attackNumber.text + "/" + enemyServant.lifeNumber.text);
+            ((UnityEngine.EventSystems.IPointerEnterHandler)enemyServant).OnPointerEnter(new UnityEngine.EventSystems.PointerEventData());
+            var keywordPopUp = scenes[0].find<Game.BattleTable.UI.KeywordPopUp>("_keywordPopUp");
+            Assert.True(keywordPopUp.gameObject.activeSelf);
+            Assert.Contains("守卫", keywordPopUp.GetComponentsInChildren<Game.BattleTable.UI.KeywordPopUpItem>().Select(i => i.GetComponentsInChildren<TMPro.TextMeshProUGUI>().First().text));
         }
 
         [Fact]
@@ -150,6 +154,29 @@ namespace Tests
             Assert.True(scenes[0].find<GameObject>("_ui/_gameResultDialog").activeSelf);
             Assert.False(scenes[0].table.isWinner);
             Assert.True(scenes[1].table.isWinner);
+            var rating = scenes[0].find<CardRatingDialog>("_cardRatingDialog");
+            Assert.True(rating.gameObject.activeSelf);
+            Assert.Null(rating.getItem(0));
+        }
+
+        [Fact]
+        public async Task cardsOfTheDeckAreRatedAfterTheGame()
+        {
+            var (game, scenes) = await startOnTables(new[] { Cards.fairy, Cards.guard, Cards.fairy }, new CardDefine[0]);
+            command(scenes, 0, "keep");
+            command(scenes, 1, "keep");
+            await THHGame.gameEnd(game, new[] { game.players[1] });
+            update(scenes);
+            var rating = scenes[0].find<CardRatingDialog>("_cardRatingDialog");
+            Assert.True(rating.gameObject.activeSelf);
+            Assert.NotNull(rating.getItem(1));
+            Assert.Null(rating.getItem(2));
+            command(scenes, 0, "rate 2 down");
+            command(scenes, 0, "rate 1 up");
+            Assert.False(scenes[0].table.ratings[Cards.guard]);
+            Assert.True(scenes[0].table.ratings[Cards.fairy]);
+            command(scenes, 0, "accept");
+            Assert.False(rating.gameObject.activeSelf);
         }
     }
 }

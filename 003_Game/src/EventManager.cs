@@ -6,18 +6,13 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
 using TouhouCardEngine;
 
 namespace Game
 {
     public class EventManager
     {
-        const string EDITOR_EVENT_NAME_PREFIX = "EDITOR_EVENT_NAME_";
-        static readonly Dictionary<string, string> editorNames = typeof(StringTable).GetFields(BindingFlags.Public | BindingFlags.Static)
-            .Where(f => f.IsLiteral && f.Name.StartsWith(EDITOR_EVENT_NAME_PREFIX))
-            .ToDictionary(f => f.Name.Substring(EDITOR_EVENT_NAME_PREFIX.Length).Replace("_", ""), f => (string)f.GetRawConstantValue());
+        static readonly Dictionary<string, string> editorNames = StringTable.getTextsByName("EDITOR_EVENT_NAME_");
         static readonly Dictionary<string, string> textNames = new Dictionary<string, string>
         {
             { "SETARMOR", "ARMORCHANGE" }, { "SETCARDDEFINE", "SETDEFINE" }, { "BUFFPROPERTYCHANGE", "BUFFPROPCHANGE" }

@@ -54,7 +54,6 @@ namespace UnityEngine
             if (obj is GameObject gameObject)
                 gameObject.transform.parent = null;
         }
-        internal Object shallowCopy() => (Object)MemberwiseClone();
         bool destroyed;
     }
 
@@ -66,7 +65,7 @@ namespace UnityEngine
             transform = new Transform { gameObject = this };
             components.Add(transform);
         }
-        public Transform transform { get; }
+        public Transform transform { get; private set; }
         public bool activeSelf { get; internal set; } = true;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value)
@@ -108,6 +107,8 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
         {
+            if (typeof(Transform).IsAssignableFrom(type))
+                return replaceTransform(type);
             var component = (Component)Activator.CreateInstance(type);
             component.gameObject = this;
             component.name = name;
@@ -120,23 +121,67 @@ namespace UnityEngine
             return component;
         }
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        /// <summary>
+        /// A kind of transform added to an object takes the place of its transform, as a RectTransform does in the engine.
+        /// </summary>
+        Transform replaceTransform(Type type)
+        {
+            var old = transform;
+            var replacement = (Transform)Activator.CreateInstance(type);
+            replacement.gameObject = this;
+            replacement.name = name;
+            replacement.localPosition = old.localPosition;
+            replacement.localScale = old.localScale;
+            replacement.parent = old.parent;
+            old.parent = null;
+            foreach (var child in old.children.ToArray())
+                child.parent = replacement;
+            components[components.IndexOf(old)] = replacement;
+            transform = replacement;
+            return replacement;
+        }
         internal GameObject copy(Dictionary<Object, Object> copies)
         {
             var copyObject = new GameObject(name) { activeSelf = activeSelf };
+            if (transform.GetType() != typeof(Transform))
+                copyObject.AddComponent(transform.GetType());
             copies[this] = copyObject;
             copies[transform] = copyObject.transform;
             copyObject.transform.localPosition = transform.localPosition;
             copyObject.transform.localScale = transform.localScale;
-            foreach (var component in components.Where(c => c is not Transform))
+            foreach (var component in components.Where(c => c != transform))
             {
-                var clone = (Component)component.shallowCopy();
+                var clone = (Component)Activator.CreateInstance(component.GetType());
                 clone.gameObject = copyObject;
+                clone.name = component.name;
+                copySerializedFields(component, clone);
                 copyObject.components.Add(clone);
                 copies[component] = clone;
             }
             foreach (var child in transform.children.ToArray())
                 child.gameObject.copy(copies).transform.parent = copyObject.transform;
             return copyObject;
+        }
+        /// <summary>
+        /// A copy keeps what the scene sets, the public and serialized fields, with lists and arrays of its own;
+        /// what the component sets up while it runs starts anew, as in the engine.
+        /// </summary>
+        static void copySerializedFields(Component source, Component copy)
+        {
+            for (var type = source.GetType(); type != typeof(Component); type = type.BaseType)
+            {
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (field.IsInitOnly || (!field.IsPublic && field.GetCustomAttribute<SerializeField>() == null))
+                        continue;
+                    var value = field.GetValue(source);
+                    if (value is Array array)
+                        value = array.Clone();
+                    else if (value != null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+                        value = Activator.CreateInstance(field.FieldType, value);
+                    field.SetValue(copy, value);
+                }
+            }
         }
         /// <summary>
         /// Calls the method of that name on each component that has one, as the host calls Awake, Start and Update.

@@ -4,7 +4,9 @@
  * questions in its dialogs (the start hand to replace, a card to discover), shows the events that
  * have happened since the last frame (turn tips, damage and healing, fatigue, the game's end),
  * and makes the hands, fields, masters, items and gems show the game as it stands. A click on the
- * deck shows its cards in the pile panel, and a card of the hand under the pointer pops up. A card dragged out of the hand is
+ * deck shows its cards in the pile panel, a card of the hand under the pointer pops up, and a
+ * servant under the pointer shows its keywords by their names. When the game ends the player may
+ * rate the cards of the deck they brought, up or down. A card dragged out of the hand is
  * used, at the end of the field, on the character it is dropped on; a servant or master dragged
  * onto a character attacks it; the turn-end button ends the turn. What the game refuses stays as
  * it was. Effects find the cards they go between by the transforms that show them.
@@ -53,6 +55,10 @@ namespace Game.BattleTable
         private DiscoverDialog _discoverDialog;
         [SerializeField]
         private Button _turnEndButton;
+        [SerializeField]
+        private KeywordPopUp _keywordPopUp;
+        [SerializeField]
+        private CardRatingDialog _cardRatingDialog;
 
         public CardEngine game { get; private set; }
         public Player player { get; private set; }
@@ -82,6 +88,14 @@ namespace Game.BattleTable
                     _ = _ui.CardPopUp.show(card.define, getSkin(card.define), cardManager);
             };
             _selfHandList.onHandItemPointerExit += (item, handList, eventData) => _ui.CardPopUp.hide();
+            _selfField.onServantPointerEnter += (servant, field, eventData) => showKeywords(cardOf(servant));
+            _enemyField.onServantPointerEnter += (servant, field, eventData) => showKeywords(cardOf(servant));
+            _selfField.onServantPointerExit += (servant, field, eventData) => _keywordPopUp.gameObject.SetActive(false);
+            _enemyField.onServantPointerExit += (servant, field, eventData) => _keywordPopUp.gameObject.SetActive(false);
+            _keywordPopUp.gameObject.SetActive(false);
+            _cardRatingDialog.onItemVoteClick += onRatingVote;
+            _cardRatingDialog.onAccept += () => _cardRatingDialog.setActive(false);
+            _cardRatingDialog.setActive(false);
             _ui.StartDialog.setCustomMode();
             var mulliganDialog = _ui.StartDialog.getMulliganDialog();
             mulliganDialog.onItemClicked += onMulliganItemClicked;
@@ -210,6 +224,7 @@ namespace Game.BattleTable
                     case GameEndEventDefine _:
                         _ui.GameResultDialog.gameObject.SetActive(true);
                         isWinner = arg.getVar<Player[]>(GameEndEventDefine.VAR_WINNERS)?.Contains(player) ?? false;
+                        showRating();
                         break;
                 }
             }
@@ -218,6 +233,49 @@ namespace Game.BattleTable
         /// Whether the player won the game that has ended.
         /// </summary>
         public bool isWinner { get; private set; }
+        #endregion
+
+        #region Rating
+        /// <summary>
+        /// The rating dialog lists each kind of card of the deck the player brought.
+        /// </summary>
+        void showRating()
+        {
+            ratedDefines = (player.getProp<CardDefine[]>(PLAYER.START_DECK) ?? new CardDefine[0]).Distinct().ToArray();
+            _cardRatingDialog.clearChoices();
+            foreach (var define in ratedDefines)
+            {
+                var item = _cardRatingDialog.addChoice();
+                item.setAlreadyRated(false);
+                item.cancelRating();
+                _ = TableHelper.setCardDefine(item.card, define, getSkin(define), cardManager);
+            }
+            _cardRatingDialog.setActive(true);
+        }
+        void onRatingVote(int index, bool upvote)
+        {
+            if (index < 0 || index >= ratedDefines.Length)
+                return;
+            cardRatings[ratedDefines[index]] = upvote;
+            _cardRatingDialog.getItem(index).setRating(upvote);
+        }
+        /// <summary>
+        /// How the player rated the cards of the deck after the game: up or down.
+        /// </summary>
+        public IReadOnlyDictionary<CardDefine, bool> ratings => cardRatings;
+        CardDefine[] ratedDefines = new CardDefine[0];
+        readonly Dictionary<CardDefine, bool> cardRatings = new Dictionary<CardDefine, bool>();
+        #endregion
+
+        #region Keywords
+        void showKeywords(Card card)
+        {
+            var keywords = card?.getKeywords(game) ?? new string[0];
+            _keywordPopUp.gameObject.SetActive(keywords.Length > 0);
+            if (keywords.Length > 0)
+                _keywordPopUp.update(keywords.Select(k => keywordNames.TryGetValue(k.ToUpperInvariant(), out var name) ? name : k).ToArray(), keywords.Select(_ => string.Empty).ToArray());
+        }
+        static readonly Dictionary<string, string> keywordNames = StringTable.getTextsByName("KEYWORD_NAME_");
         #endregion
 
         #region Piles
