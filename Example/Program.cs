@@ -82,10 +82,10 @@ namespace Example
                     return true;
                 case "attack" when words.Length >= 3:
                     var drag = new PointerEventData { pointerEnter = target(scene, words[2]) };
-                    if (words[1] == "master")
-                        ((IEndDragHandler)scene.find<Master>("_selfMaster")).OnEndDrag(drag);
-                    else
-                        (servant(scene.find<Field>("_selfField"), words[1]) as IEndDragHandler)?.OnEndDrag(drag);
+                    var attacker = words[1] == "master" ? scene.find<Master>("_selfMaster") : (Component)servant(scene.find<Field>("_selfField"), words[1]);
+                    (attacker as IDragHandler)?.OnDrag(drag);
+                    Console.WriteLine(show(scene));
+                    (attacker as IEndDragHandler)?.OnEndDrag(drag);
                     return true;
                 case "pick" when words.Length >= 2:
                     scene.find<DiscoverDialog>("_discoverDialog").getCard(int.Parse(words[1]) - 1)?.OnPointerClick(new PointerEventData());
@@ -127,6 +127,17 @@ namespace Example
                 return servant(scene.find<Field>("_selfField"), word.Substring(1))?.gameObject;
             return null;
         }
+        /// <summary>
+        /// The character at the place the selection target marks.
+        /// </summary>
+        static string aimed(TableScene scene, Vector3 position)
+        {
+            if (scene.find<Master>("_enemyMaster").transform.position.Equals(position))
+                return "对方英雄";
+            var enemies = scene.find<Field>("_enemyField").ToArray();
+            var index = System.Array.FindIndex(enemies, s => s.transform.position.Equals(position));
+            return index >= 0 ? $"e{index + 1}" : "?";
+        }
         static Servant servant(Field field, string number)
         {
             return int.TryParse(number, out var n) && n >= 1 && n <= field.Count ? field[n - 1] : null;
@@ -162,6 +173,9 @@ namespace Example
                 lines.Add("牌库：" + string.Join("  ", pilePanel.GetComponentsInChildren<PilePanelItem>().Where(i => i.gameObject.activeSelf).Select(i => face(i.card))));
             var hands = scene.find<HandList>("_selfHandList");
             lines.Add("手牌：" + string.Join("  ", Enumerable.Range(0, hands.count).Select(i => $"{i + 1}.{face(hands[i].card)}")));
+            var selectionTarget = scene.find<Game.BattleTable.UI.SelectionTarget>("_selectionTarget");
+            if (selectionTarget.gameObject.activeSelf)
+                lines.Add("瞄准：" + aimed(scene, selectionTarget.transform.position));
             var keywordPopUp = scene.find<Game.BattleTable.UI.KeywordPopUp>("_keywordPopUp");
             if (keywordPopUp.gameObject.activeSelf)
                 lines.Add("关键词：" + string.Join("  ", keywordPopUp.GetComponentsInChildren<Game.BattleTable.UI.KeywordPopUpItem>().Where(i => i.gameObject.activeSelf).Select(i => i.GetComponentsInChildren<TextMeshProUGUI>().First().text).Where(t => !string.IsNullOrEmpty(t))));

@@ -30,6 +30,10 @@ namespace Example
             root.SetActive(false);
             table = root.AddComponent<BattleTableManager>();
             fill(table, "", 0);
+            place("_selfMaster", new Vector3(0, 0, -4));
+            place("_enemyMaster", new Vector3(0, 0, 4));
+            place("_selfField", new Vector3(0, 0, -1.5f));
+            place("_enemyField", new Vector3(0, 0, 1.5f));
             root.SetActive(true);
         }
         public BattleTableManager table { get; }
@@ -38,6 +42,10 @@ namespace Example
         /// </summary>
         public T find<T>(string path) where T : class => objects.TryGetValue(path, out var obj) ? obj as T ?? (obj as GameObject)?.GetComponent<T>() ?? (obj as Component)?.GetComponent<T>() : null;
 
+        /// <summary>
+        /// Puts an object of the table where the scene has it: the player's side near, the opponent's far.
+        /// </summary>
+        void place(string path, Vector3 position) => find<Transform>(path).position = position;
         void fill(Component component, string path, int depth)
         {
             for (var type = component.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)

@@ -89,7 +89,13 @@ namespace Tests
             command(scenes, 0, "end");
             command(scenes, 1, "play " + handNumberOf(scenes[1], "守卫"));
             command(scenes, 1, "end");
+            var enemyMaster = scenes[0].find<Master>("_enemyMaster");
+            ((UnityEngine.EventSystems.IDragHandler)field[0]).OnDrag(new UnityEngine.EventSystems.PointerEventData { pointerEnter = enemyMaster.gameObject });
+            var selectionTarget = scenes[0].find<Game.BattleTable.UI.SelectionTarget>("_selectionTarget");
+            Assert.True(selectionTarget.gameObject.activeSelf);
+            Assert.Equal(enemyMaster.transform.position, selectionTarget.transform.position);
             command(scenes, 0, "attack 1 master");
+            Assert.False(selectionTarget.gameObject.activeSelf);
             Assert.Equal("30", scenes[0].find<Master>("_enemyMaster").lifeNumber.text);
             command(scenes, 0, "attack 1 e1");
             Assert.Equal(0, field.Count);

@@ -8,7 +8,8 @@
  * servant under the pointer shows its keywords by their names. When the game ends the player may
  * rate the cards of the deck they brought, up or down. A card dragged out of the hand is
  * used, at the end of the field, on the character it is dropped on; a servant or master dragged
- * onto a character attacks it; the turn-end button ends the turn. What the game refuses stays as
+ * over a character marks it with the selection target, and dropped on it, attacks it; the
+ * turn-end button ends the turn. What the game refuses stays as
  * it was. Effects find the cards they go between by the transforms that show them.
  */
 using System.Collections.Generic;
@@ -58,6 +59,8 @@ namespace Game.BattleTable
         [SerializeField]
         private KeywordPopUp _keywordPopUp;
         [SerializeField]
+        private SelectionTarget _selectionTarget;
+        [SerializeField]
         private CardRatingDialog _cardRatingDialog;
 
         public CardEngine game { get; private set; }
@@ -72,8 +75,12 @@ namespace Game.BattleTable
             this.player = player;
             this.cardManager = cardManager;
             _selfHandList.onHandItemEndDrag += onHandItemEndDrag;
+            _selfField.onServantDrag += (servant, field, eventData) => aim(eventData);
+            _selfMaster.onDrag += (master, eventData) => aim(eventData);
             _selfField.onServantEndDrag += (servant, field, eventData) => attack(cardOf(servant), eventData);
             _selfMaster.onEndDrag += (master, eventData) => attack(cardOf(master), eventData);
+            _selectionTarget.addNumber(1);
+            _selectionTarget.gameObject.SetActive(false);
             _turnEndButton.onClick.AddListener(() => _ = game.turnEnd(player));
             _selfDeck.onClick += (deck, eventData) => showPile(player.getDeck());
             _ui.PilePanel.onCloseButtonClicked += () => _ui.PilePanel.setActive(false);
@@ -403,8 +410,19 @@ namespace Game.BattleTable
             var target = characterOf(eventData.pointerEnter);
             _ = game.use(player, card, player.getField().count, target == null ? new Card[0] : new[] { target });
         }
+        /// <summary>
+        /// The selection target marks the character under the pointer while an attacker is dragged.
+        /// </summary>
+        void aim(PointerEventData eventData)
+        {
+            var target = characterOf(eventData.pointerEnter);
+            _selectionTarget.gameObject.SetActive(target != null);
+            if (target != null)
+                _selectionTarget.transform.position = eventData.pointerEnter.transform.position;
+        }
         void attack(Card card, PointerEventData eventData)
         {
+            _selectionTarget.gameObject.SetActive(false);
             var target = characterOf(eventData.pointerEnter);
             if (card != null && target != null)
                 _ = game.attack(player, card, target);
