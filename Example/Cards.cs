@@ -16,6 +16,7 @@ namespace Example
     public static class Cards
     {
         const long POOL = 1;
+        const string GAIN_GEM_ANIMATION_KEY = "AnimRef0_gainGem";
         static readonly ActionDefine[] library = ActionDefineHelper.getMethodActionDefines(typeof(EffectEditorLibrary));
         public static readonly MainManager main = new MainManager();
         public static readonly CardPool pool = main.card.loadCardPool(POOL, main.card.saveCardPool(create()));
@@ -47,7 +48,7 @@ namespace Example
             cardPool.cardSkinList.AddRange(new[]
             {
                 skin(1000, "灵梦", "博丽神社的巫女"), skin(1001, "梦想封印", "技能"), skin(148, "幸运币", "获得1点灵力"),
-                skin(1, "小妖精", ""), skin(2, "守卫", "嘲讽"), skin(3, "灵力之泉", "获得2点灵力"),
+                skin(1, "小妖精", ""), skin(2, "守卫", "嘲讽"), spiritSkin(),
                 skin(4, "御币", ""), skin(5, "窥视", "从牌库中发现一张牌并抽取"),
             });
             return cardPool;
@@ -68,6 +69,7 @@ namespace Example
             var entry = graph.createActiveEntryNode();
             entry.Define();
             var addGem = node(graph, 201008);
+            SkinAnimationRef.setNodeKey(addGem, GAIN_GEM_ANIMATION_KEY);
             var currentPlayer = node(graph, 101005);
             graph.connect(currentPlayer.getOutputPort<ValueOutput>(ActionDefine.returnPortName), addGem.getInputPort<ValueInput>("player"));
             addGem.setInputDefaultValue("count", count);
@@ -103,6 +105,15 @@ namespace Example
             var node = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.defineId == defineId));
             graph.addNode(node);
             return node;
+        }
+        /// <summary>
+        /// The spring's skin plays the table's light bullet from the player's master to the opponent's when it gives gems.
+        /// </summary>
+        static CardSkinData spiritSkin()
+        {
+            var skin = Cards.skin(3, "灵力之泉", "获得2点灵力");
+            skin.addAnimRef(new SkinAnimationRef(GAIN_GEM_ANIMATION_KEY, new DefineReference(0, 1)) { sourcePosition = SkinPositionType.Player, targetPosition = SkinPositionType.Opponent });
+            return skin;
         }
         static CardSkinData skin(int id, string name, string desc) => new CardSkinData { id = id, nameKey = name, descKey = desc };
     }

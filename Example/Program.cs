@@ -35,8 +35,7 @@ namespace Example
             Console.WriteLine(HELP);
             while (true)
             {
-                foreach (var scene in scenes)
-                    scene.table.update(0.1f);
+                runFrames(scenes);
                 var current = scenes.FirstOrDefault(s => s.find<StartDialog>("_ui/_startDialog").isShowing) ?? scenes.FirstOrDefault(s => THHGame.getCurrentPlayer(game) == s.table.player) ?? scenes[0];
                 Console.WriteLine(show(current));
                 if (!game.isRunning && !current.find<CardRatingDialog>("_cardRatingDialog").gameObject.activeSelf)
@@ -50,6 +49,40 @@ namespace Example
             }
         }
 
+        /// <summary>
+        /// Runs the tables' frames until their animations have played, telling each animation as it starts.
+        /// </summary>
+        static void runFrames(TableScene[] scenes)
+        {
+            Time.deltaTime = 0.1f;
+            var told = new HashSet<Game.BattleTable.TableAnimation>();
+            for (int frame = 0; frame < 100; frame++)
+            {
+                foreach (var scene in scenes)
+                {
+                    scene.table.update(Time.deltaTime);
+                    if (scene.table.animations.FirstOrDefault() is Game.Animations.TableEffectAnim anim && told.Add(anim))
+                        Console.WriteLine($"{scene.table.player}的桌面播放「{anim.define.name}」：{characterName(scene, anim.sourceCardId)} → {characterName(scene, anim.targetCardId)}");
+                }
+                if (scenes.All(s => s.table.animations.Count == 0))
+                    return;
+            }
+        }
+        static string characterName(TableScene scene, int cardId)
+        {
+            var transform = scene.table.getCardTransform(cardId);
+            if (transform == null)
+                return "无";
+            if (transform == scene.find<Master>("_selfMaster").transform)
+                return "己方英雄";
+            if (transform == scene.find<Master>("_enemyMaster").transform)
+                return "对方英雄";
+            var self = System.Array.FindIndex(scene.find<Field>("_selfField").ToArray(), s => s.transform == transform);
+            if (self >= 0)
+                return $"s{self + 1}";
+            var enemy = System.Array.FindIndex(scene.find<Field>("_enemyField").ToArray(), s => s.transform == transform);
+            return enemy >= 0 ? $"e{enemy + 1}" : "?";
+        }
         static CardEngine createGame()
         {
             var option = new HearthstoneOption { shuffle = true, startGem = 1 };

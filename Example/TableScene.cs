@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Game.Animations;
 using Game.BattleTable;
 using UnityEngine;
 
@@ -35,6 +36,9 @@ namespace Example
             place("_selfField", new Vector3(0, 0, -1.5f));
             place("_enemyField", new Vector3(0, 0, 1.5f));
             root.SetActive(true);
+            table.attackAnimation = effectDefine(2, "攻击");
+            table.damageAnimation = effectDefine(3, "伤害");
+            table.addAnimationDefine(effectDefine(1, "光弹"));
         }
         public BattleTableManager table { get; }
         /// <summary>
@@ -42,6 +46,17 @@ namespace Example
         /// </summary>
         public T find<T>(string path) where T : class => objects.TryGetValue(path, out var obj) ? obj as T ?? (obj as GameObject)?.GetComponent<T>() ?? (obj as Component)?.GetComponent<T>() : null;
 
+        /// <summary>
+        /// One of the table's own animations: an effect that goes from its source to its target in a third of a second.
+        /// </summary>
+        static UnityAnimationDefine effectDefine(int id, string name)
+        {
+            var prefab = new GameObject(name);
+            prefab.SetActive(false);
+            var effect = prefab.AddComponent<VectorEffect>();
+            prefab.AddComponent<TableSEPlayer>();
+            return new UnityAnimationDefine(id, name) { prefab = effect, duration = 0.3f, type = AnimationType.Targeted };
+        }
         /// <summary>
         /// Puts an object of the table where the scene has it: the player's side near, the opponent's far.
         /// </summary>

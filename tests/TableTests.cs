@@ -184,5 +184,33 @@ namespace Tests
             command(scenes, 0, "accept");
             Assert.False(rating.gameObject.activeSelf);
         }
+
+        [Fact]
+        public async Task attacksDamageAndSkinAnimationsPlayFromTheirSourceToTheirTarget()
+        {
+            var deck = Enumerable.Repeat(Cards.fairy, 7).Concat(new[] { Cards.spirit, Cards.gohei, Cards.fairy }).ToArray();
+            var (game, scenes) = await startOnTables(deck, deck);
+            command(scenes, 0, "keep");
+            command(scenes, 1, "keep");
+            var first = game.players[0].getMaster();
+            var second = game.players[1].getMaster();
+            var table = scenes[0].table;
+
+            command(scenes, 0, "play " + handNumberOf(scenes[0], "御币"));
+            command(scenes, 0, "attack master master");
+            var animations = table.animations.OfType<Game.Animations.TableEffectAnim>().ToArray();
+            Assert.Equal(new[] { "攻击", "伤害", "伤害" }, animations.Select(a => a.define.name));
+            Assert.Equal((first.id, second.id), (animations[0].sourceCardId, animations[0].targetCardId));
+            Assert.Contains(animations.Skip(1), a => a.sourceCardId == first.id && a.targetCardId == second.id);
+            for (int frame = 0; frame < 100 && table.animations.Count > 0; frame++)
+                update(scenes);
+            Assert.Empty(table.animations);
+            Assert.True(animations.All(a => a.effect.isFinished()));
+
+            command(scenes, 0, "play " + handNumberOf(scenes[0], "灵力之泉"));
+            var skinAnimation = Assert.IsType<Game.Animations.EventEffectAnim>(table.animations.Single());
+            Assert.Equal("光弹", skinAnimation.define.name);
+            Assert.Equal((first.id, second.id), (skinAnimation.sourceCardId, skinAnimation.targetCardId));
+        }
     }
 }

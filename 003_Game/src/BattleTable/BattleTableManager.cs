@@ -6,14 +6,20 @@
  * and makes the hands, fields, masters, items and gems show the game as it stands. A click on the
  * deck shows its cards in the pile panel, a card of the hand under the pointer pops up, and a
  * servant under the pointer shows its keywords by their names. When the game ends the player may
- * rate the cards of the deck they brought, up or down. A card dragged out of the hand is
+ * rate the cards of the deck they brought, up or down.
+ * The table plays its animations one after another, a step each frame: an attack's and a
+ * damage's from their source to their target, and those that a card's skin names for the nodes of
+ * its effect, for each event that such a node raised (the node's EventNode attribute names them).
+ * The host gives the table the animation defines it has, with the ones for attacks and damage. A card dragged out of the hand is
  * used, at the end of the field, on the character it is dropped on; a servant or master dragged
  * over a character marks it with the selection target, and dropped on it, attacks it; the
  * turn-end button ends the turn. What the game refuses stays as
  * it was. Effects find the cards they go between by the transforms that show them.
  */
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Game.Animations;
 using Game.BattleTable.UI;
 using TouhouCardEngine;
@@ -124,6 +130,7 @@ namespace Game.BattleTable
             showRequests();
             showEvents();
             showPiles();
+            playAnimations();
             _selfHandList.updateHand(deltaTime);
             _enemyHandList.updateHand(deltaTime);
             _selfField.updateField(deltaTime);
@@ -212,6 +219,7 @@ namespace Game.BattleTable
                         _ui.TurnTipImage.play();
                         break;
                     case DamageEventDefine _:
+                        enqueue(arg, damageAnimation, arg.getVar<Card>(DamageEventDefine.VAR_DAMAGE_SOURCE), arg.getVar<Card>(DamageEventDefine.VAR_TARGET));
                         getCharacter(arg.getVar<Card>(DamageEventDefine.VAR_TARGET), out var damagedServant, out var damagedMaster);
                         damagedServant?.showDamageText(arg.getVar<int>(DamageEventDefine.VAR_DAMAGE_VALUE));
                         damagedMaster?.showDamageText(arg.getVar<int>(DamageEventDefine.VAR_DAMAGE_VALUE));
@@ -228,6 +236,12 @@ namespace Game.BattleTable
                             _selfFatigue.setActive(true);
                         }
                         break;
+                    case AttackEventDefine _:
+                        enqueue(arg, attackAnimation, arg.getVar<Card>(AttackEventDefine.VAR_CARD), arg.getVar<Card>(AttackEventDefine.VAR_TARGET_CARD));
+                        break;
+                    case EffectTriggerEventDefine _:
+                        enqueueSkinAnimations(arg);
+                        break;
                     case GameEndEventDefine _:
                         _ui.GameResultDialog.gameObject.SetActive(true);
                         isWinner = arg.getVar<Player[]>(GameEndEventDefine.VAR_WINNERS)?.Contains(player) ?? false;
@@ -240,6 +254,89 @@ namespace Game.BattleTable
         /// Whether the player won the game that has ended.
         /// </summary>
         public bool isWinner { get; private set; }
+        #endregion
+
+        #region Animations
+        /// <summary>
+        /// The animations for an attack and for damage, from their source to their target.
+        /// </summary>
+        public AnimationDefine attackAnimation;
+        public AnimationDefine damageAnimation;
+        public void addAnimationDefine(AnimationDefine define) => animationDefines.Add(define);
+        public AnimationDefine getAnimationDefine(DefineReference defineRef) => animationDefines.FirstOrDefault(d => d.getDefineRef() == defineRef);
+        /// <summary>
+        /// The animations to play, the one playing first.
+        /// </summary>
+        public IReadOnlyList<TableAnimation> animations => animationQueue;
+        void enqueue(EventArg arg, AnimationDefine define, Card source, Card target)
+        {
+            if (define != null)
+                enqueue(arg, new TableEffectAnim(define, source?.id ?? -1, target?.id ?? -1));
+        }
+        /// <summary>
+        /// An event ends after the events it raised, but its animation plays before theirs.
+        /// </summary>
+        void enqueue(EventArg arg, TableAnimation animation)
+        {
+            int first = playing.Count > 0 ? 1 : 0;
+            int index = animationQueue.FindIndex(first, a => isRaisedBy(animationEvents[a], arg));
+            animationQueue.Insert(index < 0 ? animationQueue.Count : index, animation);
+            animationEvents[animation] = arg;
+        }
+        void enqueueSkinAnimations(EventArg effectArg)
+        {
+            var card = effectArg.getVar<Card>(EffectTriggerEventDefine.VAR_CARD);
+            var skin = card == null ? null : getSkin(card.define);
+            if (skin == null || !(effectArg.getVar<Effect>(EffectTriggerEventDefine.VAR_EFFECT) is GeneratedEffect effect))
+                return;
+            foreach (var node in effect.graph.nodes.OfType<ActionNode>())
+            {
+                var animRef = node.getNodeAnimationRef(skin);
+                var define = animRef == null ? null : getAnimationDefine(animRef.animRef);
+                var eventTypes = (node.define as MethodActionDefine)?.method.GetCustomAttribute<EventNodeAttribute>()?.eventTypes;
+                if (define == null || eventTypes == null)
+                    continue;
+                foreach (var raised in effectArg.getAllChildEvents().Where(e => eventTypes.Any(t => t.IsInstanceOfType(e.define))))
+                    enqueue(raised, new EventEffectAnim(define, raised, effectArg, animRef));
+            }
+        }
+        static bool isRaisedBy(EventArg raised, EventArg arg)
+        {
+            for (var parent = raised.parent; parent != null; parent = parent.parent)
+            {
+                if (parent == arg)
+                    return true;
+            }
+            return false;
+        }
+        /// <summary>
+        /// Runs a step of the first animation, going into the steps it hands on, and takes the next when it ends.
+        /// </summary>
+        void playAnimations()
+        {
+            if (playing.Count == 0 && animationQueue.Count > 0)
+                playing.Push(animationQueue[0].update(this));
+            while (playing.Count > 0)
+            {
+                if (!playing.Peek().MoveNext())
+                {
+                    playing.Pop();
+                    if (playing.Count == 0)
+                    {
+                        animationEvents.Remove(animationQueue[0]);
+                        animationQueue.RemoveAt(0);
+                    }
+                }
+                else if (playing.Peek().Current is IEnumerator nested)
+                    playing.Push(nested);
+                else
+                    break;
+            }
+        }
+        readonly List<AnimationDefine> animationDefines = new List<AnimationDefine>();
+        readonly List<TableAnimation> animationQueue = new List<TableAnimation>();
+        readonly Stack<IEnumerator> playing = new Stack<IEnumerator>();
+        readonly Dictionary<TableAnimation, EventArg> animationEvents = new Dictionary<TableAnimation, EventArg>();
         #endregion
 
         #region Rating
