@@ -12,6 +12,7 @@ namespace Tests
     /// <summary>
     /// The table's effects played over their frames, with the host's part done as a scene and its frames would.
     /// </summary>
+    [Collection("frames")]
     public class AnimationTests
     {
         /// <summary>

@@ -11,7 +11,9 @@ namespace Tests
 {
     /// <summary>
     /// Games played on the battle table through its own components, as the example's commands do.
+    /// The host's frame time is one for all, so these run apart from the other tests that set it.
     /// </summary>
+    [Collection("frames")]
     public class TableTests
     {
         static async Task<(CardEngine game, TableScene[] scenes)> startOnTables(params CardDefine[][] decks)
@@ -31,6 +33,7 @@ namespace Tests
         }
         static void update(TableScene[] scenes)
         {
+            Time.deltaTime = 0.1f;
             foreach (var scene in scenes)
                 scene.table.update(0.1f);
         }
