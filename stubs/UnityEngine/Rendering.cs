@@ -14,11 +14,7 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
         }
-        public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 one => new Vector2(1, 1);
-        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-        public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public override string ToString() => $"({x}, {y})";
     }
@@ -58,15 +54,11 @@ namespace UnityEngine
     public class MaterialPropertyBlock
     {
         public void SetTexture(string name, Texture2D value) => values[name] = value;
-        public void SetColor(string name, Color value) => values[name] = value;
-        public void SetFloat(string name, float value) => values[name] = value;
-        public void SetVector(string name, Vector4 value) => values[name] = value;
         public readonly Dictionary<string, object> values = new Dictionary<string, object>();
     }
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public Material material = new Material();
         public void SetPropertyBlock(MaterialPropertyBlock properties) => propertyBlock = properties;
         public void GetPropertyBlock(MaterialPropertyBlock properties)

@@ -37,38 +37,22 @@ namespace UnityEngine.UI
         {
         }
         public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
-        public bool interactable = true;
     }
 }
 
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     public class UnityEvent
     {
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
-        public void RemoveAllListeners() => calls.Clear();
         public void Invoke()
         {
             foreach (var call in calls.ToArray())
                 call();
         }
         readonly List<UnityAction> calls = new List<UnityAction>();
-    }
-
-    public class UnityEvent<T0>
-    {
-        public void AddListener(UnityAction<T0> call) => calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
-        public void Invoke(T0 arg0)
-        {
-            foreach (var call in calls.ToArray())
-                call(arg0);
-        }
-        readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
     }
 }
 
@@ -77,7 +61,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public Vector2 position;
-        public Vector2 delta;
         /// <summary>
         /// The object under the pointer.
         /// </summary>
@@ -85,7 +68,6 @@ namespace UnityEngine.EventSystems
     }
     public interface IEventSystemHandler { }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
@@ -96,9 +78,11 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.Rendering
 {
-    public class SortingGroup : Behaviour
+    /// <summary>
+    /// A file of the table names this namespace and calls none of its members.
+    /// </summary>
+    static class RenderingPlaceholder
     {
-        public int sortingOrder;
     }
 }
 

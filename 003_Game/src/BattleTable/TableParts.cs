@@ -44,7 +44,7 @@ namespace Game.BattleTable
         /// A card that ignores the pointer gives no pointer events.
         /// </summary>
         public void setIgnoreRaycast(bool ignore) => ignoreRaycast = ignore;
-        public bool ignoreRaycast { get; private set; }
+        bool ignoreRaycast;
         public void OnPointerClick(PointerEventData eventData) => raise(onClick, eventData);
         public void OnBeginDrag(PointerEventData eventData) => raise(onBeginDrag, eventData);
         public void OnDrag(PointerEventData eventData) => raise(onDrag, eventData);
@@ -124,29 +124,19 @@ namespace Game.BattleTable
     }
 
     /// <summary>
-    /// Eases its object from where it is to its target place over the duration, frame by frame.
+    /// Eases its object toward its target place, frame by frame, arriving when the duration has passed.
     /// </summary>
     public class PositionLerp : MonoBehaviour
     {
         public Vector3 targetPosition;
         public float duration = 0.2f;
         public float _time;
-        public void moveTo(Vector3 position)
-        {
-            startPosition = transform.localPosition;
-            targetPosition = position;
-            _time = 0;
-            enabled = true;
-        }
         private void Update()
         {
             _time += Time.deltaTime;
             float t = duration > 0 ? Mathf.Min(_time / duration, 1) : 1;
-            transform.localPosition = startPosition + (targetPosition - startPosition) * t;
-            if (t >= 1)
-                enabled = false;
+            transform.localPosition = transform.localPosition + (targetPosition - transform.localPosition) * t;
         }
-        Vector3 startPosition;
     }
 
     /// <summary>
@@ -199,7 +189,6 @@ namespace Game.BattleTable
         }
         public T getItem(int index) => index >= 0 && index < items.Count ? items[index] : null;
         public int indexOf(T item) => items.IndexOf(item);
-        public int count => items.Count;
         protected virtual void addItemEvents(T item)
         {
             item.onClick += onItemClickCallback;

@@ -72,16 +72,14 @@ namespace UI
     }
 
     /// <summary>
-    /// The texts of the language the game is shown in.
+    /// The texts of the language the game is shown in: the game's own texts, which are written in it.
     /// </summary>
     public class LangManager
     {
         /// <summary>
-        /// The text in the language, with the arguments put in its places.
+        /// The text with the arguments put in its places.
         /// </summary>
-        public string _(string text, params object[] args) => string.Format(translations.TryGetValue(text, out var translation) ? translation : text, args);
-        public void setTranslation(string text, string translation) => translations[text] = translation;
-        readonly System.Collections.Generic.Dictionary<string, string> translations = new System.Collections.Generic.Dictionary<string, string>();
+        public string _(string text, params object[] args) => string.Format(text, args);
     }
 }
 
