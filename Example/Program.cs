@@ -71,16 +71,21 @@ namespace Example
         static string characterName(TableScene scene, int cardId)
         {
             var transform = scene.table.getCardTransform(cardId);
-            if (transform == null)
-                return "无";
-            if (transform == scene.find<Master>("_selfMaster").transform)
+            return transform == null ? "无" : characterName(scene, transform.position);
+        }
+        /// <summary>
+        /// The character the table shows at the place.
+        /// </summary>
+        static string characterName(TableScene scene, Vector3 position)
+        {
+            if (scene.find<Master>("_selfMaster").transform.position.Equals(position))
                 return "己方英雄";
-            if (transform == scene.find<Master>("_enemyMaster").transform)
+            if (scene.find<Master>("_enemyMaster").transform.position.Equals(position))
                 return "对方英雄";
-            var self = System.Array.FindIndex(scene.find<Field>("_selfField").ToArray(), s => s.transform == transform);
+            var self = System.Array.FindIndex(scene.find<Field>("_selfField").ToArray(), s => s.transform.position.Equals(position));
             if (self >= 0)
                 return $"s{self + 1}";
-            var enemy = System.Array.FindIndex(scene.find<Field>("_enemyField").ToArray(), s => s.transform == transform);
+            var enemy = System.Array.FindIndex(scene.find<Field>("_enemyField").ToArray(), s => s.transform.position.Equals(position));
             return enemy >= 0 ? $"e{enemy + 1}" : "?";
         }
         static CardEngine createGame()
@@ -160,17 +165,6 @@ namespace Example
                 return servant(scene.find<Field>("_selfField"), word.Substring(1))?.gameObject;
             return null;
         }
-        /// <summary>
-        /// The character at the place the selection target marks.
-        /// </summary>
-        static string aimed(TableScene scene, Vector3 position)
-        {
-            if (scene.find<Master>("_enemyMaster").transform.position.Equals(position))
-                return "对方英雄";
-            var enemies = scene.find<Field>("_enemyField").ToArray();
-            var index = System.Array.FindIndex(enemies, s => s.transform.position.Equals(position));
-            return index >= 0 ? $"e{index + 1}" : "?";
-        }
         static Servant servant(Field field, string number)
         {
             return int.TryParse(number, out var n) && n >= 1 && n <= field.Count ? field[n - 1] : null;
@@ -208,7 +202,7 @@ namespace Example
             lines.Add("手牌：" + string.Join("  ", Enumerable.Range(0, hands.count).Select(i => $"{i + 1}.{face(hands[i].card)}")));
             var selectionTarget = scene.find<Game.BattleTable.UI.SelectionTarget>("_selectionTarget");
             if (selectionTarget.gameObject.activeSelf)
-                lines.Add("瞄准：" + aimed(scene, selectionTarget.transform.position));
+                lines.Add("瞄准：" + characterName(scene, selectionTarget.transform.position));
             var keywordPopUp = scene.find<Game.BattleTable.UI.KeywordPopUp>("_keywordPopUp");
             if (keywordPopUp.gameObject.activeSelf)
                 lines.Add("关键词：" + string.Join("  ", keywordPopUp.GetComponentsInChildren<Game.BattleTable.UI.KeywordPopUpItem>().Where(i => i.gameObject.activeSelf).Select(i => i.GetComponentsInChildren<TextMeshProUGUI>().First().text).Where(t => !string.IsNullOrEmpty(t))));

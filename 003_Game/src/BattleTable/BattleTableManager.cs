@@ -117,8 +117,8 @@ namespace Game.BattleTable
             _ui.StartDialog.setActive(false);
             _discoverDialog.setActive(false);
             _ui.GameResultDialog.gameObject.SetActive(false);
-            setCardTransform(player.getMaster().id, _selfMaster.transform);
-            setCardTransform(game.getOpponent(player).getMaster().id, _enemyMaster.transform);
+            remember(player.getMaster(), _selfMaster);
+            remember(game.getOpponent(player).getMaster(), _enemyMaster);
         }
         /// <summary>
         /// Called by the host each frame.
@@ -151,7 +151,7 @@ namespace Game.BattleTable
                     {
                         var item = dialog.addChoice();
                         item.setMarkVisible(false);
-                        _ = TableHelper.setCardDefine(item.card, option.define, getSkin(option.define), cardManager);
+                        showDefine(item.card, option.define);
                     }
                     replacing.Clear();
                     mulliganRequest = request;
@@ -167,7 +167,7 @@ namespace Game.BattleTable
                         var define = option as CardDefine ?? (option as Card)?.define;
                         var item = _discoverDialog.addChoice();
                         if (define != null)
-                            _ = TableHelper.setCardDefine(item.card, define, getSkin(define), cardManager);
+                            showDefine(item.card, define);
                     }
                     discoverRequest = request;
                     _discoverDialog.setActive(true);
@@ -352,7 +352,7 @@ namespace Game.BattleTable
                 var item = _cardRatingDialog.addChoice();
                 item.setAlreadyRated(false);
                 item.cancelRating();
-                _ = TableHelper.setCardDefine(item.card, define, getSkin(define), cardManager);
+                showDefine(item.card, define);
             }
             _cardRatingDialog.setActive(true);
         }
@@ -418,7 +418,7 @@ namespace Game.BattleTable
                 var item = handList.insertHand(i);
                 remember(card, item);
                 if (showFaces)
-                    _ = TableHelper.setCardDefine(item.card, card.define, getSkin(card.define), cardManager);
+                    showDefine(item.card, card.define);
             }
         }
         void showField(Pile field, Field fieldView)
@@ -458,9 +458,10 @@ namespace Game.BattleTable
             item.gameObject.SetActive(card != null);
             if (card == null)
                 return;
+            if (cardOf(item) != card)
+                remember(card, item);
             item.setAttack(card.getAttack(game));
             item.setLife(card.getCurrentLife(game));
-            setCardTransform(card.id, item.transform);
         }
         /// <summary>
         /// The pile panel shows the pile's cards by cost, not in their order.
@@ -470,12 +471,16 @@ namespace Game.BattleTable
             var panel = _ui.PilePanel;
             panel.clearCards();
             foreach (var card in pile.OrderBy(c => c.getCost(game)).ThenBy(c => c.define.id))
-                _ = TableHelper.setCardDefine(panel.addCard().card, card.define, getSkin(card.define), cardManager);
+                showDefine(panel.addCard().card, card.define);
             panel.setActive(true);
         }
+        /// <summary>
+        /// The view shows the card from now on, in place of what either showed before.
+        /// </summary>
         void remember(Card card, Component view)
         {
             forget(views.TryGetValue(card, out var old) ? old : null);
+            forget(view);
             views[card] = view;
             cards[view] = card;
             setCardTransform(card.id, view.transform);
@@ -490,8 +495,9 @@ namespace Game.BattleTable
         }
         void getCharacter(Card card, out Servant servant, out Master master)
         {
-            servant = card != null && views.TryGetValue(card, out var view) ? view as Servant : null;
-            master = card == null ? null : card == player.getMaster() ? _selfMaster : card == game.getOpponent(player).getMaster() ? _enemyMaster : null;
+            var view = card != null && views.TryGetValue(card, out var shown) ? shown : null;
+            servant = view as Servant;
+            master = view as Master;
         }
         #endregion
 
@@ -527,18 +533,14 @@ namespace Game.BattleTable
         /// <summary>
         /// The card of the servant or master that the object belongs to.
         /// </summary>
-        Card characterOf(GameObject obj)
-        {
-            if (obj == null)
-                return null;
-            if (obj.GetComponent<Servant>() is Servant servant)
-                return cardOf(servant);
-            var master = obj.GetComponent<Master>();
-            return master == _selfMaster ? player.getMaster() : master == _enemyMaster ? game.getOpponent(player).getMaster() : null;
-        }
-        Card cardOf(Component view) => view != null && cards.TryGetValue(view, out var card) ? card : view == _selfMaster ? player.getMaster() : null;
+        Card characterOf(GameObject obj) => obj == null ? null : cardOf(obj.GetComponent<Servant>() ?? (Component)obj.GetComponent<Master>());
+        Card cardOf(Component view) => view != null && cards.TryGetValue(view, out var card) ? card : null;
         #endregion
 
+        /// <summary>
+        /// Shows the define on the card with the skin its card pool gives it.
+        /// </summary>
+        void showDefine(TableCard card, CardDefine define) => _ = TableHelper.setCardDefine(card, define, getSkin(define), cardManager);
         CardSkinData getSkin(CardDefine define) => cardManager?.getCardPool(define.cardPoolId)?.cardSkinList.FirstOrDefault(s => s.id == define.id);
 
         /// <summary>
