@@ -33,7 +33,6 @@ namespace UnityEngine
             var copies = new Dictionary<Object, Object>();
             var copyObject = sourceObject.copy(copies);
             copyObject.transform.parent = parent;
-            copyObject.wake();
             foreach (var component in copies.Values.OfType<Component>())
             {
                 for (var type = component.GetType(); type != typeof(Component); type = type.BaseType)
@@ -45,6 +44,7 @@ namespace UnityEngine
                     }
                 }
             }
+            copyObject.wake();
             return (T)copies[original];
         }
         public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
