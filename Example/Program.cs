@@ -24,13 +24,9 @@ namespace Example
         public static async Task Main()
         {
             var game = createGame();
-            var players = new[] { await game.createPlayer(1, "先手", Cards.master, deck()), await game.createPlayer(2, "后手", Cards.master, deck()) };
-            var scenes = players.Select(p =>
-            {
-                var scene = new TableScene();
-                scene.table.setGame(game, p, Cards.main.card);
-                return scene;
-            }).ToArray();
+            await game.createPlayer(1, "先手", Cards.master, deck());
+            await game.createPlayer(2, "后手", Cards.master, deck());
+            var scenes = tablesOf(game);
             _ = game.start();
             Console.WriteLine(HELP);
             while (true)
@@ -87,6 +83,18 @@ namespace Example
                 return $"s{self + 1}";
             var enemy = System.Array.FindIndex(scene.find<Field>("_enemyField").ToArray(), s => s.transform.position.Equals(position));
             return enemy >= 0 ? $"e{enemy + 1}" : "?";
+        }
+        /// <summary>
+        /// A table for each player of the game, showing the game to that player.
+        /// </summary>
+        public static TableScene[] tablesOf(CardEngine game)
+        {
+            return game.players.Select(player =>
+            {
+                var scene = new TableScene();
+                scene.table.setGame(game, player, Cards.main.card);
+                return scene;
+            }).ToArray();
         }
         static CardEngine createGame()
         {

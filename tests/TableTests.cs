@@ -21,12 +21,7 @@ namespace Tests
             var game = THHGame.createGame(new HearthstoneOption { shuffle = false, startGem = 1 }, Cards.all);
             for (int i = 0; i < decks.Length; i++)
                 await game.createPlayer(i + 1, "玩家" + (i + 1), Cards.master, decks[i]);
-            var scenes = game.players.Select(player =>
-            {
-                var scene = new TableScene();
-                scene.table.setGame(game, player, Cards.main.card);
-                return scene;
-            }).ToArray();
+            var scenes = Program.tablesOf(game);
             _ = game.start();
             update(scenes);
             return (game, scenes);
