@@ -25,10 +25,7 @@ namespace Tests
         {
             var graph = new ActionGraph();
             var entry = graph.createEventRuleEntryNode(new TurnStartEventDefine(), EventTriggerTimeType.After);
-            var addGem = GraphTests.node(graph, "增加当前灵力值");
-            graph.connect(GraphTests.node(graph, "获取当前回合的玩家").getOutputPort<ValueOutput>(ActionDefine.returnPortName), addGem.getInputPort<ValueInput>("player"));
-            addGem.setInputDefaultValue("count", 5);
-            graph.connect(entry.getActionOutputPort(), addGem.getInputPort<ControlInput>(ActionDefine.enterPortName));
+            GraphTests.addToCurrentPlayer(graph, entry.getActionOutputPort(), "增加当前灵力值", 5);
 
             var bytes = MessagePack.MessagePackSerializer.Serialize(new GeneratedRuleEventLogic(entry.triggerTime, graph).ToSerializable(), CardManager.serializerOptions);
             var saved = MessagePack.MessagePackSerializer.Deserialize<SerializableGeneratedRuleLogic>(bytes, CardManager.serializerOptions);

@@ -25,7 +25,7 @@ namespace Tests
         /// <summary>
         /// Adds a node that gives the current player the count more of the gem or max gem, run from the control output.
         /// </summary>
-        static void addToCurrentPlayer(ActionGraph graph, ControlOutput from, string editorName, int count)
+        internal static void addToCurrentPlayer(ActionGraph graph, ControlOutput from, string editorName, int count)
         {
             var add = node(graph, editorName);
             value(graph, node(graph, "获取当前回合的玩家"), add, "player");
