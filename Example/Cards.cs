@@ -8,9 +8,9 @@ using UI;
 namespace Example
 {
     /// <summary>
-    /// The example's card pool: a master and its skill, the coin, two servants, an item, and two spells written as graphs
-    /// of the effect editor's nodes (one gives gems, one lets the player discover a card of the deck and draw it), with the
-    /// skins that name them. It is saved and read back through the card manager, as the game
+    /// The example's card pool: a master and its skill, the coin, two servants, an item, two spells and a secret written as
+    /// graphs of the effect editor's nodes (one gives gems, one lets the player discover a card of the deck and draw it, and
+    /// the secret draws its owner a card when the opponent's turn starts), with the skins that name them. It is saved and read back through the card manager, as the game
     /// loads its pools.
     /// </summary>
     public static class Cards
@@ -27,6 +27,7 @@ namespace Example
         public static CardDefine spirit => find(3);
         public static CardDefine gohei => find(4);
         public static CardDefine peek => find(5);
+        public static CardDefine ambush => find(6);
         static CardDefine find(int id) => all.First(d => d.id == id);
 
         static CardPool create()
@@ -43,13 +44,14 @@ namespace Example
                     new CardDefine(POOL, 3, DEFINE.SPELL, new Dictionary<string, object> { { DEFINE.COST, 1 } }, gainGem(2)),
                     new CardDefine(POOL, 4, DEFINE.ITEM, new Dictionary<string, object> { { DEFINE.COST, 1 }, { DEFINE.ATTACK, 1 }, { DEFINE.LIFE, 2 } }),
                     new CardDefine(POOL, 5, DEFINE.SPELL, new Dictionary<string, object> { { DEFINE.COST, 1 } }, discoverFromDeck()),
+                    new CardDefine(POOL, 6, DEFINE.SPELL, new Dictionary<string, object> { { DEFINE.COST, 1 }, { DEFINE.KEYWORDS, new[] { KEYWORD.TRAP } } }, drawOnOpponentTurn()),
                 },
             };
             cardPool.cardSkinList.AddRange(new[]
             {
                 skin(1000, "灵梦", "博丽神社的巫女"), skin(1001, "梦想封印", "技能"), skin(148, "幸运币", "获得1点灵力"),
                 skin(1, "小妖精", ""), skin(2, "守卫", "嘲讽"), spiritSkin(),
-                skin(4, "御币", ""), skin(5, "窥视", "从牌库中发现一张牌并抽取"),
+                skin(4, "御币", ""), skin(5, "窥视", "从牌库中发现一张牌并抽取"), skin(6, "伏兵", "陷阱：对方的回合开始时，抽一张牌"),
             });
             return cardPool;
         }
@@ -96,6 +98,28 @@ namespace Example
             graph.connect(entry.getActionOutputPort(), select.getInputPort<ControlInput>(ActionDefine.enterPortName));
             graph.connect(select.getOutputPort<ControlOutput>(ActionDefine.exitPortName), draw.getInputPort<ControlInput>(ActionDefine.enterPortName));
             return new GeneratedActiveEffect(graph);
+        }
+        /// <summary>
+        /// A secret's effect: when the next turn, the opponent's, starts, the opponent of the player whose turn it is draws the
+        /// last card of the deck.
+        /// </summary>
+        static Effect drawOnOpponentTurn()
+        {
+            var graph = new ActionGraph();
+            var entry = graph.createEventEntryNode(new TurnStartEventDefine(), EventTriggerTimeType.After);
+            entry.setPiles("Head");
+            entry.setTags(EFFECTTAG.EVENT_TRAP);
+            var currentPlayer = node(graph, 101005);
+            var owner = node(graph, 101003);
+            graph.connect(currentPlayer.getOutputPort<ValueOutput>(ActionDefine.returnPortName), owner.getInputPort<ValueInput>("player"));
+            var deckCards = node(graph, 101008);
+            graph.connect(owner.getOutputPort<ValueOutput>(ActionDefine.returnPortName), deckCards.getInputPort<ValueInput>("player"));
+            var top = node(graph, 111025);
+            graph.connect(deckCards.getOutputPort<ValueOutput>(ActionDefine.returnPortName), top.getInputPort<ValueInput>("array"));
+            var draw = node(graph, 201003);
+            graph.connect(top.getOutputPort<ValueOutput>(ActionDefine.returnPortName), draw.getInputPort<ValueInput>("targetCard"));
+            graph.connect(entry.getActionOutputPort(), draw.getInputPort<ControlInput>(ActionDefine.enterPortName));
+            return new GeneratedEventEffect(graph);
         }
         /// <summary>
         /// A node of the effect editor's library, by the id of its define.

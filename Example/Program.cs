@@ -19,7 +19,7 @@ namespace Example
     /// </summary>
     public static class Program
     {
-        const string HELP = "命令：keep | replace 1 2 … | play N [目标] | attack 随从序号或master 目标 | pick N | hover 目标 | deck | close | end | rate N up或down | accept | quit\n目标：master（对方英雄）、eN（对方第N个随从）、sN（己方第N个随从）";
+        const string HELP = "命令：keep | replace 1 2 … | play N [目标] | attack 随从序号或master 目标 | skill [目标] | pick N | hover 目标 | deck | close | end | surrender | rate N up或down | accept | quit\n目标：master（对方英雄）、eN（对方第N个随从）、sN（己方第N个随从）";
 
         public static async Task Main()
         {
@@ -32,10 +32,11 @@ namespace Example
             while (true)
             {
                 runFrames(scenes);
-                var current = scenes.FirstOrDefault(s => s.find<StartDialog>("_ui/_startDialog").isShowing) ?? scenes.FirstOrDefault(s => THHGame.getCurrentPlayer(game) == s.table.player) ?? scenes[0];
-                Console.WriteLine(show(current));
-                if (!game.isRunning && !current.find<CardRatingDialog>("_cardRatingDialog").gameObject.activeSelf)
+                var current = game.isRunning ? scenes.FirstOrDefault(s => s.find<StartDialog>("_ui/_startDialog").isShowing) ?? scenes.FirstOrDefault(s => THHGame.getCurrentPlayer(game) == s.table.player) ?? scenes[0]
+                    : scenes.FirstOrDefault(s => s.find<CardRatingDialog>("_cardRatingDialog").gameObject.activeSelf);
+                if (current == null)
                     break;
+                Console.WriteLine(show(current));
                 Console.Write("> ");
                 var line = Console.ReadLine();
                 if (line == null || line.Trim() == "quit")
@@ -98,10 +99,10 @@ namespace Example
         }
         static CardEngine createGame()
         {
-            var option = new HearthstoneOption { shuffle = true, startGem = 1 };
+            var option = new HearthstoneOption { shuffle = true, startGem = 1, randomSeed = Environment.TickCount };
             return THHGame.createGame(option, Cards.all);
         }
-        static IEnumerable<CardDefine> deck() => Enumerable.Range(0, 6).SelectMany(_ => new[] { Cards.fairy, Cards.guard, Cards.spirit, Cards.gohei, Cards.peek });
+        static IEnumerable<CardDefine> deck() => Enumerable.Range(0, 5).SelectMany(_ => new[] { Cards.fairy, Cards.guard, Cards.spirit, Cards.gohei, Cards.peek, Cards.ambush });
 
         /// <summary>
         /// Turns a command into what a person does on the table: clicks, and drags that end on a character.
@@ -134,7 +135,19 @@ namespace Example
                     (attacker as IEndDragHandler)?.OnEndDrag(drag);
                     return true;
                 case "pick" when words.Length >= 2:
-                    scene.find<DiscoverDialog>("_discoverDialog").getCard(int.Parse(words[1]) - 1)?.OnPointerClick(new PointerEventData());
+                    if (!int.TryParse(words[1], out var pick) || pick < 1 || pick > choices(scene).Length)
+                        return false;
+                    scene.find<DiscoverDialog>("_discoverDialog").getCard(pick - 1).OnPointerClick(new PointerEventData());
+                    return true;
+                case "skill":
+                    var skill = scene.find<Skill>("_selfSkill");
+                    if (words.Length >= 2)
+                        ((IEndDragHandler)skill).OnEndDrag(new PointerEventData { pointerEnter = target(scene, words[1]) });
+                    else
+                        ((IPointerClickHandler)skill).OnPointerClick(new PointerEventData());
+                    return true;
+                case "surrender":
+                    scene.find<Button>("_ui/_surrenderButton").onClick.Invoke();
                     return true;
                 case "deck":
                     ((IPointerClickHandler)scene.find<Game.BattleTable.Deck>("_selfDeck")).OnPointerClick(new PointerEventData());
@@ -193,11 +206,13 @@ namespace Example
             }
             var discover = scene.find<DiscoverDialog>("_discoverDialog");
             if (discover.IsActive())
-                lines.Add("发现：" + string.Join("  ", discover.GetComponentsInChildren<DiscoverItem>().Where(item => item.gameObject.activeSelf).Select((item, i) => $"{i + 1}.{face(item.card)}")));
-            lines.Add($"对方英雄 生命{scene.find<Master>("_enemyMaster").lifeNumber.text}  手牌{scene.find<HandList>("_enemyHandList").count}张");
+                lines.Add("发现：" + string.Join("  ", choices(scene).Select((item, i) => $"{i + 1}.{face(item.card)}")));
+            lines.Add($"对方英雄 生命{scene.find<Master>("_enemyMaster").lifeNumber.text}  手牌{scene.find<HandList>("_enemyHandList").count}张  陷阱{secrets(scene, "_enemyMaster").Length}张");
             lines.Add("对方场上：" + string.Join("  ", scene.find<Field>("_enemyField").Select((s, i) => $"e{i + 1}.{s.attackNumber.text}/{s.lifeNumber.text}")));
             lines.Add("己方场上：" + string.Join("  ", scene.find<Field>("_selfField").Select((s, i) => $"s{i + 1}.{s.attackNumber.text}/{s.lifeNumber.text}")));
-            lines.Add($"己方英雄 生命{scene.find<Master>("_selfMaster").lifeNumber.text}  灵力{scene.find<TextMeshPro>("_selfGem/_gemText").text}");
+            lines.Add($"己方英雄 生命{scene.find<Master>("_selfMaster").lifeNumber.text}  灵力{scene.find<TextMeshPro>("_selfGem/_gemText").text}  陷阱：{string.Join("  ", secrets(scene, "_selfMaster").Select(secret => face(secret.card)))}");
+            var skill = scene.find<Skill>("_selfSkill");
+            lines.Add($"技能 花费{skill.costNumber.text}  {(skill.animator.GetBool("isCanUse") ? "可用" : "不可用")}");
             var item = scene.find<Item>("_selfItem");
             if (item.gameObject.activeSelf)
                 lines.Add($"道具 {item.attackNumber.text}/{item.durabilityNumber.text}");
@@ -218,8 +233,23 @@ namespace Example
                 lines.Add(scene.table.isWinner ? "你赢了！" : "你输了。");
             var rating = scene.find<CardRatingDialog>("_cardRatingDialog");
             if (rating.gameObject.activeSelf)
-                lines.Add("为卡组里的卡评价：" + string.Join("  ", Enumerable.Range(0, 30).Select(rating.getItem).TakeWhile(i => i != null).Select((item, i) => $"{i + 1}.{face(item.card)}")));
+                lines.Add("为卡组里的卡评价：" + string.Join("  ", Enumerable.Range(0, 30).Select(rating.getItem).TakeWhile(i => i != null).Select((item, i) => $"{i + 1}.{face(item.card)}{vote(item)}")));
             return string.Join(Environment.NewLine, lines);
+        }
+        static DiscoverItem[] choices(TableScene scene) => scene.find<DiscoverDialog>("_discoverDialog").GetComponentsInChildren<DiscoverItem>().Where(item => item.gameObject.activeSelf).ToArray();
+        /// <summary>
+        /// The secrets that the master shows.
+        /// </summary>
+        public static Secret[] secrets(TableScene scene, string master) => scene.find<Master>(master).HeadSlots.GetComponentsInChildren<Secret>().Where(secret => secret.gameObject.activeSelf).ToArray();
+        /// <summary>
+        /// The vote the rated card shows: the side whose image is lit.
+        /// </summary>
+        static string vote(RatingCardItem item)
+        {
+            var images = item.GetComponentsInChildren<Image>();
+            var up = images.First(i => i.gameObject.name == "_upvoteImage");
+            var down = images.First(i => i.gameObject.name == "_downvoteImage");
+            return up.color.Equals(down.color) ? "" : up.color.Equals(Color.green) ? "[赞]" : "[踩]";
         }
         static string face(TableCard card)
         {

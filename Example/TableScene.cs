@@ -24,6 +24,10 @@ namespace Example
             { "_itemTemplate", null },
         };
         const int MAX_DEPTH = 14;
+        /// <summary>
+        /// The places a list of anchors has, such as the slots for the secrets on a master.
+        /// </summary>
+        const int SLOTS = 5;
 
         public TableScene()
         {
@@ -73,6 +77,8 @@ namespace Example
                     var value = field.GetValue(component);
                     if (value == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                         field.SetValue(component, Activator.CreateInstance(field.FieldType));
+                    if (value == null && field.FieldType == typeof(Transform[]))
+                        field.SetValue(component, Enumerable.Range(0, SLOTS).Select(i => (Transform)make(typeof(Transform), field.Name + i, component.transform, fieldPath + "/" + i, depth + 1, null)).ToArray());
                     if (value != null || depth >= MAX_DEPTH)
                         continue;
                     var made = make(field.FieldType, field.Name, component.transform, fieldPath, depth + 1, templateOf(type, field.Name));

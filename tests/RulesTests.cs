@@ -36,6 +36,20 @@ namespace Tests
         }
 
         [Fact]
+        public async Task aSeedDealsTheSameStartHandAgain()
+        {
+            static async Task<int[]> startHand(int seed)
+            {
+                var game = THHGame.createGame(new HearthstoneOption { randomSeed = seed }, new[] { Master, Skill, Servant });
+                var player = await game.createPlayer(1, "先手", Master, deck(Servant, 20));
+                _ = game.start();
+                return player.getInit().Select(c => c.id).ToArray();
+            }
+            Assert.Equal(await startHand(1), await startHand(1));
+            Assert.NotEqual(await startHand(1), await startHand(2));
+        }
+
+        [Fact]
         public async Task turnEndPassesTurnAndEmptyDeckBringsFatigue()
         {
             var game = await startGame(0, deck(Servant, 4), deck(Servant, 5));

@@ -96,6 +96,10 @@ namespace Tests
             Assert.False(selectionTarget.gameObject.activeSelf);
             Assert.Equal("30", scenes[0].find<Master>("_enemyMaster").lifeNumber.text);
             command(scenes, 0, "attack 1 e1");
+            Assert.True(field[0].animator.GetBool("isDead"));
+            Assert.Contains("s1", Program.show(scenes[0]).Split('\n').Single(l => l.StartsWith("己方场上")));
+            for (int frame = 0; frame < 100 && scenes[0].table.animations.Count > 0; frame++)
+                update(scenes);
             Assert.Equal(0, field.Count);
             var enemyServant = scenes[0].find<Field>("_enemyField")[0];
             Assert.Equal("2/2", enemyServant.attackNumber.text + "/" + enemyServant.lifeNumber.text);
@@ -164,13 +168,18 @@ namespace Tests
         }
 
         [Fact]
-        public async Task cardsOfTheDeckAreRatedAfterTheGame()
+        public async Task surrenderEndsTheGameAndTheDecksCardsAreRated()
         {
             var (game, scenes) = await startOnTables(new[] { Cards.fairy, Cards.guard, Cards.fairy }, new CardDefine[0]);
             command(scenes, 0, "keep");
             command(scenes, 1, "keep");
-            await THHGame.gameEnd(game, new[] { game.players[1] });
-            update(scenes);
+            var surrender = scenes[0].find<UnityEngine.UI.Button>("_ui/_surrenderButton");
+            Assert.True(surrender.gameObject.activeSelf);
+            command(scenes, 0, "surrender");
+            Assert.False(game.isRunning);
+            Assert.False(scenes[0].table.isWinner);
+            Assert.True(scenes[1].table.isWinner);
+            Assert.False(surrender.gameObject.activeSelf);
             var rating = scenes[0].find<CardRatingDialog>("_cardRatingDialog");
             Assert.True(rating.gameObject.activeSelf);
             Assert.NotNull(rating.getItem(1));
@@ -181,6 +190,45 @@ namespace Tests
             Assert.True(scenes[0].table.ratings[Cards.fairy]);
             command(scenes, 0, "accept");
             Assert.False(rating.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public async Task theSkillIsUsedOnceATurn()
+        {
+            var deck = Enumerable.Repeat(Cards.spirit, 10).ToArray();
+            var (game, scenes) = await startOnTables(deck, deck);
+            command(scenes, 0, "keep");
+            command(scenes, 1, "keep");
+            command(scenes, 0, "end");
+            command(scenes, 1, "end");
+            command(scenes, 0, "play 1");
+            var skill = scenes[0].find<Skill>("_selfSkill");
+            var gem = scenes[0].find<TMPro.TextMeshPro>("_selfGem/_gemText");
+            Assert.Equal(("4/3", "2", true), (gem.text, skill.costNumber.text, skill.animator.GetBool("isCanUse")));
+            command(scenes, 0, "skill");
+            Assert.Equal(("2/3", false), (gem.text, skill.animator.GetBool("isCanUse")));
+            command(scenes, 0, "skill");
+            Assert.Equal("2/3", gem.text);
+        }
+
+        [Fact]
+        public async Task aSecretShowsOnItsMasterUntilItTriggers()
+        {
+            var deck = Enumerable.Repeat(Cards.fairy, 9).Append(Cards.ambush).ToArray();
+            var (game, scenes) = await startOnTables(deck, deck);
+            command(scenes, 0, "keep");
+            command(scenes, 1, "keep");
+            command(scenes, 0, "play " + handNumberOf(scenes[0], "伏兵"));
+            var secret = Program.secrets(scenes[0], "_selfMaster").Single();
+            Assert.Equal("伏兵", nameOf(secret.card));
+            Assert.Single(Program.secrets(scenes[1], "_enemyMaster"));
+            ((UnityEngine.EventSystems.IPointerEnterHandler)secret).OnPointerEnter(new UnityEngine.EventSystems.PointerEventData());
+            Assert.Equal("伏兵", scenes[0].find<Game.BattleTable.UI.CardPopUpTable>("_ui/_cardPopUp").GetComponentsInChildren<SpellCardFace>().Single().nameText.text);
+            var hand = game.players[0].getHand().count;
+            command(scenes, 0, "end");
+            Assert.Empty(Program.secrets(scenes[0], "_selfMaster"));
+            Assert.Empty(Program.secrets(scenes[1], "_enemyMaster"));
+            Assert.Equal(hand + 1, game.players[0].getHand().count);
         }
 
         [Fact]

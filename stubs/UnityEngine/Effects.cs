@@ -105,6 +105,7 @@ namespace UnityEngine
         public void Update(float deltaTime) => time += deltaTime;
         public void SetTrigger(string name) => triggers.Add(name);
         public void SetBool(string name, bool value) => bools[name] = value;
+        public bool GetBool(string name) => bools.TryGetValue(name, out var value) && value;
         public void Play(string stateName) => state = stateName;
         public string state { get; private set; }
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();

@@ -5,16 +5,21 @@
  * have happened since the last frame (turn tips, damage and healing, fatigue, the game's end),
  * and makes the hands, fields, masters, items and gems show the game as it stands. A click on the
  * deck shows its cards in the pile panel, a card of the hand under the pointer pops up, and a
- * servant under the pointer shows its keywords by their names. When the game ends the player may
+ * servant under the pointer shows its keywords by their names. The player's skill shows its cost and
+ * whether it can be used now; the secrets and missions in each player's head show on that player's
+ * master, the player's own with their faces, popping up under the pointer. While the game runs the
+ * player may surrender, and the opponent wins. When the game ends the player may
  * rate the cards of the deck they brought, up or down.
  * The table plays its animations one after another, a step each frame: an attack's and a
  * damage's from their source to their target, and those that a card's skin names for the nodes of
  * its effect, for each event that such a node raised (the node's EventNode attribute names them).
  * The host gives the table the animation defines it has, with the ones for attacks and damage. A card dragged out of the hand is
- * used, at the end of the field, on the character it is dropped on; a servant or master dragged
+ * used, at the end of the field, on the character it is dropped on; the skill is used when clicked,
+ * or on the character it is dragged to; a servant or master dragged
  * over a character marks it with the selection target, and dropped on it, attacks it; the
  * turn-end button ends the turn. What the game refuses stays as
- * it was. Effects find the cards they go between by the transforms that show them.
+ * it was. A servant that dies stays on its field, marked dead, until the animations queued before
+ * its death have played. Effects find the cards they go between by the transforms that show them.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -55,6 +60,8 @@ namespace Game.BattleTable
         [SerializeField]
         private Gem _selfGem;
         [SerializeField]
+        private Skill _selfSkill;
+        [SerializeField]
         private Deck _selfDeck;
         [SerializeField]
         private Fatigue _selfFatigue;
@@ -87,20 +94,26 @@ namespace Game.BattleTable
             _selfMaster.onEndDrag += (master, eventData) => attack(cardOf(master), eventData);
             _selectionTarget.addNumber(1);
             _selectionTarget.gameObject.SetActive(false);
+            _selfSkill.onClick += (skill, eventData) => useSkill(null);
+            _selfSkill.onEndDrag += (skill, eventData) =>
+            {
+                var target = characterOf(eventData.pointerEnter);
+                if (target != null)
+                    useSkill(target);
+            };
             _turnEndButton.onClick.AddListener(() => _ = game.turnEnd(player));
+            _ui.onSurrender += () => _ = THHGame.gameEnd(game, new[] { game.getOpponent(player) });
+            _ui.showSurrenderButton(true);
             _selfDeck.onClick += (deck, eventData) => showPile(player.getDeck());
             _ui.PilePanel.onCloseButtonClicked += () => _ui.PilePanel.setActive(false);
             _ui.PilePanel.setActive(false);
             _selfFatigue.setActive(false);
             _ui.CardPopUp.initTable(this);
             _ui.CardPopUp.hide();
-            _selfHandList.onHandItemPointerEnter += (item, handList, eventData) =>
-            {
-                var card = cardOf(item);
-                if (card != null)
-                    _ = _ui.CardPopUp.show(card.define, getSkin(card.define), cardManager);
-            };
+            _selfHandList.onHandItemPointerEnter += (item, handList, eventData) => popUp(cardOf(item));
             _selfHandList.onHandItemPointerExit += (item, handList, eventData) => _ui.CardPopUp.hide();
+            _selfMaster.HeadSlots.onItemPointerEnter += (secret, headSlots) => popUp(cardOf(secret));
+            _selfMaster.HeadSlots.onItemPointerExit += (secret, headSlots) => _ui.CardPopUp.hide();
             _selfField.onServantPointerEnter += (servant, field, eventData) => showKeywords(cardOf(servant));
             _enemyField.onServantPointerEnter += (servant, field, eventData) => showKeywords(cardOf(servant));
             _selfField.onServantPointerExit += (servant, field, eventData) => _keywordPopUp.gameObject.SetActive(false);
@@ -131,6 +144,9 @@ namespace Game.BattleTable
             showEvents();
             showPiles();
             playAnimations();
+            removeDead();
+            _selfMaster.updateMaster(deltaTime);
+            _enemyMaster.updateMaster(deltaTime);
             _selfHandList.updateHand(deltaTime);
             _enemyHandList.updateHand(deltaTime);
             _selfField.updateField(deltaTime);
@@ -244,6 +260,7 @@ namespace Game.BattleTable
                         break;
                     case GameEndEventDefine _:
                         _ui.GameResultDialog.gameObject.SetActive(true);
+                        _ui.showSurrenderButton(false);
                         isWinner = arg.getVar<Player[]>(GameEndEventDefine.VAR_WINNERS)?.Contains(player) ?? false;
                         showRating();
                         break;
@@ -394,6 +411,9 @@ namespace Game.BattleTable
             showMaster(opponent.getMaster(), _enemyMaster);
             showItem(player.getItem(), _selfItem);
             showItem(opponent.getItem(), _enemyItem);
+            showHead(player.getHead(), _selfMaster, true);
+            showHead(opponent.getHead(), _enemyMaster, false);
+            showSkill(player.getSkill());
             _selfGem.setGem(player.getGem());
             _selfGem.setMaxGem(player.getMaxGem());
         }
@@ -425,10 +445,10 @@ namespace Game.BattleTable
         {
             foreach (var servant in fieldView.ToArray())
             {
-                if (!field.Contains(cardOf(servant)))
+                if (!field.Contains(cardOf(servant)) && !dying.ContainsKey(servant))
                 {
-                    fieldView.removeServant(servant);
-                    forget(servant);
+                    servant.setDead(true);
+                    dying[servant] = animationQueue.ToArray();
                 }
             }
             for (int i = 0; i < field.count; i++)
@@ -445,6 +465,52 @@ namespace Game.BattleTable
                 servant.setShield(card.isShield(game));
                 servant.setStealth(card.isStealth(game));
             }
+        }
+        /// <summary>
+        /// A dead servant leaves its field once the animations queued before its death have played.
+        /// </summary>
+        void removeDead()
+        {
+            foreach (var servant in dying.Keys.Where(s => !dying[s].Any(animationQueue.Contains)).ToArray())
+            {
+                dying.Remove(servant);
+                servant.field.removeServant(servant);
+                forget(servant);
+            }
+        }
+        /// <summary>
+        /// The master shows a secret for each card in its player's head; the player's own secrets show their faces.
+        /// </summary>
+        void showHead(Pile head, Master master, bool showFaces)
+        {
+            foreach (var secret in cards.Keys.OfType<Secret>().Where(s => s.headSlots == master.HeadSlots && !head.Contains(cardOf(s))).ToArray())
+            {
+                master.HeadSlots.removeItem(secret);
+                forget(secret);
+                secret.destroy();
+            }
+            foreach (var card in head)
+            {
+                if (views.TryGetValue(card, out var view) && view is Secret)
+                    continue;
+                var secret = master.HeadSlots.createItem();
+                secret.setMission(card.hasKeyword(game, KEYWORD.MISSION));
+                if (showFaces)
+                    showDefine(secret.card, card.define);
+                master.HeadSlots.addItem(secret);
+                remember(card, secret);
+            }
+        }
+        /// <summary>
+        /// The skill shows its cost, and that it can be used while the game runs, it is the player's turn, the player can pay for it and has not used it.
+        /// </summary>
+        void showSkill(Card card)
+        {
+            _selfSkill.gameObject.SetActive(card != null);
+            if (card == null)
+                return;
+            _selfSkill.setCost(card.getCost(game));
+            _selfSkill.setUsable(game.isRunning && THHGame.getCurrentPlayer(game) == player && !card.isUsed(game) && card.getCost(game) <= player.getGem());
         }
         void showMaster(Card card, Master master)
         {
@@ -523,6 +589,11 @@ namespace Game.BattleTable
             if (target != null)
                 _selectionTarget.transform.position = eventData.pointerEnter.transform.position;
         }
+        void useSkill(Card target)
+        {
+            if (player.getSkill() != null)
+                _ = game.use(player, player.getSkill(), 0, target == null ? new Card[0] : new[] { target });
+        }
         void attack(Card card, PointerEventData eventData)
         {
             _selectionTarget.gameObject.SetActive(false);
@@ -540,6 +611,11 @@ namespace Game.BattleTable
         /// <summary>
         /// Shows the define on the card with the skin its card pool gives it.
         /// </summary>
+        void popUp(Card card)
+        {
+            if (card != null)
+                _ = _ui.CardPopUp.show(card.define, getSkin(card.define), cardManager);
+        }
         void showDefine(TableCard card, CardDefine define) => _ = TableHelper.setCardDefine(card, define, getSkin(define), cardManager);
         CardSkinData getSkin(CardDefine define) => cardManager?.getCardPool(define.cardPoolId)?.cardSkinList.FirstOrDefault(s => s.id == define.id);
 
@@ -568,5 +644,6 @@ namespace Game.BattleTable
         readonly Dictionary<Card, Component> views = new Dictionary<Card, Component>();
         readonly Dictionary<Component, Card> cards = new Dictionary<Component, Card>();
         readonly Dictionary<int, Transform> cardTransforms = new Dictionary<int, Transform>();
+        readonly Dictionary<Servant, TableAnimation[]> dying = new Dictionary<Servant, TableAnimation[]>();
     }
 }
