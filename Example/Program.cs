@@ -135,9 +135,10 @@ namespace Example
                     (attacker as IEndDragHandler)?.OnEndDrag(drag);
                     return true;
                 case "pick" when words.Length >= 2:
-                    if (!int.TryParse(words[1], out var pick) || pick < 1 || pick > choices(scene).Length)
+                    var picked = choices(scene);
+                    if (!int.TryParse(words[1], out var pick) || pick < 1 || pick > picked.Length)
                         return false;
-                    scene.find<DiscoverDialog>("_discoverDialog").getCard(pick - 1).OnPointerClick(new PointerEventData());
+                    picked[pick - 1].card.OnPointerClick(new PointerEventData());
                     return true;
                 case "skill":
                     var skill = scene.find<Skill>("_selfSkill");

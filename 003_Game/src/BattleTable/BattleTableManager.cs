@@ -509,8 +509,9 @@ namespace Game.BattleTable
             _selfSkill.gameObject.SetActive(card != null);
             if (card == null)
                 return;
-            _selfSkill.setCost(card.getCost(game));
-            _selfSkill.setUsable(game.isRunning && THHGame.getCurrentPlayer(game) == player && !card.isUsed(game) && card.getCost(game) <= player.getGem());
+            var cost = card.getCost(game);
+            _selfSkill.setCost(cost);
+            _selfSkill.setUsable(game.isRunning && THHGame.getCurrentPlayer(game) == player && !card.isUsed(game) && cost <= player.getGem());
         }
         void showMaster(Card card, Master master)
         {
