@@ -90,6 +90,23 @@ namespace Tests
         }
 
         [Fact]
+        public void anEffectFacesAsItsPrefabAndARecolouredParticleKeepsItsOtherColour()
+        {
+            var prefab = vectorEffectPrefab();
+            prefab.transform.forward = new Vector3(1, 0, 0);
+            var effect = new UnityAnimationDefine(1, "vector") { prefab = prefab }.createEffect(null);
+            Assert.Equal(1, effect.transform.forward.x, 3);
+            Assert.Equal(0, effect.transform.forward.z, 3);
+
+            var particles = new GameObject("particles").AddComponent<ParticleSystem>();
+            particles.transform.parent = effect.transform;
+            particles.main.startColor = new ParticleSystem.MinMaxGradient { mode = ParticleSystemGradientMode.TwoColors, colorMin = Color.white, colorMax = Color.red };
+            effect.modifyColorTarget(new ColorTarget { path = "particles", type = ColorTargetType.ParticleSystem, particleType = ParticleColorTarget.StartColor, index = 0 }, Color.green);
+            Assert.Equal(Color.green, particles.main.startColor.colorMin);
+            Assert.Equal(Color.red, particles.main.startColor.colorMax);
+        }
+
+        [Fact]
         public async System.Threading.Tasks.Task skinAnimationOfAnEventGoesFromTheEffectsCardToTheEventsCard()
         {
             var game = await TestCards.startGame(1, TestCards.deck(TestCards.Servant, 5), TestCards.deck(TestCards.Servant, 5));

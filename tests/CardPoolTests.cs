@@ -56,6 +56,10 @@ namespace Tests
             Assert.Equal(new[] { "啊", "不", "猪" }, read.localizedStrings.Select(s => s.value));
             Assert.Equal("pig", read.localizedStrings[2].getTranslation("en"));
             Assert.Equal(1, read.dependencyRefs.Single().cardPoolId);
+
+            var target = new Game.Animations.ColorTarget { path = "光", index = 2 };
+            bytes = MessagePack.MessagePackSerializer.Serialize(new SerializableColorTarget(target), CardManager.serializerOptions);
+            Assert.Equal(2, MessagePack.MessagePackSerializer.Deserialize<SerializableColorTarget>(bytes, CardManager.serializerOptions).deserialize().index);
         }
         [Fact]
         public async System.Threading.Tasks.Task savedCardPoolLoadsWithItsActionsAndEventsJoinedAndItsDeckPlays()
@@ -111,6 +115,7 @@ namespace Tests
             Assert.Equal(3, game.triggers.getRecordedEventsOfDefine(loadedEvent).Single().getVar("count"));
             await servant.addBuff(game, new Buff(loaded.buffDefineList.Single()));
             Assert.Equal(4, servant.getAttack(game));
+            Assert.Equal(new[] { POOL }, new Deck(null, new[] { loadedServant.getDefineRef() }).getCardPools());
         }
         class TestEventDefine : EventDefine
         {

@@ -106,6 +106,11 @@ namespace Tests
             Assert.Equal(new object[] { option }, request.options);
             game.answers.answer(request, option);
             Assert.Equal(option, (await select).getVar<Card>(SelectCardEventDefine.VAR_CHOSEN_CARD));
+            var selectDefine = SelectCardDefineEventDefine.doEvent(game, first, new CardDefine[] { null, null, null, null, null, Servant }, 1);
+            request = game.answers.getRequests(first.id).Single();
+            Assert.Equal(new object[] { Servant }, request.options);
+            game.answers.answer(request, Servant);
+            Assert.Equal(Servant, (await selectDefine).getVar<CardDefine>(SelectCardDefineEventDefine.VAR_CHOSEN_CARD));
 
             var duel = await first.revealDuel(game, c => true);
             Assert.True(duel.getVar<bool>(RevealDuelEventDefine.VAR_RESULT));

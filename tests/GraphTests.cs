@@ -32,10 +32,10 @@ namespace Tests
             add.setInputDefaultValue("count", count);
             graph.connect(from, add.getInputPort<ControlInput>(ActionDefine.enterPortName));
         }
-        static CardDefine servantWith(int id, Effect effect) => new CardDefine(POOL, id, DEFINE.SERVANT, new Dictionary<string, object>
+        static CardDefine servantWith(int id, params Effect[] effects) => new CardDefine(POOL, id, DEFINE.SERVANT, new Dictionary<string, object>
         {
             { DEFINE.COST, 1 }, { DEFINE.ATTACK, 1 }, { DEFINE.LIFE, 3 }
-        }, effect);
+        }, effects);
 
         [Fact]
         public async Task activeEffectGraphRunsWhenTheCardIsUsed()
@@ -65,7 +65,10 @@ namespace Tests
             var draw = node(graph, "抽目标卡牌");
             value(graph, top, draw, "targetCard");
             graph.connect(entry.getActionOutputPort(), draw.getInputPort<ControlInput>(ActionDefine.enterPortName));
-            var drawer = servantWith(21, new GeneratedEventEffect(graph));
+            // A second effect on the same event, held in the hand, is disabled when the card is played and leaves the first one be.
+            var inHand = new ActionGraph();
+            inHand.createEventEntryNode(new TurnEndEventDefine(), EventTriggerTimeType.After).setPiles("Hand");
+            var drawer = servantWith(21, new GeneratedEventEffect(graph), new GeneratedEventEffect(inHand));
 
             var game = await startGame(1, deck(drawer, 8), deck(Servant, 8), drawer);
             var first = game.players[0];
@@ -136,10 +139,25 @@ namespace Tests
             await run;
             Assert.All(game.players, p => Assert.NotNull(p.getPile("Extra")));
             Assert.Equal(7, game.players[0].getGem());
+
+            var cloned = rule.logics.OfType<GeneratedRuleEventLogic>().Single().Clone().entryNode;
+            cloned.Define();
+            Assert.NotNull(cloned.getActionOutputPort());
+            var withInput = new RuleEntryWithInput();
+            withInput.Define();
+            Assert.Single(withInput.getInputPorts<ValueInput>());
+        }
+        class RuleEntryWithInput : GameRuleEntryNode
+        {
+            public RuleEntryWithInput() : base(1, GameRuleLogicType.GameStart) { }
+            protected override IEnumerable<PortDefine> getInputDefines()
+            {
+                yield return PortDefine.Value(typeof(int), "value");
+            }
         }
 
         [Fact]
-        public void conditionIsWorkedOutAnewForEachElement()
+        public async Task conditionIsWorkedOutAnewForEachElement()
         {
             var graph = new ActionGraph();
             var all = node(graph, "是否所有元素都满足条件");
@@ -153,6 +171,33 @@ namespace Tests
             flow = new Flow(new FlowEnv(null));
             all.setInputDefaultValue("array", new object[] { null, 1 });
             Assert.False(flow.getValue<bool>(all.getOutputPort<ValueOutput>(ActionDefine.returnPortName)));
+
+            var game = await startGame(1, deck(Servant, 3).Append(Taunt).Concat(deck(Servant, 5)).ToArray(), deck(Servant, 5));
+            var filter = new ActionNode(graph.getUniqueNodeId(), library.First(d => d.defineId == -7));
+            graph.addNode(filter);
+            var contains = node(graph, "包含");
+            var master = game.players[0].getMaster();
+            var taunt = master.owner.getDeck().First(c => c.define == Taunt);
+            contains.setInputDefaultValue("collection", new object[] { taunt });
+            graph.connect(filter.getOutputPort<ValueOutput>("filteringCard"), contains.getInputPort<ValueInput>("element"));
+            var condition = new ControlInput(contains, PortDefine.Control("条件"));
+            Assert.Equal(new[] { taunt }, await master.card_filter(condition, filter, game, new Flow(new FlowEnv(game))));
+        }
+
+        [Fact]
+        public async Task eventsOfThisTurnBeginWithItsTurnStart()
+        {
+            var game = await startGame(1, deck(Servant, 5), deck(Servant, 5));
+            await game.turnEnd(game.players[0]);
+            Assert.IsType<TurnStartEventDefine>(game.triggers.getEventsThisTurn()[0].define);
+            Assert.IsType<TurnStartEventDefine>(EffectEditorLibrary.getEventRecordsThisTurn(game)[0].eventArg.define);
+        }
+
+        [Fact]
+        public async Task nodesGiveNothingForAMissingCollection()
+        {
+            Assert.Null(await EffectEditorLibrary.selectOneFromManyCardsRuleObsolete(null, null, null, 1));
+            Assert.Empty(EffectEditorLibrary.intersect(new object[] { 1 }, null));
         }
 
         [Fact]

@@ -102,6 +102,8 @@ namespace TouhouHeartstone
             HashSet<long> poolList = new HashSet<long>();
             void addDefineRef(DefineReference defRef)
             {
+                if (defRef == null)
+                    return;
                 if(defRef.defineId < 0)
                 {
                     poolList.Add((long)CardDefineHelper.getCardPoolId(defRef.defineId));

@@ -87,6 +87,7 @@ namespace TouhouHeartstone
                 posX = posX,
                 posY = posY
             };
+            newEntryNode.setEventDefine(define, type);
 
             if (propDict != null && propDict.Count > 0)
             {

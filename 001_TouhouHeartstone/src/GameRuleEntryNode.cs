@@ -123,6 +123,7 @@ namespace TouhouHeartstone
                 graph.disconnectAll(notExistPort);
             }
             inputList.Clear();
+            inputList.AddRange(inputPorts);
         }
 
         private void DefinitionOutputs()

@@ -72,7 +72,7 @@ namespace TouhouHeartstone
 
                 var time = triggeredEvent.triggerTime;
                 var buffInstanceId = buff?.instanceID ?? -1;
-                game.triggers.removeAll(time, t => t is EffectTrigger e && e.card == card && (e.buff?.instanceID ?? -1) == buffInstanceId);
+                game.triggers.removeAll(time, t => t is EffectTrigger e && e.effect == this && e.card == card && (e.buff?.instanceID ?? -1) == buffInstanceId);
             }
 
             await base.onDisable(env);

@@ -60,7 +60,7 @@ namespace TouhouHeartstone
         }
         public override PropModifier Clone()
         {
-            return new TagModifier(modifyType, CollectionHelper.Clone(this.defaultValue));
+            return new TagModifier(modifyType, CollectionHelper.Clone(this.defaultValue)) { relatedPropName = this.relatedPropName };
         }
     }
 }

@@ -1952,7 +1952,7 @@ namespace Game
             [ActionNodeParam("数量")] int count)
         {
             if (cards == null)
-                return null;
+                return Task.FromResult<Card>(null);
             // The chooser is the owner of the source card, not a player input as in
             // selectOneFromManyCards.
             return THHGame.askSelect(game, card.owner, cards, count);
@@ -3579,7 +3579,7 @@ namespace Game
         {
             if (first == null || second == null)
             {
-                return first ?? second ?? new object[0];
+                return new object[0];
             }
             // The intersection keeps elements of the first array that also appear in the second,
             // without repeats: [a, b, b] and [b, c] give [b].
@@ -4207,15 +4207,14 @@ namespace Game
             for (int i = records.Length - 1; i >= 0; i--)
             {
                 var record = records[i];
-                // A record is kept once curTurn reaches nearer. Inserting at index 0 keeps the
-                // result in oldest-first order. With nearer 1, the records newer than the latest
-                // turn-start record, and that record itself, are left out.
-                if (curTurn >= nearer)
+                // A record is kept while curTurn is between nearer and farther. Inserting at index 0
+                // keeps the result in oldest-first order. With nearer 1, the records newer than the
+                // latest turn-start record, and that record itself, are left out.
+                if (curTurn >= nearer && curTurn <= farther)
                 {
                     result.Insert(0, record);
                 }
-                // The walk ends at the first record reached after curTurn has passed farther. That
-                // record is tested against nearer before this check runs.
+                // The walk ends at the first record reached after curTurn has passed farther.
                 if (curTurn > farther)
                 {
                     break;
@@ -4890,24 +4889,27 @@ namespace Game
     }
 
     /// <summary>
-    /// Walks the owner's deck and keeps each card for which the condition returns true; every deck
-    /// card is kept when no condition is connected.
+    /// Walks the owner's deck and keeps each card for which the condition returns true, with the card
+    /// on the node's "filteringCard" port; every deck card is kept when no condition is connected.
     /// </summary>
     public static async Task<Card[]> card_filter(
       this Card card,
       ControlInput condition,
+      ActionNode node,
       CardEngine game,
       Flow flow)
     {
       Pile deck = THHPlayer.getDeck(card.owner);
       List<Card> result = new List<Card>();
       ValueOutput cardOut = ((IEnumerable<ValueOutput>) condition?.node.getOutputPorts<ValueOutput>())?.FirstOrDefault<ValueOutput>();
+      ValueOutput filteringCardOut = node.getOutputPort<ValueOutput>("filteringCard");
       for (int i = 0; i < deck.count; ++i)
       {
         bool flag = true;
         if (cardOut != null)
         {
           flow.EnterScope();
+          flow.setValue((IValuePort) filteringCardOut, (object) deck[i], (FlowScope) null);
           flag = await game.getValue<bool>(flow, cardOut);
           flow.ExitScope();
         }

@@ -51,9 +51,8 @@ namespace Game
       this IEnumerable<EventDefine> list,
       EventReference eventRef)
     {
-      // Because && binds tighter than ||, the card pool id must match only for the current name;
-      // an obsolete-name match ignores the pool.
-      return list.FirstOrDefault<EventDefine>((Func<EventDefine, bool>) (e => e.cardPoolId == eventRef.cardPoolId && e.eventName == eventRef.eventName || e.obsoleteNames != null && ((IEnumerable<string>) e.obsoleteNames).Contains<string>(eventRef.eventName)));
+      // The card pool id must match, whether the name is the current one or an obsolete one.
+      return list.FirstOrDefault<EventDefine>((Func<EventDefine, bool>) (e => e.cardPoolId == eventRef.cardPoolId && (e.eventName == eventRef.eventName || e.obsoleteNames != null && ((IEnumerable<string>) e.obsoleteNames).Contains<string>(eventRef.eventName))));
     }
 
     public static EventTriggerTime getEventTriggerTimeByName(

@@ -203,7 +203,7 @@ namespace Game
         /// </summary>
         private void getGeneratedActionDefines(long cardPoolId, MainManager main, TypeFinder typeFinder)
         {
-            List<SerializableActionDefine> ds = actionDefineList;
+            List<SerializableActionDefine> ds = actionDefineList ?? new List<SerializableActionDefine>();
             foreach (var sad in ds)
             {
                 var define = sad.toGeneratedActionDefine(typeFinder);

@@ -22,6 +22,9 @@ namespace Game
         [Key(3)]
         public int index;
 
+        public SerializableColorTarget()
+        {
+        }
         public SerializableColorTarget(ColorTarget colorTarget)
         {
             type = (int)colorTarget.type;

@@ -30,7 +30,7 @@ namespace Game
       {
         if (recordedEvents[index] is EventArg eventArg)
         {
-          if (num >= nearer)
+          if (num >= nearer && num <= farther)
             eventArgList.Insert(0, eventArg);
           if (num <= farther)
           {

@@ -36,6 +36,11 @@ namespace UnityEngine
     {
         public Vector3 eulerAngles;
         public static Quaternion Euler(Vector3 euler) => new Quaternion { eulerAngles = euler };
+        public static Quaternion LookRotation(Vector3 forward) => Euler(new Vector3(-(float)Math.Asin(forward.normalized.y) * Mathf.Rad2Deg, (float)Math.Atan2(forward.x, forward.z) * Mathf.Rad2Deg, 0));
+        /// <summary>
+        /// Where the rotation turns the forward axis: pitched about x, then turned about y.
+        /// </summary>
+        internal Vector3 forward => new Vector3(Mathf.Sin(eulerAngles.y * Mathf.Deg2Rad) * Mathf.Cos(eulerAngles.x * Mathf.Deg2Rad), -Mathf.Sin(eulerAngles.x * Mathf.Deg2Rad), Mathf.Cos(eulerAngles.y * Mathf.Deg2Rad) * Mathf.Cos(eulerAngles.x * Mathf.Deg2Rad));
     }
 
     public static class Mathf
@@ -43,6 +48,7 @@ namespace UnityEngine
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
         public static int RoundToInt(float f) => (int)Math.Round(f);
         public const float Deg2Rad = (float)(Math.PI / 180);
+        public const float Rad2Deg = (float)(180 / Math.PI);
         public static float Max(float a, float b) => Math.Max(a, b);
         public static int Max(int a, int b) => Math.Max(a, b);
         public static float Min(float a, float b) => Math.Min(a, b);

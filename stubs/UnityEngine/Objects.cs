@@ -22,7 +22,9 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
             var copy = Instantiate(original, parent);
-            (copy as GameObject ?? (copy as Component)?.gameObject).transform.position = position;
+            var transform = (copy as GameObject ?? (copy as Component)?.gameObject).transform;
+            transform.position = position;
+            transform.forward = rotation.forward;
             return copy;
         }
         public static T Instantiate<T>(T original, Transform parent) where T : Object

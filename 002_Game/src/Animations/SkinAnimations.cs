@@ -227,7 +227,7 @@ namespace Game.Animations
             if (parent != null) {
                 worldDirec = parent.TransformDirection(worldDirec);
             }
-            Quaternion rotation = Quaternion.Euler(worldDirec);
+            Quaternion rotation = Quaternion.LookRotation(worldDirec);
             return UnityEngine.Object.Instantiate<TableEffect>(prefab, pos, rotation, parent);
         }
 

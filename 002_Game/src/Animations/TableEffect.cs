@@ -232,10 +232,10 @@ namespace Game.Animations
             if (_sounds != null && _sounds.Length>0) {
                 foreach (var data in _sounds) {
 
-                    // Inclusive window test: with _time 0.9 and deltaTime 0.2, a sound at time 1.0
-                    // plays this frame; attachToEffect passes this transform to the player,
-                    // otherwise null.
-                    if (_time <= data.time && data.time <= _time + deltaTime && sePlayer) {
+                    // Half-open window test: with _time 0.9 and deltaTime 0.2, a sound at time 1.0
+                    // plays this frame, and a sound at 1.1 the next; attachToEffect passes this
+                    // transform to the player, otherwise null.
+                    if (_time <= data.time && data.time < _time + deltaTime && sePlayer) {
                         sePlayer.PlaySEClip(data.clip, data.attachToEffect? transform : null, data.loop, data.duration);
                     }
                 }
@@ -589,7 +589,7 @@ namespace Game.Animations
 
         /// <summary>
         /// Builds a new MinMaxGradient in the input's mode and writes the colour into the field
-        /// that mode uses. For TwoColors, index 0 sets the min colour and any other index the max;
+        /// that mode uses; the other colour or gradient of a two-part mode is kept. For TwoColors, index 0 sets the min colour and any other index the max;
         /// for TwoGradients the index counts through the min gradient's colour keys, then the
         /// max's, so with 3 min keys index 4 sets key 1 of the max gradient.
         /// </summary>
@@ -606,6 +606,8 @@ namespace Game.Animations
                         break;
                     }
                 case ParticleSystemGradientMode.TwoColors: {
+                        newGradient.colorMin = input.colorMin;
+                        newGradient.colorMax = input.colorMax;
                         if (index == 0) {
                             color.a = input.colorMin.a;
                             newGradient.colorMin = color;
@@ -621,6 +623,8 @@ namespace Game.Animations
                         break;
                     }
                 case ParticleSystemGradientMode.TwoGradients: {
+                        newGradient.gradientMin = input.gradientMin;
+                        newGradient.gradientMax = input.gradientMax;
                         var numKeysMin = input.gradientMin.colorKeys.Length;
                         if (index < numKeysMin) {
                             newGradient.gradientMin = modifyGradient(input.gradientMin, index, color);

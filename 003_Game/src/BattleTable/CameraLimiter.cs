@@ -25,6 +25,9 @@ namespace Game.BattleTable {
         }
 
         private void OnDisable() {
+            if (!_camera) {
+                return;
+            }
             var rect = _camera.rect;
             rect.size = Vector2.one;
             rect.center = new Vector2(0.5f, 0.5f);

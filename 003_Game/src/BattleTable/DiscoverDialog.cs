@@ -67,7 +67,7 @@ namespace Game.BattleTable
         public void setActive(bool active)
         {
             gameObject.SetActive(active);
-            this.isShowing = true;
+            this.isShowing = active;
         }
 
         /// <summary>
