@@ -609,14 +609,14 @@ namespace Game.BattleTable
         Card cardOf(Component view) => view != null && cards.TryGetValue(view, out var card) ? card : null;
         #endregion
 
-        /// <summary>
-        /// Shows the define on the card with the skin its card pool gives it.
-        /// </summary>
         void popUp(Card card)
         {
             if (card != null)
                 _ = _ui.CardPopUp.show(card.define, getSkin(card.define), cardManager);
         }
+        /// <summary>
+        /// Shows the define on the card with the skin its card pool gives it.
+        /// </summary>
         void showDefine(TableCard card, CardDefine define) => _ = TableHelper.setCardDefine(card, define, getSkin(define), cardManager);
         CardSkinData getSkin(CardDefine define) => cardManager?.getCardPool(define.cardPoolId)?.cardSkinList.FirstOrDefault(s => s.id == define.id);
 
