@@ -172,9 +172,9 @@ namespace TouhouHeartstone
 
             if (targetCheckerList != null && targetCheckerList.Count > 0)
             {
-                foreach (var input in targetCheckerList)
+                foreach (var targetChecker in targetCheckerList)
                 {
-                    var checker = input.Clone();
+                    var checker = targetChecker.Clone();
                     checker.node = node;
 
                     node.targetCheckerList.Add(checker);

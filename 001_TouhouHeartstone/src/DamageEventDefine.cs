@@ -173,13 +173,13 @@ namespace TouhouHeartstone
 
         public static Task<EventArg> doEvent(CardEngine game, Card target, Card source, int value)
         {
-            var defineDamageEventDefine = game.getEventDefine<DamageEventDefine>();
-            var argDamageEventDefine = new EventArg(game, defineDamageEventDefine);
+            var define = game.getEventDefine<DamageEventDefine>();
+            var arg = new EventArg(game, define);
 
-            argDamageEventDefine.setVar(VAR_TARGET, target);
-            argDamageEventDefine.setVar(VAR_DAMAGE_SOURCE, source);
-            argDamageEventDefine.setVar(VAR_DAMAGE_VALUE, value);
-            return game.triggers.doEvent(argDamageEventDefine);
+            arg.setVar(VAR_TARGET, target);
+            arg.setVar(VAR_DAMAGE_SOURCE, source);
+            arg.setVar(VAR_DAMAGE_VALUE, value);
+            return game.triggers.doEvent(arg);
         }
         
         DescribableCard IDescribableEventDefine.getCard(IGame game, EventArg eventArg, IPlayer viewer)
@@ -246,7 +246,7 @@ namespace TouhouHeartstone
         {
             if (source != null)
             {
-                var posionous = THHCard.isPoisonous(source, game);
+                var poisonous = THHCard.isPoisonous(source, game);
                 var lifesteal = THHCard.isDrain(source, game);
 
                 if (THHCard.isMaster(source) && THHGame.getCurrentPlayer(game) == THHCard.getOwner(source))
@@ -255,12 +255,12 @@ namespace TouhouHeartstone
                     
                     if (item != null)
                     {
-                        posionous |= THHCard.isPoisonous(item, game);
+                        poisonous |= THHCard.isPoisonous(item, game);
                         lifesteal |= THHCard.isDrain(item, game);
                     }
                 }
                 
-                if (posionous && THHCard.isServant(card))
+                if (poisonous && THHCard.isServant(card))
                 {
                     await THHCard.kill(card, game);
                 }

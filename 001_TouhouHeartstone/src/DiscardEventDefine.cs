@@ -75,11 +75,11 @@ namespace TouhouHeartstone
         
         public static Task<EventArg> doEvent(CardEngine game, Card card)
         {
-            var defineDrawEvent = game.getEventDefine<DiscardEventDefine>();
-            var argDrawEvent = new EventArg(game, defineDrawEvent);
-            argDrawEvent.setVar(VAR_CARD, card);
-            argDrawEvent.setVar(VAR_PLAYER, THHCard.getOwner(card));
-            return game.triggers.doEvent(argDrawEvent);
+            var define = game.getEventDefine<DiscardEventDefine>();
+            var arg = new EventArg(game, define);
+            arg.setVar(VAR_CARD, card);
+            arg.setVar(VAR_PLAYER, THHCard.getOwner(card));
+            return game.triggers.doEvent(arg);
         }
 
         DescribableCard IDescribableEventDefine.getCard(IGame game, EventArg eventArg, IPlayer viewer)

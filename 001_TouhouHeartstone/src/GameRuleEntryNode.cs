@@ -81,9 +81,9 @@ namespace TouhouHeartstone
 
             if (inputDefaultValueList != null && inputDefaultValueList.Count > 0)
             {
-                foreach (var valuePairs in inputDefaultValueList)
+                foreach (var input in inputDefaultValueList)
                 {
-                    newEntryNode.inputDefaultValueList.Add(valuePairs.Clone());
+                    newEntryNode.inputDefaultValueList.Add(input.Clone());
                 }
             }
 

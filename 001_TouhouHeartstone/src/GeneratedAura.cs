@@ -38,8 +38,8 @@ namespace TouhouHeartstone
         public async Task updateAura(CardEngine game, ICard card, IBuff buff, IEventArg eventArg)
         {
             var selfCard = card as Card;
-            var c_buff = buff as Buff;
-            var buffDict = await getBuffDic(game, selfCard, c_buff);
+            var selfBuff = buff as Buff;
+            var buffDict = await getBuffDic(game, selfCard, selfBuff);
 
             var pileList = getPileList();
             if (this.isDisabled(game, card, buff) ||

@@ -23,19 +23,19 @@ namespace TouhouHeartstone
         public override async Task afterAdd(IGame game, Card card, Buff buff)
         {
 
-            var mValue = getValueGeneric(buff);
+            var value = getValueGeneric(buff);
 
             // 当生命值发生变化、并且生命值是赋值
             // 当前生命值变为修正值
 
             if (isSet)
             {
-                await THHCard.setCurrentLife(card, game, mValue);
+                await THHCard.setCurrentLife(card, game, value);
             }
             else
             {
                 // 否则当前生命值增加相应的修正值
-                await THHCard.setCurrentLife(card, game, THHCard.getCurrentLife(card, game) + mValue);
+                await THHCard.setCurrentLife(card, game, THHCard.getCurrentLife(card, game) + value);
             }
         }
 
@@ -89,19 +89,18 @@ namespace TouhouHeartstone
 
         public override Task afterRemove(IGame game, Card card, Buff buff)
         {
-            var mValue = getValueGeneric(buff);
+            var value = getValueGeneric(buff);
 
-            // The code treats getLife here as the maximum without this buff, and currentMax as the
-            // maximum with it.
-            var currentLife = THHCard.getLife(card, game);
+            // getLife here is the maximum without this buff, and maxLifeWithBuff the maximum with it.
+            var maxLife = THHCard.getLife(card, game);
 
-            var currentMax = isSet ? mValue : currentLife + mValue;
+            var maxLifeWithBuff = isSet ? value : maxLife + value;
 
-            var nowLife = THHCard.getCurrentLife(card, game);
+            var currentLife = THHCard.getCurrentLife(card, game);
             // 如果当前生命值超过上限，或者移除前是满血，重置为上限
-            if (nowLife > currentLife || nowLife >= currentMax)
+            if (currentLife > maxLife || currentLife >= maxLifeWithBuff)
             {
-                return THHCard.setCurrentLife(card, game, currentLife);
+                return THHCard.setCurrentLife(card, game, maxLife);
             }
 
             return Task.CompletedTask;

@@ -13,9 +13,9 @@ namespace TouhouHeartstone
             var arg = env.eventArg;
             var card = env.card;
 
-            var args = arg.getVar<Card>("卡牌");
+            var changedCard = arg.getVar<Card>("卡牌");
             var name = arg.getVar<string>("属性名称");
-            return args == THHPlayer.getItem(THHCard.getOwner(card)) && name == "attack";
+            return changedCard == THHPlayer.getItem(THHCard.getOwner(card)) && name == "attack";
         }
 
         public override Effect Clone()

@@ -13,8 +13,8 @@ namespace TouhouHeartstone
             var arg = env.eventArg;
             var card = env.card;
 
-            var args = arg.getVar<Card>("卡牌");
-            return args == THHPlayer.getItem(THHCard.getOwner(card));
+            var changedCard = arg.getVar<Card>("卡牌");
+            return changedCard == THHPlayer.getItem(THHCard.getOwner(card));
         }
 
         public override Effect Clone()

@@ -170,11 +170,11 @@ namespace TouhouHeartstone
         private object[] localizeStringArgs(EventArg eventArg)
         {
             var player = eventArg.getVar<Player>(VAR_PLAYER);
-            var card = eventArg.getVar<Card>(VAR_SELF_CARD);
-            var card2 = eventArg.getVar<Card>(VAR_OPPO_CARD);
+            var selfCard = eventArg.getVar<Card>(VAR_SELF_CARD);
+            var oppoCard = eventArg.getVar<Card>(VAR_OPPO_CARD);
             return new[]
             {
-                player.name, card?.getFormatString(), card2?.getFormatString()
+                player.name, selfCard?.getFormatString(), oppoCard?.getFormatString()
             };
         }
     }

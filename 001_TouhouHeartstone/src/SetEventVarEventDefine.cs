@@ -13,8 +13,8 @@ namespace TouhouHeartstone {
         public static Task<EventArg> doEvent(CardEngine game, Interfaces.IEventArg eventArg, string varName, object afterValue)
         {
             var beforeValue = eventArg.getVar(varName);
-            var stateArg = game.getEventDefine<SetEventVarEventDefine>();
-            var arg = new EventArg(game, stateArg);
+            var define = game.getEventDefine<SetEventVarEventDefine>();
+            var arg = new EventArg(game, define);
 
             arg.setVar(VAR_EVENT, eventArg);
             arg.setVar(VAR_VAR_NAME, varName);

@@ -95,10 +95,10 @@ namespace TouhouHeartstone
 
         private object[] localizeStringArgs(EventArg eventArg)
         {
-            var poor = eventArg.getVar<Player>(VAR_PLAYER);
+            var player = eventArg.getVar<Player>(VAR_PLAYER);
             var value = eventArg.getVar<int>(VAR_VALUE);
 
-            return new object[] { poor.name, value };
+            return new object[] { player.name, value };
         }
     }
 }

@@ -7,9 +7,9 @@ namespace TouhouHeartstone
 {
     public static class THHBuff
     {
-        public static Task<EventArg> setProp(this Buff card, IGame game, string name, object value)
+        public static Task<EventArg> setProp(this Buff buff, IGame game, string name, object value)
         {
-            return BuffPropertyChangeEventDefine.doEvent(game as CardEngine, card, name, value);
+            return BuffPropertyChangeEventDefine.doEvent(game as CardEngine, buff, name, value);
         }
 
         public static bool isHiddenToVisible(this Buff buff)
