@@ -35,10 +35,9 @@ namespace TouhouHeartstone
             }
             else if (value is int add)
             {
-                if (prop is int)
+                if (prop is int propValue)
                 {
-                    var value2 = (int)prop;
-                    prop = value2 + add;
+                    prop = propValue + add;
                 }
                 else if (prop == null)
                 {

@@ -106,7 +106,7 @@ namespace TouhouHeartstone
                     return;
                 if(defRef.defineId < 0)
                 {
-                    poolList.Add((long)CardDefineHelper.getCardPoolId(defRef.defineId));
+                    poolList.Add(CardDefineHelper.getCardPoolId(defRef.defineId));
                 }
                 else
                 {

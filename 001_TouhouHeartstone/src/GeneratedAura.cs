@@ -26,8 +26,7 @@ namespace TouhouHeartstone
 
         public override string[] getPiles()
         {
-            var piles = (List<string>)getPileList();
-            return piles?.ToArray() ?? Array.Empty<string>();
+            return getPileList()?.ToArray() ?? Array.Empty<string>();
         }
 
         public AuraEntryNode auraEntry => graph?.findAuraEntryNode();

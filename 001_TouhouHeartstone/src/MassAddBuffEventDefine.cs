@@ -75,7 +75,6 @@ namespace TouhouHeartstone
                     var result = await i.addBuff(game, buff);
                     if (result != null)
                     {
-                        var _ = result.getVar(VAR_BUFF);
                         if (buff != null)
                         {
                             buffList.Add(buff);

@@ -45,7 +45,7 @@ namespace TouhouHeartstone {
             foreach(var card in cards) {
                 if(null != card) {
                     var index = top ? player.getDeck().count : game.randomInt(0, player.getDeck().count);
-                    game.logger.logTrace($"将{string.Join("，", card)}洗入{player}的牌库");
+                    game.logger.logTrace($"将{card}洗入{player}的牌库");
                     var shuffle = await card.pile.moveTo(game, card, player.getDeck(), index);
                     if (null != shuffle && shuffle.getVar<bool>("是否成功")) {
                         movedCards.Add(shuffle.getVar<Card>(VAR_CARD));

@@ -101,7 +101,7 @@ namespace TouhouHeartstone
         #region 文本
         DescribableCard IDescribableEventDefine.getCard(IGame game, EventArg eventArg, IPlayer viewer)
         {
-            return (DescribableCard)eventArg.getVar<Card>(VAR_CARD);
+            return eventArg.getVar<Card>(VAR_CARD);
         }
 
         DescribableCard[] IDescribableEventDefine.getTargets(IGame game, EventArg eventArg, IPlayer viewer)

@@ -48,7 +48,7 @@ namespace TouhouHeartstone
             return Task.CompletedTask;
         }
 
-        public override string toString(EventArg arg) => $"{string.Format(localizeTemplateString(), localizeStringArgs(arg))}";
+        public override string toString(EventArg arg) => string.Format(localizeTemplateString(), localizeStringArgs(arg));
 
         public static Task<EventArg> doEvent(CardEngine game, Player player, int value)
         {

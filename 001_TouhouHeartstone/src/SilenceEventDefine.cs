@@ -121,7 +121,7 @@ namespace TouhouHeartstone
             Card card = eventArg.getVar<Card>(VAR_CARD);
             return new object[]
             {
-                string.Join("，", new string[] { card.getFormatString() }),
+                card.getFormatString(),
             };
         }
     }

@@ -66,38 +66,38 @@ namespace TouhouHeartstone
                 //移入场上
                 await THHPlayer.tryEnterField(player, game, THHPlayer.getHand(player), card, position);
                 //触发使用效果
-                await (card).triggerActiveEffect(game, targets);
+                await card.triggerActiveEffect(game, targets);
             }
             else if (THHCard.isSkill(card))
             {
                 //设置使用过
                 await THHCard.setUsed(card, game, true);
                 //触发使用效果
-                await (card).triggerActiveEffect(game, targets);
+                await card.triggerActiveEffect(game, targets);
                 //不会离开玩家手牌库，技能仍然存在
             }
             else if (THHCard.isSpell(card))
             {
                 //从玩家手牌中移动到玩家离场区
                 await THHPile.moveTo(THHPlayer.getHand(player), game, card, THHPlayer.getWarp(player));
-                if (THHCard.isTrap(card, game) || (card).hasKeyword(game, KEYWORD.MISSION))
+                if (THHCard.isTrap(card, game) || card.hasKeyword(game, KEYWORD.MISSION))
                 {
                     await THHPlayer.tryEnterHead(player, game, THHPlayer.getWarp(player), card);
                 }
                 else
                 {
-                    await (card).triggerActiveEffect(game, targets);
+                    await card.triggerActiveEffect(game, targets);
                     await THHPile.moveTo(THHPlayer.getWarp(player), game, card, THHPlayer.getGrave(player));
                 }
             }
             else if (THHCard.isItem(card))
             {
                 await THHPlayer.equip(player, game, THHPlayer.getHand(player), card);
-                await (card).triggerActiveEffect(game, targets);
+                await card.triggerActiveEffect(game, targets);
             }
         }
 
-        public override string toString(EventArg arg) => $"{string.Format(localizeTemplateString(arg), localizeStringArgs(arg))}";
+        public override string toString(EventArg arg) => string.Format(localizeTemplateString(arg), localizeStringArgs(arg));
 
         public static Task<EventArg> doEvent(CardEngine game, Player player, Card card, int position, Card[] targets, int cost)
         {
@@ -121,10 +121,10 @@ namespace TouhouHeartstone
             var card= eventArg.getVar<Card>("卡牌");
             if (THHCard.isTrap(card, game))
             {
-                return (DescribableCard)(viewer == player ? card : THHPlayer.getMaster(player));
+                return viewer == player ? card : THHPlayer.getMaster(player);
             }
 
-            return (DescribableCard)card;
+            return card;
         }
 
         // 服务于牌堆UI
