@@ -64,7 +64,7 @@ namespace TouhouHeartstone
             await target.damage(game, card, attack);
             await card.damage(game, target, targetAttack);
 
-            if (card.isStealth(game) && !card.hasKeyword(game, "permanentStealth"))
+            if (card.isStealth(game) && !card.hasKeyword(game, KEYWORD.PERMANENTSTEALTH))
             {
                 await card.loseStealth(game);
             }
@@ -131,7 +131,7 @@ namespace TouhouHeartstone
 
         string IDescribableEventDefine.localizeLogItemNameTemplate(IGame game, EventArg eventArg)
         {
-            return "攻击";
+            return Translations.EVENT_LOG_ITEM_NAME_ATTACK;
         }
 
         object[] IDescribableEventDefine.localizeLogItemNameArgs(IGame game, EventArg eventArg)

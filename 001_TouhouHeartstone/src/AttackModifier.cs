@@ -8,12 +8,12 @@ namespace TouhouHeartstone
     public class AttackModifier : IntPropModifier
     {
         public AttackModifier(int value) :
-            base("attack", value)
+            base(DEFINE.ATTACK, value)
         {
         }
 
         public AttackModifier(int value, bool isSet) :
-            base("attack", value, isSet)
+            base(DEFINE.ATTACK, value, isSet)
         {
         }
 

@@ -29,7 +29,7 @@ namespace TouhouHeartstone
             var card = arg.getVar<Card>(VAR_CARD);
             var value = arg.getVar< int>(VAR_VALUE);
             game.logger.logTrace(toString(arg as EventArg));
-            return card.setProp(game, "chargedLevel", value);
+            return card.setProp(game, CARD.CHARGED_LEVEL, value);
         }
 
         public override string toString(EventArg arg)

@@ -80,7 +80,7 @@ namespace TouhouHeartstone {
         }
 
         string IDescribableEventDefine.localizeLogItemNameTemplate(Interfaces.IGame game, EventArg eventArg) {
-            return "爆牌";
+            return Translations.EVENT_LOG_ITEM_NAME_MILL;
         }
 
         object[] IDescribableEventDefine.localizeLogItemNameArgs(Interfaces.IGame game, EventArg eventArg) {

@@ -8,12 +8,12 @@ namespace TouhouHeartstone
     public class CostModifier : IntPropModifier
     {
         public CostModifier(int value) :
-            base("cost", value)
+            base(DEFINE.COST, value)
         {
         }
 
         public CostModifier(int value, bool isSet) :
-            base("cost", value, isSet)
+            base(DEFINE.COST, value, isSet)
         {
         }
 

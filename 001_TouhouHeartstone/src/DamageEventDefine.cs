@@ -214,7 +214,7 @@ namespace TouhouHeartstone
 
         Player IDescribableEventDefine.getPlayer(IGame game, EventArg eventArg) => THHCard.getOwner(eventArg.getVar<Card>(VAR_TARGET));
 
-        string IDescribableEventDefine.localizeLogItemNameTemplate(IGame game, EventArg eventArg) => "-{0}";
+        string IDescribableEventDefine.localizeLogItemNameTemplate(IGame game, EventArg eventArg) => Translations.EVENT_LOG_ITEM_NAME_DAMAGE;
         
         object[] IDescribableEventDefine.localizeLogItemNameArgs(IGame game, EventArg eventArg) => new object[]{eventArg.getVar<int>(VAR_DAMAGED_VALUE)};
 

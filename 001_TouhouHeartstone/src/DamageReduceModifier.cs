@@ -10,12 +10,12 @@ namespace TouhouHeartstone
     public class DamageReduceModifier : IntPropModifier
     {
         public DamageReduceModifier(int value) :
-            base("damageReduce", value)
+            base(DEFINE.DAMAGE_REDUCE, value)
         {
         }
 
         public DamageReduceModifier(int value, bool isSet) :
-            base("damageReduce", value, isSet)
+            base(DEFINE.DAMAGE_REDUCE, value, isSet)
         {
         }
 

@@ -151,7 +151,7 @@ namespace TouhouHeartstone
 
         Player IDescribableEventDefine.getPlayer(IGame game, EventArg eventArg) => THHCard.getOwner(eventArg.getVar<Card>(VAR_CARD));
 
-        string IDescribableEventDefine.localizeLogItemNameTemplate(IGame game, EventArg eventArg) => "死亡";
+        string IDescribableEventDefine.localizeLogItemNameTemplate(IGame game, EventArg eventArg) => Translations.EVENT_LOG_ITEM_NAME_DEATH;
 
         object[] IDescribableEventDefine.localizeLogItemNameArgs(IGame game, EventArg eventArg) => null;
 

@@ -114,7 +114,7 @@ namespace TouhouHeartstone
 
         Player IDescribableEventDefine.getPlayer(IGame game, EventArg eventArg) => eventArg.getVar<Player>(VAR_PLAYER);
 
-        string IDescribableEventDefine.localizeLogItemNameTemplate(IGame game, EventArg eventArg) => "弃牌";
+        string IDescribableEventDefine.localizeLogItemNameTemplate(IGame game, EventArg eventArg) => Translations.EVENT_LOG_ITEM_NAME_DISCARD;
         
         object[] IDescribableEventDefine.localizeLogItemNameArgs(IGame game, EventArg eventArg) => null;
 

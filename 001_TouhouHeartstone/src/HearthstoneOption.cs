@@ -15,7 +15,7 @@ namespace TouhouHeartstone
 
         public CardPoolInfoPack[] cardPools = new CardPoolInfoPack[0];
 
-        public int gameRuleMode = 0;
+        public int gameRuleMode = GameRuleMode.CUSTOM;
 
         public static HearthstoneOption Default => new HearthstoneOption();
 

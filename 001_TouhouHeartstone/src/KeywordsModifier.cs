@@ -11,7 +11,7 @@ namespace TouhouHeartstone
     public class KeywordsModifier : StringArrayModifier
     {
         public KeywordsModifier(ModifyType modifyType, params string[] keywords) :
-            base("keywords", modifyType, keywords)
+            base(DEFINE.KEYWORDS, modifyType, keywords)
         {
         }
 

@@ -7,12 +7,12 @@ namespace TouhouHeartstone
     public class LifeModifier : IntPropModifier
     {
         public LifeModifier(int value) :
-            base("life", value)
+            base(DEFINE.LIFE, value)
         {
         }
 
         public LifeModifier(int value, bool isSet) :
-            base("life", value, isSet)
+            base(DEFINE.LIFE, value, isSet)
         {
         }
 

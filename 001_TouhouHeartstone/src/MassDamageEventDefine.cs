@@ -27,7 +27,7 @@ namespace TouhouHeartstone
                 },
                 new EventVariableInfo
                 {
-                    name = "值",
+                    name = VAR_VALUE,
                     type = typeof(int)
                 },
             };
@@ -46,7 +46,7 @@ namespace TouhouHeartstone
                 },
                 new EventVariableInfo
                 {
-                    name = "值",
+                    name = VAR_VALUE,
                     type = typeof(int)
                 },
             };
@@ -56,7 +56,7 @@ namespace TouhouHeartstone
         {
             record.setCardStates(VAR_CARD, arg);
             record.setCardState(VAR_SOURCE, arg);
-            record.setVar("值", arg);
+            record.setVar(VAR_VALUE, arg);
         }
 
         public override async Task execute(IEventArg arg)
@@ -64,7 +64,7 @@ namespace TouhouHeartstone
             var game = arg.game;
             var source = arg.getVar<Card>(VAR_SOURCE);
             var cards = arg.getVar<Card[]>(VAR_CARD);
-            var value = arg.getVar<int>("值");
+            var value = arg.getVar<int>(VAR_VALUE);
 
             foreach (var i in cards)
             {
@@ -79,7 +79,7 @@ namespace TouhouHeartstone
         {
             var source = arg.getVar<Card>(VAR_SOURCE);
             var cards = arg.getVar<Card[]>(VAR_CARD);
-            var value = arg.getVar<int>("值");
+            var value = arg.getVar<int>(VAR_VALUE);
             string cardStr = string.Join(",", cards as IEnumerable<Card>);
             return $"{source} 对 {cardStr} 造成 {value} 点伤害";
         }
@@ -90,7 +90,7 @@ namespace TouhouHeartstone
             var arg = new EventArg(game, define);
             arg.setVar(VAR_SOURCE, source);
             arg.setVar(VAR_CARD, targets);
-            arg.setVar("值", value);
+            arg.setVar(VAR_VALUE, value);
             return game.triggers.doEvent(arg);
         }
 

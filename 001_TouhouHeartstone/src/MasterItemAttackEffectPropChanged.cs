@@ -15,7 +15,7 @@ namespace TouhouHeartstone
 
             var changedCard = arg.getVar<Card>("卡牌");
             var name = arg.getVar<string>("属性名称");
-            return changedCard == THHPlayer.getItem(THHCard.getOwner(card)) && name == "attack";
+            return changedCard == THHPlayer.getItem(THHCard.getOwner(card)) && name == DEFINE.ATTACK;
         }
 
         public override Effect Clone()

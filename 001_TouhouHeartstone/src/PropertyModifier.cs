@@ -41,7 +41,7 @@ namespace TouhouHeartstone
     }
     public class TagModifier : StringArrayModifier
     {
-        public TagModifier(ModifyType modifyType, params string[] keywords) : base("tags", modifyType, keywords)
+        public TagModifier(ModifyType modifyType, params string[] keywords) : base(DEFINE.TAGS, modifyType, keywords)
         {
         }
         public override string ToString()

@@ -120,7 +120,7 @@ namespace TouhouHeartstone
 
         string IDescribableEventDefine.localizeLogItemNameTemplate(Interfaces.IGame game, EventArg eventArg)
         {
-            return "复活";
+            return Translations.EVENT_LOG_ITEM_NAME_REVIVE;
         }
 
         object[] IDescribableEventDefine.localizeLogItemNameArgs(Interfaces.IGame game, EventArg eventArg)

@@ -98,7 +98,7 @@ namespace TouhouHeartstone
 
         string IDescribableEventDefine.localizeLogItemNameTemplate(IGame game, EventArg eventArg)
         {
-            return "展示";
+            return Translations.EVENT_LOG_ITEM_NAME_DISPLAY;
         }
 
         object[] IDescribableEventDefine.localizeLogItemNameArgs(IGame game, EventArg eventArg)

@@ -144,7 +144,7 @@ namespace TouhouHeartstone
 
         string IDescribableEventDefine.localizeLogItemNameTemplate(Interfaces.IGame game, EventArg eventArg)
         {
-            return "信仰对决";
+            return Translations.EVENT_LOG_ITEM_NAME_FAITHDUEL;
         }
 
         object[] IDescribableEventDefine.localizeLogItemNameArgs(Interfaces.IGame game, EventArg eventArg)

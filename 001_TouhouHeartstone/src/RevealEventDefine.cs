@@ -120,7 +120,7 @@ namespace TouhouHeartstone
 
         string IDescribableEventDefine.localizeLogItemNameTemplate(IGame game, EventArg eventArg)
         {
-            return "揭示";
+            return Translations.EVENT_LOG_ITEM_NAME_REVEAL;
         }
 
         object[] IDescribableEventDefine.localizeLogItemNameArgs(IGame game, EventArg eventArg)

@@ -126,7 +126,7 @@ namespace TouhouHeartstone
 
         string IDescribableEventDefine.localizeLogItemNameTemplate(Interfaces.IGame game, EventArg eventArg)
         {
-            return "选择";
+            return Translations.EVENT_LOG_ITEM_NAME_SELECT_CARD;
         }
 
         object[] IDescribableEventDefine.localizeLogItemNameArgs(Interfaces.IGame game, EventArg eventArg)
@@ -138,9 +138,9 @@ namespace TouhouHeartstone
         {
             if (eventArg.getVar<bool>(VAR_CARD_SEEN))
             {
-                return "{0} 选择了 {1}";
+                return Translations.EVENT_LOG_DESC_TEMPLATE_SELECT;
             }
-            return "{0} 进行了选择";
+            return Translations.EVENT_LOG_DESC_TEMPLATE_SELECT_NOT_SHOW;
         }
 
         private object[] localizeStringArgs(EventArg eventArg)

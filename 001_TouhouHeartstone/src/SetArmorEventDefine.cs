@@ -71,7 +71,7 @@ namespace TouhouHeartstone
             Card card = arg.getVar<Card>(VAR_CARD);
             int value = arg.getVar<int>(VAR_VALUE);
             
-            return THHCard.setProp(card, game, "armor", value);
+            return THHCard.setProp(card, game, CARD.ARMOR, value);
         }
 
         public override string toString(EventArg arg)
@@ -136,7 +136,7 @@ namespace TouhouHeartstone
 
         string IDescribableEventDefine.localizeLogItemNameTemplate(IGame game, EventArg eventArg)
         {
-            return "=>{0}";
+            return Translations.EVENT_LOG_ITEM_NAME_ARMOR;
         }
 
         object[] IDescribableEventDefine.localizeLogItemNameArgs(IGame game, EventArg eventArg)

@@ -46,7 +46,7 @@ namespace TouhouHeartstone
 
             value = Math.Clamp(value, 0, 10);
             arg.setVar(VAR_VALUE,value);
-            player.setProp(engine, "Gem", value);
+            player.setProp(engine, PLAYER.GEM, value);
             engine.logger.logTrace(string.Format(TEMPLATE, player, value));
             return Task.CompletedTask;
         }
@@ -85,7 +85,7 @@ namespace TouhouHeartstone
         Player IDescribableEventDefine.getPlayer(Interfaces.IGame game, EventArg eventArg) => eventArg.getVar<Player>(VAR_PLAYER);
 
         // 服务于游戏事件日志
-        string IDescribableEventDefine.localizeLogItemNameTemplate(Interfaces.IGame game, EventArg eventArg) => "灵力变化";
+        string IDescribableEventDefine.localizeLogItemNameTemplate(Interfaces.IGame game, EventArg eventArg) => Translations.EVENT_LOG_ITEM_NAME_SET_GEM;
 
         // 服务于游戏事件日志
         object[] IDescribableEventDefine.localizeLogItemNameArgs(Interfaces.IGame game, EventArg eventArg) => null;

@@ -43,7 +43,7 @@ namespace TouhouHeartstone
             int value = arg.getVar<int>(VAR_VALUE);
 
             Player player = arg.getVar<Player>(VAR_PLAYER);
-            player.setProp(engine, "MaxGem", value);
+            player.setProp(engine, PLAYER.MAXGEM, value);
             arg.game.logger.logTrace(toString(arg as EventArg));
             return Task.CompletedTask;
         }
@@ -82,7 +82,7 @@ namespace TouhouHeartstone
         Player IDescribableEventDefine.getPlayer(Interfaces.IGame game, EventArg eventArg) => eventArg.getVar<Player>(VAR_PLAYER);
 
         // 服务于游戏事件日志
-        string IDescribableEventDefine.localizeLogItemNameTemplate(Interfaces.IGame game, EventArg eventArg) => "灵力变化";
+        string IDescribableEventDefine.localizeLogItemNameTemplate(Interfaces.IGame game, EventArg eventArg) => Translations.EVENT_LOG_ITEM_NAME_SET_GEM;
 
         // 服务于游戏事件日志
         object[] IDescribableEventDefine.localizeLogItemNameArgs(Interfaces.IGame game, EventArg eventArg) => null;

@@ -35,7 +35,7 @@ namespace TouhouHeartstone
         {
             CardEngine game = arg.game;
             Card card = arg.getVar<Card>(VAR_CARD);
-            await THHCard.setProp(card, game, "isFrozen", true);
+            await THHCard.setProp(card, game, CARD.IS_FROZEN, true);
         }
 
         public override string toString(EventArg arg)
@@ -88,7 +88,7 @@ namespace TouhouHeartstone
 
         string IDescribableEventDefine.localizeLogItemNameTemplate(IGame game, EventArg eventArg)
         {
-            return "禁锢";
+            return Translations.EVENT_LOG_ITEM_NAME_SHACKLE;
         }
 
         object[] IDescribableEventDefine.localizeLogItemNameArgs(IGame game, EventArg eventArg)

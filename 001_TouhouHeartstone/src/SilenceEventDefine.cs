@@ -40,7 +40,7 @@ namespace TouhouHeartstone
                 return;
             }
 
-            await THHCard.setProp(card, game, "silence", true);
+            await THHCard.setProp(card, game, CARD.SILENCE, true);
             await THHCard.removeAllBuffs(card, game);
             foreach (Effect effect in card.define.getEffects().Where(e => e is IPassiveEffect))
             {
@@ -103,7 +103,7 @@ namespace TouhouHeartstone
 
         string IDescribableEventDefine.localizeLogItemNameTemplate(IGame game, EventArg eventArg)
         {
-            return "封印";
+            return Translations.EVENT_LOG_ITEM_NAME_SEAL;
         }
 
         object[] IDescribableEventDefine.localizeLogItemNameArgs(IGame game, EventArg eventArg)

@@ -10,12 +10,12 @@ namespace TouhouHeartstone
     public class SpellDamageModifier : IntPropModifier
     {
         public SpellDamageModifier(int value) :
-            base("spellDamage", value)
+            base(DEFINE.SPELL_DAMAGE, value)
         {
         }
 
         public SpellDamageModifier(int value, bool isSet) :
-            base("spellDamage", value, isSet)
+            base(DEFINE.SPELL_DAMAGE, value, isSet)
         {
         }
 

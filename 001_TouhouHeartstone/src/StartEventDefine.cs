@@ -36,7 +36,7 @@ namespace TouhouHeartstone
                 await init.moveTo(game, init, player.getHand());
                 if (player != sortedPlayers[0])
                 {
-                    await player.getHand().add(game, game.createCard(game.getDefine(1, 148))); //给后手发一个幸运币
+                    await player.getHand().add(game, game.createCard(game.getDefine(1, ClassicCardID.LuckyCoin))); //给后手发一个幸运币
                     game.logger.logTrace($"由于后手行动{player}获得一张幸运币");
                     arg.setVar(VAR_START_HAND_DEFENSIVE, player.getHand().ToArray());
                 }

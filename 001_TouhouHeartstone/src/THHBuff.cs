@@ -14,7 +14,7 @@ namespace TouhouHeartstone
 
         public static bool isHiddenToVisible(this Buff buff)
         {
-            return buff.getProp<bool>("hiddenToVisible");
+            return buff.getProp<bool>(BUFF.HIDDEN_TO_VISIBLE);
         }
 
         public static Effect[] getActiveEffects(this Buff buff)

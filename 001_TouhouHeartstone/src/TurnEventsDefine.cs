@@ -50,7 +50,7 @@ namespace TouhouHeartstone
             cards.AddRange(player.getField());
             foreach (var i in cards)
             {
-                if (i.isFreeze(game) && !THHCard.hasKeyword(i, game, "permanentFrozen"))
+                if (i.isFreeze(game) && !THHCard.hasKeyword(i, game, KEYWORD.PERMANENT_FROZEN))
                 {
                     bool hasAttackTimesLeft = i.getMaxAttackTimes(game) - i.getAttackTimes(game) >= 1;
                     bool canAttack = i.isReady(game) || i.isCharge(game) || i.isMaster();
