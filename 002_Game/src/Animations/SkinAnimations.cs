@@ -63,8 +63,7 @@ namespace Game.Animations
 
         public override int GetHashCode() {
             // For cardPoolId 0 and id 5 this gives (527 + 0) * 31 + 5 = 16342.
-            int hash = (17 * 31 + cardPoolId.GetHashCode()) * 31 + id.GetHashCode();
-            return hash;
+            return (17 * 31 + cardPoolId.GetHashCode()) * 31 + id.GetHashCode();
         }
 
         #region Property/Reflection stuff
@@ -88,11 +87,9 @@ namespace Game.Animations
         {
             if (_propDict.ContainsKey(propName))
             {
-                object obj = _propDict[propName];
-                if (obj is T)
+                if (_propDict[propName] is T value)
                 {
-                    T convertedObj = (T)obj;
-                    return convertedObj;
+                    return value;
                 }
             }
             return default(T);
@@ -189,7 +186,7 @@ namespace Game.Animations
             newDef.isPersistent = this.isPersistent;
             newDef.type = this.type;
 
-            newDef._propDict = (Dictionary<string, object>)TouhouCardEngine.CollectionHelper.Clone(this._propDict);
+            newDef._propDict = TouhouCardEngine.CollectionHelper.Clone(this._propDict);
             return newDef;
         }
 
@@ -223,11 +220,11 @@ namespace Game.Animations
                 pos = parent.TransformPoint(pos);
             }
 
-            Vector3 worldDirec = prefab.transform.forward;
+            Vector3 worldDirection = prefab.transform.forward;
             if (parent != null) {
-                worldDirec = parent.TransformDirection(worldDirec);
+                worldDirection = parent.TransformDirection(worldDirection);
             }
-            Quaternion rotation = Quaternion.LookRotation(worldDirec);
+            Quaternion rotation = Quaternion.LookRotation(worldDirection);
             return UnityEngine.Object.Instantiate<TableEffect>(prefab, pos, rotation, parent);
         }
 
@@ -304,11 +301,10 @@ namespace Game.Animations
         {
             var positionType = isSource ? animRef.sourcePosition : animRef.targetPosition;
             var positionVar = isSource ? animRef.sourcePositionVarName : animRef.targetPositionVarName;
-            var triggerArg = effectArg;
 
             // The card owning the triggered effect comes from effectArg's define, which must
             // implement IEffectEventDefine, or the cast gives null and the call throws.
-            var card = (triggerArg.define as IEffectEventDefine).getCard(triggerArg);
+            var card = (effectArg.define as IEffectEventDefine).getCard(effectArg);
 
             // The owner is looked up lazily, only for the Player and Opponent cases.
             System.Func<Player> toPlayer = () => THHCard.getOwner(card);
@@ -348,9 +344,9 @@ namespace Game.Animations
                         if (arg == null) {
                             break;
                         }
-                        var card2 = arg.getVar<Card>(positionVar);
-                        if (card2 != null) {
-                            return card2.id;
+                        var namedCard = arg.getVar<Card>(positionVar);
+                        if (namedCard != null) {
+                            return namedCard.id;
                         }
                         arg = arg.parent as TouhouCardEngine.EventArg;
                     }

@@ -21,7 +21,7 @@ namespace Game.Animations
         public Vector3 hitOffset;
         public float hitDirectionOffset;
         public float maxLength;
-        public bool startDissovle => _startDissovle;
+        public bool startDissolve => _startDissolve;
 
         private ParticleSystem laserPS;
         private ParticleSystem[] Flash;
@@ -32,8 +32,8 @@ namespace Game.Animations
         private ParticleSystem.Particle[] particles;
         private Vector3[] particlesPositions;
 
-        private float dissovleTimer;
-        private bool _startDissovle;
+        private float dissolveTimer;
+        private bool _startDissolve;
 
         public void SetStartPoint(Vector3 position)
         {
@@ -48,7 +48,7 @@ namespace Game.Animations
         public void SetEndPoint(Vector3 position)
         {
             // Ignored once dissolving, so the beam keeps its last length and hit position.
-            if (laserMat == null || laserPS == null || _startDissovle)
+            if (laserMat == null || laserPS == null || _startDissolve)
                 return;
 
             position += hitOffset;
@@ -85,8 +85,8 @@ namespace Game.Animations
         {
             // Unparents the beam so it keeps its world placement while it dissolves.
             transform.parent = null;
-            dissovleTimer = 0f;
-            _startDissovle = true;
+            dissolveTimer = 0f;
+            _startDissolve = true;
             if (Flash != null && Hit != null)
             {
                 foreach (var hit in Hit)
@@ -115,11 +115,11 @@ namespace Game.Animations
 
         protected void Update()
         {
-            if (_startDissovle)
+            if (_startDissolve)
             {
-                dissovleTimer += Time.deltaTime;
+                dissolveTimer += Time.deltaTime;
                 // The dissolve value grows five units per second, for example 0.2 after 0.04 s.
-                laserMat.SetFloat("_Dissolve", dissovleTimer * 5f);
+                laserMat.SetFloat("_Dissolve", dissolveTimer * 5f);
             }
         }
 
@@ -132,8 +132,7 @@ namespace Game.Animations
             particles = new ParticleSystem.Particle[particleCount];
             for (var i = 0; i < particleCount; i++)
             {
-                particlesPositions[i] = (new Vector3(0, 0, 0)
-                                         + new Vector3(0, 0, i * 2 * laserScale));
+                particlesPositions[i] = new Vector3(0, 0, i * 2 * laserScale);
                 particles[i].position = particlesPositions[i];
                 particles[i].startSize3D = new Vector3(0.001f, 0.001f, 2 * laserScale);
                 particles[i].startColor = laserColor;
