@@ -42,7 +42,7 @@ namespace Game
       string category,
       string editorName,
       params string[] obsoleteNames)
-      : base(id, category, editorName, ((IEnumerable<string>) obsoleteNames).Append<string>(editorName).ToArray<string>())
+      : base(id, category, editorName, obsoleteNames.Append(editorName).ToArray())
     {
     }
   }

@@ -20,12 +20,12 @@ namespace Game
     /// </summary>
     public static int getEventTypeIndex(this IEnumerable<EventDefine> list, string eventName)
     {
-      int num = 0;
+      int index = 0;
       foreach (EventDefine eventDefine in list)
       {
         if (eventDefine.eventName == eventName)
-          return num;
-        ++num;
+          return index;
+        ++index;
       }
       return -1;
     }
@@ -34,9 +34,9 @@ namespace Game
     /// ElementAt throws when index is outside the list, including the -1 that getEventTypeIndex
     /// returns.
     /// </summary>
-    public static string getEventTypeNameByIndex(this IEnumerable<EventDefine> list, int index) => list.ElementAt<EventDefine>(index).eventName;
+    public static string getEventTypeNameByIndex(this IEnumerable<EventDefine> list, int index) => list.ElementAt(index).eventName;
 
-    public static string[] getEventTypeNames(this IEnumerable<EventDefine> list) => list.Select<EventDefine, string>((Func<EventDefine, string>) (e => e.eventName)).ToArray<string>();
+    public static string[] getEventTypeNames(this IEnumerable<EventDefine> list) => list.Select(e => e.eventName).ToArray();
 
     public static EventDefine FindEventDefine(
       this IEnumerable<EventDefine> list,
@@ -44,7 +44,7 @@ namespace Game
     {
       // Returns the first definition matching by current name or by an obsolete name, or null when
       // none matches.
-      return list.FirstOrDefault<EventDefine>((Func<EventDefine, bool>) (e => e.eventName == eventTypeName || e.obsoleteNames != null && ((IEnumerable<string>) e.obsoleteNames).Contains<string>(eventTypeName)));
+      return list.FirstOrDefault(e => e.eventName == eventTypeName || e.obsoleteNames != null && e.obsoleteNames.Contains(eventTypeName));
     }
 
     public static EventDefine FindEventDefine(
@@ -52,7 +52,7 @@ namespace Game
       EventReference eventRef)
     {
       // The card pool id must match, whether the name is the current one or an obsolete one.
-      return list.FirstOrDefault<EventDefine>((Func<EventDefine, bool>) (e => e.cardPoolId == eventRef.cardPoolId && (e.eventName == eventRef.eventName || e.obsoleteNames != null && ((IEnumerable<string>) e.obsoleteNames).Contains<string>(eventRef.eventName))));
+      return list.FirstOrDefault(e => e.cardPoolId == eventRef.cardPoolId && (e.eventName == eventRef.eventName || e.obsoleteNames != null && e.obsoleteNames.Contains(eventRef.eventName)));
     }
 
     public static EventTriggerTime getEventTriggerTimeByName(
@@ -61,11 +61,11 @@ namespace Game
     {
       // Both searches run in full, but a Before match wins over an After match even when they come
       // from different definitions; null is returned when neither matches.
-      EventDefine eventDefine1 = list.FirstOrDefault<EventDefine>((Func<EventDefine, bool>) (e => EventHelper.getNameBefore(e.eventName) == triggerTimeName || e.obsoleteNames != null && ((IEnumerable<string>) e.obsoleteNames).Any<string>((Func<string, bool>) (n => EventHelper.getNameBefore(n) == triggerTimeName))));
-      EventDefine eventDefine2 = list.FirstOrDefault<EventDefine>((Func<EventDefine, bool>) (e => EventHelper.getNameAfter(e.eventName) == triggerTimeName || e.obsoleteNames != null && ((IEnumerable<string>) e.obsoleteNames).Any<string>((Func<string, bool>) (n => EventHelper.getNameAfter(n) == triggerTimeName))));
-      if (eventDefine1 != null)
-        return new EventTriggerTime(eventDefine1, EventTriggerTimeType.Before);
-      return eventDefine2 != null ? new EventTriggerTime(eventDefine2, EventTriggerTimeType.After) : (EventTriggerTime) null;
+      EventDefine beforeDefine = list.FirstOrDefault(e => EventHelper.getNameBefore(e.eventName) == triggerTimeName || e.obsoleteNames != null && e.obsoleteNames.Any(n => EventHelper.getNameBefore(n) == triggerTimeName));
+      EventDefine afterDefine = list.FirstOrDefault(e => EventHelper.getNameAfter(e.eventName) == triggerTimeName || e.obsoleteNames != null && e.obsoleteNames.Any(n => EventHelper.getNameAfter(n) == triggerTimeName));
+      if (beforeDefine != null)
+        return new EventTriggerTime(beforeDefine, EventTriggerTimeType.Before);
+      return afterDefine != null ? new EventTriggerTime(afterDefine, EventTriggerTimeType.After) : null;
     }
 
     /// <summary>
@@ -89,7 +89,7 @@ namespace Game
     {
       EventManager eventManager = main.eventManager;
       // The translation is done by the main manager's eventManager, captured once before mapping.
-      return list.Select<EventDefine, string>((Func<EventDefine, string>) (e => eventManager.translateEventDefineNameForEditor(e))).ToArray<string>();
+      return list.Select(e => eventManager.translateEventDefineNameForEditor(e)).ToArray();
     }
 
     /// <summary>
@@ -99,17 +99,17 @@ namespace Game
       this IEnumerable<EventTriggerTime> list,
       EventTriggerTime triggerTime)
     {
-      int num = 0;
+      int index = 0;
       foreach (EventTriggerTime eventTriggerTime in list)
       {
         if (eventTriggerTime == triggerTime)
-          return num;
-        ++num;
+          return index;
+        ++index;
       }
       return -1;
     }
 
-    public static string[] getEventTriggerTimeNames(this IEnumerable<EventTriggerTime> list) => list.Select<EventTriggerTime, string>((Func<EventTriggerTime, string>) (e => e.getTimeName())).ToArray<string>();
+    public static string[] getEventTriggerTimeNames(this IEnumerable<EventTriggerTime> list) => list.Select(e => e.getTimeName()).ToArray();
 
     public static string[] getEventTriggerTimeNamesForEditor(
       this IEnumerable<EventTriggerTime> list,
@@ -118,7 +118,7 @@ namespace Game
       EventManager eventManager = main.eventManager;
       // Names come out in the same order as the list, so editor labels line up with
       // getEventTriggerTimeIndex positions.
-      return list.Select<EventTriggerTime, string>((Func<EventTriggerTime, string>) (e => eventManager.translateEventTriggerTimeNameForEditor(e))).ToArray<string>();
+      return list.Select(e => eventManager.translateEventTriggerTimeNameForEditor(e)).ToArray();
     }
   }
 }

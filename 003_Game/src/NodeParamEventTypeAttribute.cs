@@ -18,6 +18,6 @@ namespace Game
     /// <summary>
     /// The port metadata copies eventType from this attribute.
     /// </summary>
-    public override IPortMeta toPortMeta() => (IPortMeta) new EventTypePortMeta(this);
+    public override IPortMeta toPortMeta() => new EventTypePortMeta(this);
   }
 }

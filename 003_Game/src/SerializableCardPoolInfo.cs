@@ -61,11 +61,11 @@ namespace Game
             soundsDir = info.soundsDir;
 
             // Each translation entry is wrapped in its serializable form.
-            localizedStrings = info.localizedStrings.Count >= 0 ? info.localizedStrings.ConvertAll(r => new SerializableLocalizedString(r)) : null;
+            localizedStrings = info.localizedStrings.ConvertAll(r => new SerializableLocalizedString(r));
             // Sorting by base text with GBStringComparer keeps the saved order the same for the
             // same set of strings.
             localizedStrings?.Sort((a, b) => GBStringComparer.Default.Compare(a.value, b.value));
-            localizedResources = info.localizedResources.Count >= 0 ? info.localizedResources.ConvertAll(r => new SerializableLocalizedResource(r)) : null;
+            localizedResources = info.localizedResources.ConvertAll(r => new SerializableLocalizedResource(r));
             localizedResources?.Sort((a, b) => GBStringComparer.Default.Compare(a.value, b.value));
         }
 

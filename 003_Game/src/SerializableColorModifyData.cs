@@ -31,13 +31,13 @@ namespace Game
         {
         }
 
-        public SerializableColorModifyData(ColorModifyData colorTarget)
+        public SerializableColorModifyData(ColorModifyData colorModify)
         {
-            animationRef = colorTarget.animationRef;
-            targetIndex = colorTarget.targetIndex;
-            r = colorTarget.r;
-            g = colorTarget.g;
-            b = colorTarget.b;
+            animationRef = colorModify.animationRef;
+            targetIndex = colorModify.targetIndex;
+            r = colorModify.r;
+            g = colorModify.g;
+            b = colorModify.b;
         }
 
         public ColorModifyData deserialize()

@@ -79,13 +79,13 @@ namespace Game
     public class SerializableLocalizedResource : SerializableLocalizedObject<string>
     {
         public SerializableLocalizedResource() { }
-        public SerializableLocalizedResource(LocalizedResource str) : base(str) {}
+        public SerializableLocalizedResource(LocalizedResource resource) : base(resource) {}
 
         public LocalizedResource deserialize()
         {
-            LocalizedResource str = new LocalizedResource(value);
-            applyDeserialize(str);
-            return str;
+            LocalizedResource resource = new LocalizedResource(value);
+            applyDeserialize(resource);
+            return resource;
         }
     }
 }

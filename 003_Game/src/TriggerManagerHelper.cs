@@ -25,17 +25,17 @@ namespace Game
     {
       IEventArg[] recordedEvents = triggers.getRecordedEvents(false, false);
       List<EventArg> eventArgList = new List<EventArg>();
-      int num = 0;
+      int turnStarts = 0;
       for (int index = recordedEvents.Length - 1; index >= 0; --index)
       {
         if (recordedEvents[index] is EventArg eventArg)
         {
-          if (num >= nearer && num <= farther)
+          if (turnStarts >= nearer && turnStarts <= farther)
             eventArgList.Insert(0, eventArg);
-          if (num <= farther)
+          if (turnStarts <= farther)
           {
             if (eventArg.define is TurnStartEventDefine)
-              ++num;
+              ++turnStarts;
           }
           else
             break;
