@@ -37,14 +37,14 @@ namespace Game
         bool isEnd = false;
         ValueOutput port = node.getOutputPort<ValueOutput>("repeatTime");
         // Null when no condition is connected, which leaves the repeat cap as the only stop.
-        ValueOutput condOut = ((IEnumerable<ValueOutput>) condition?.node.getOutputPorts<ValueOutput>())?.FirstOrDefault<ValueOutput>();
+        ValueOutput condOut = condition?.node.getOutputPorts<ValueOutput>()?.FirstOrDefault();
         do
         {
           repeatTime++;
           isEnd = false;
           flow.EnterScope();
           // The count is 1-based, so the first pass sees repeatTime 1.
-          flow.setValue((IValuePort) port, (object) repeatTime, (FlowScope) null);
+          flow.setValue(port, repeatTime, null);
           await game.runActions(flow, action);
           if (condOut != null && await game.getValue<bool>(flow, condOut))
             isEnd = true;
@@ -74,19 +74,19 @@ namespace Game
         {
           repeatTime++;
           bool isEnd = false;
-          flow.setValue((IValuePort) port, (object) repeatTime, (FlowScope) null);
+          flow.setValue(port, repeatTime, null);
           FlowScope scope = flow.EnterScope();
-          EffectEditorLibrary.setScopeLooping(scope);
+          setScopeLooping(scope);
           await game.runActions(flow, action);
           // Read before ExitScope, while the scope is still the one the actions ran in.
-          int scopeLoopState = EffectEditorLibrary.getScopeLoopState(scope);
+          int scopeLoopState = getScopeLoopState(scope);
           flow.ExitScope();
           flow.EnterScope();
-          if (condition.outputPort != null && await condition.getValue(flow, (FlowScope) null))
+          if (condition.outputPort != null && await condition.getValue(flow, null))
             isEnd = true;
           flow.ExitScope();
-          // A loop state of 2 ends the loop at once, whatever the repeat cap or the condition say.
-          if (scopeLoopState == 2)
+          // A broken loop state ends the loop at once, whatever the repeat cap or the condition say.
+          if (scopeLoopState == SCOPE_LOOP_STATE_BROKEN)
             break;
           if (repeatTime >= maxRepeatTime || isEnd)
             break;
@@ -108,21 +108,21 @@ namespace Game
       List<Card> result = new List<Card>();
       if (cards != null)
       {
-        ValueOutput cardOut = ((IEnumerable<ValueOutput>) condition?.node.getOutputPorts<ValueOutput>())?.FirstOrDefault<ValueOutput>();
+        ValueOutput cardOut = condition?.node.getOutputPorts<ValueOutput>()?.FirstOrDefault();
         ValueOutput filteringCardOut = node.getOutputPort<ValueOutput>("filteringCard");
         for (int i = 0; i < cards.Length; ++i)
         {
-          bool flag = true;
+          bool keep = true;
           if (cardOut != null)
           {
             flow.EnterScope();
             // The current card goes to the "filteringCard" port inside the new scope, so the
             // condition graph evaluates against that card.
-            flow.setValue((IValuePort) filteringCardOut, (object) cards[i], (FlowScope) null);
-            flag = await game.getValue<bool>(flow, cardOut);
+            flow.setValue(filteringCardOut, cards[i], null);
+            keep = await game.getValue<bool>(flow, cardOut);
             flow.ExitScope();
           }
-          if (flag)
+          if (keep)
             result.Add(cards[i]);
         }
       }
@@ -142,19 +142,19 @@ namespace Game
     {
       Pile deck = THHPlayer.getDeck(card.owner);
       List<Card> result = new List<Card>();
-      ValueOutput cardOut = ((IEnumerable<ValueOutput>) condition?.node.getOutputPorts<ValueOutput>())?.FirstOrDefault<ValueOutput>();
+      ValueOutput cardOut = condition?.node.getOutputPorts<ValueOutput>()?.FirstOrDefault();
       ValueOutput filteringCardOut = node.getOutputPort<ValueOutput>("filteringCard");
       for (int i = 0; i < deck.count; ++i)
       {
-        bool flag = true;
+        bool keep = true;
         if (cardOut != null)
         {
           flow.EnterScope();
-          flow.setValue((IValuePort) filteringCardOut, (object) deck[i], (FlowScope) null);
-          flag = await game.getValue<bool>(flow, cardOut);
+          flow.setValue(filteringCardOut, deck[i], null);
+          keep = await game.getValue<bool>(flow, cardOut);
           flow.ExitScope();
         }
-        if (flag)
+        if (keep)
           result.Add(deck[i]);
       }
       return result.ToArray();
@@ -171,30 +171,27 @@ namespace Game
       Flow flow,
       CardEngine game)
     {
-      List<object> result1 = new List<object>();
-      List<object> rejected = new List<object>();
+      List<object> result = new List<object>();
       if (array != null)
       {
         ValueOutput filterOut = node.getOutputPort<ValueOutput>("element");
-        ValueOutput cardOut = ((IEnumerable<ValueOutput>) condition?.node.getOutputPorts<ValueOutput>())?.FirstOrDefault<ValueOutput>();
+        ValueOutput cardOut = condition?.node.getOutputPorts<ValueOutput>()?.FirstOrDefault();
         for (int i = 0; i < array.Length; ++i)
         {
-          object result2 = array.GetValue(i);
-          flow.setValue((IValuePort) filterOut, result2, (FlowScope) null);
-          bool flag = true;
+          object element = array[i];
+          flow.setValue(filterOut, element, null);
+          bool keep = true;
           if (cardOut != null)
           {
             flow.EnterScope();
-            flag = await game.getValue<bool>(flow, cardOut);
+            keep = await game.getValue<bool>(flow, cardOut);
             flow.ExitScope();
           }
-          if (flag)
-            result1.Add(result2);
-          else
-            rejected.Add(result2);
+          if (keep)
+            result.Add(element);
         }
       }
-      return result1.ToArray();
+      return result.ToArray();
     }
   }
 }
