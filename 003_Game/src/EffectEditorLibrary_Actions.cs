@@ -39,14 +39,14 @@ namespace Game
 
         private static void setScopeLooping(FlowScope scope)
         {
-            setScopeLoopState(scope, 1);
+            setScopeLoopState(scope, SCOPE_LOOP_STATE_LOOPING);
         }
 
         private static bool isScopeLooping(FlowScope scope)
         {
-            // Only state 1 counts: a scope already marked 2 or 3 is already stopping its
+            // Only the looping state counts: a scope already broken or continued is already stopping its
             // iteration, so breakLoop and continueLoop leave it alone.
-            return getScopeLoopState(scope) == 1;
+            return getScopeLoopState(scope) == SCOPE_LOOP_STATE_LOOPING;
         }
 
         private static void setOutParam(Flow flow, ActionNode node, string name, object value)
@@ -131,7 +131,7 @@ namespace Game
                 int state = getScopeLoopState(scope);
                 flow.ExitScope();
                 // For example, with count 5, a break during pass 2 leaves passes 3 to 5 unrun.
-                if (state == 2)
+                if (state == SCOPE_LOOP_STATE_BROKEN)
                     break;
             }
         }
@@ -170,9 +170,9 @@ namespace Game
             // the search stops there and does not go on to an outer loop.
             if (scope == null || !isScopeLooping(scope))
                 return;
-            // State 2 is read by forAction after the pass ends and stops the whole loop, while
+            // The broken state is read by forAction after the pass ends and stops the whole loop, while
             // terminate cuts off the rest of this pass.
-            setScopeLoopState(scope, 2);
+            setScopeLoopState(scope, SCOPE_LOOP_STATE_BROKEN);
             scope.terminate();
         }
 
@@ -189,9 +189,9 @@ namespace Game
             }
             if (scope == null || !isScopeLooping(scope))
                 return;
-            // State 3 ends only this pass: forAction treats it like a normal finish and continues
+            // The continued state ends only this pass: forAction treats it like a normal finish and continues
             // with the next iteration.
-            setScopeLoopState(scope, 3);
+            setScopeLoopState(scope, SCOPE_STATE_CONTINUED);
             scope.terminate();
         }
 
