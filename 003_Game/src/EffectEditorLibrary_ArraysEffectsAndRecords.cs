@@ -501,18 +501,18 @@ namespace Game
             [ANP("变量名")] EventVarName varName)
         {
             if (record == null) return null;
-            object var = record.getVar(varName);
+            object value = record.getVar(varName);
             // A CardState variable is not returned raw. A snapshot of its card is rolled back by
             // revertChanges to the recorded stateIndex, so the caller gets that snapshot rather
             // than the live card.
-            if (var is CardState cardState)
+            if (value is CardState cardState)
             {
                 var card = cardState.card;
                 var snapshot = game.snapshotCard(card);
                 game.triggers.revertChanges(snapshot, cardState.stateIndex);
                 return snapshot;
             }
-            return var;
+            return value;
         }
 
         [Obsolete]
@@ -601,7 +601,7 @@ namespace Game
                 var def = record.eventArg.define;
                 // The count goes up after the record has been kept, so a turn-start record is
                 // judged with the count of the newer records that come after it.
-                if (def is TurnStartEventDefine _)
+                if (def is TurnStartEventDefine)
                 {
                     curTurn++;
                 }

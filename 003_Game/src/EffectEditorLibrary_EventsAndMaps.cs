@@ -128,11 +128,10 @@ namespace Game
             {
                 return true;
             }
-            var e1 = eventArg.define;
-            var e2 = argRef;
+            var define = eventArg.define;
             // Two events are the same type when both cardPoolId and eventName match. For example,
             // the same eventName from a different card pool does not match.
-            if (e1.cardPoolId == e2.cardPoolId && e1.eventName == e2.eventName)
+            if (define.cardPoolId == argRef.cardPoolId && define.eventName == argRef.eventName)
             {
                 return true;
             }
@@ -191,7 +190,7 @@ namespace Game
 
         [THHActionMethod(108010, "事件", "获取事件重复次数")]
         [return: ActionNodeParam("重复次数")]
-        public static int setEventRepeatTime([ActionNodeParam("事件")]EventArg eventArg)
+        public static int getEventRepeatTime([ActionNodeParam("事件")]EventArg eventArg)
         {
             // A null event reads as zero repeats.
             if (eventArg is null)
@@ -246,12 +245,7 @@ namespace Game
             }
             // A parent that exists but is not an EventArg is reported as null, the same as having
             // no parent.
-            var parent = eventArg.parent as EventArg;
-            if (parent is null)
-            {
-                return null;
-            }
-            return parent;
+            return eventArg.parent as EventArg;
         }
 
         [THHActionMethod(108013, "事件", "获取事件的子事件")]

@@ -340,15 +340,15 @@ namespace Game
                 await game.runActions(flow, condition);
                 // The loop state is read before ExitScope, while the scope it was recorded on is
                 // still entered.
-                int continuedState = getScopeLoopState(flowScope);
+                int loopState = getScopeLoopState(flowScope);
                 // The element port's value is copied between the loop scope and flow.currentScope,
                 // and the condition result is read, before the scope is exited.
                 flow.variableScopesPool.copyValueRecursive(flowScope, flow.currentScope, elementPort);
                 bool conditionResult = flow.getValue<bool>(resultPort);
                 flow.ExitScope();
-                // A loop state of 2 stops the filter before the current element is added, even if
+                // A broken loop state stops the filter before the current element is added, even if
                 // its condition was true; elements already kept are still returned.
-                if (continuedState == 2)
+                if (loopState == SCOPE_LOOP_STATE_BROKEN)
                 {
                     break;
                 }
@@ -526,11 +526,11 @@ namespace Game
                 // pool is swapped in.
                 flow.setValue(elementPort, obj, null);
                 await game.runActions(flow, action);
-                int continuedState = getScopeLoopState(flowScope);
+                int loopState = getScopeLoopState(flowScope);
                 flow.ExitScope();
-                // State 2 breaks after the current element's actions have already run, and the
+                // A broken loop state breaks after the current element's actions have already run, and the
                 // remaining elements are skipped.
-                if (continuedState == 2)
+                if (loopState == SCOPE_LOOP_STATE_BROKEN)
                 {
                     break;
                 }
