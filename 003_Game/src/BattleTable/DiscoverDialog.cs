@@ -169,20 +169,20 @@ namespace Game.BattleTable
             _choiceTemplate.SetActive(false);
         }
 
-        private void onItemClickCallback(DiscoverItem card, PointerEventData pointer)
+        private void onItemClickCallback(DiscoverItem item, PointerEventData pointer)
         {
             // IndexOf gives -1 if the item is no longer in _choices.
-            onItemClicked?.Invoke(_choices.IndexOf(card));
+            onItemClicked?.Invoke(_choices.IndexOf(item));
         }
 
-        private void onItemPointerEnterCallback(DiscoverItem card, PointerEventData pointer)
+        private void onItemPointerEnterCallback(DiscoverItem item, PointerEventData pointer)
         {
-            onItemPointerEnter?.Invoke(_choices.IndexOf(card));
+            onItemPointerEnter?.Invoke(_choices.IndexOf(item));
         }
 
-        private void onItemPointerExitCallback(DiscoverItem card, PointerEventData pointer)
+        private void onItemPointerExitCallback(DiscoverItem item, PointerEventData pointer)
         {
-            onItemPointerExit?.Invoke(_choices.IndexOf(card));
+            onItemPointerExit?.Invoke(_choices.IndexOf(item));
         }
 
         private void onHideButtonClickCallback()

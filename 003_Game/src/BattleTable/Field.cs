@@ -104,16 +104,16 @@ namespace Game.BattleTable {
         /// to their new slots on later updateField calls.
         /// </summary>
         public Transform addPlaceHolder(int position) {
-            var ph = GameObject.Instantiate(_placeHolderTemplate, _placeHolderRoot).transform;
-            ph.gameObject.SetActive(true);
+            var placeHolder = GameObject.Instantiate(_placeHolderTemplate, _placeHolderRoot).transform;
+            placeHolder.gameObject.SetActive(true);
 
-            _placeHolders.Add(ph);
+            _placeHolders.Add(placeHolder);
             _placeHolderPositions.Add(position);
 
             var count = getItemCount();
-            ph.localPosition = getItemTargetPosition(position, count);
+            placeHolder.localPosition = getItemTargetPosition(position, count);
 
-            return ph;
+            return placeHolder;
         }
 
         /// <summary>
@@ -278,32 +278,32 @@ namespace Game.BattleTable {
         }
 
         /// <summary>
-        /// ii is the visual slot and advances only when something is placed. Example: servants A, B
+        /// slot is the visual slot and advances only when something is placed. Example: servants A, B
         /// and C, one placeholder at 1, preview at 2, none ignored. The count is 5, and the slots
         /// come out as A = 0, placeholder = 1, B = 2, preview = 3, C = 4.
         /// </summary>
         private void alignServants(float deltaTime) {
             var count = getItemCount();
-            var ii = 0;
+            var slot = 0;
 
             for (var i = 0; i < _servantList.Count; i++) {
                 for (var j = 0; j < _placeHolders.Count; j++) {
                     if (_placeHolderPositions[j] == i) {
-                        var phTrans = _placeHolders[j];
-                        updateItemTransform(phTrans, ii, count, deltaTime);
-                        ii++;
+                        var placeHolder = _placeHolders[j];
+                        updateItemTransform(placeHolder, slot, count, deltaTime);
+                        slot++;
                     }
                 }
 
                 if (i == _previewPosition) {
-                    updateItemTransform(_previewPlaceHolder, ii, count, deltaTime);
-                    ii++;
+                    updateItemTransform(_previewPlaceHolder, slot, count, deltaTime);
+                    slot++;
                 }
 
                 var servant = _servantList[i];
                 if (!_ignoreAlignServants.Contains(servant)) {
-                    updateItemTransform(servant.transform, ii, count, deltaTime);
-                    ii++;
+                    updateItemTransform(servant.transform, slot, count, deltaTime);
+                    slot++;
                 }
             }
         }
@@ -313,11 +313,11 @@ namespace Game.BattleTable {
         /// 60 fps, easing out near the target. With a deltaTime of 0.1 or more, MoveTowards lands
         /// exactly on the target.
         /// </summary>
-        private void updateItemTransform(Transform trans, int index, int count, float deltaTime) {
+        private void updateItemTransform(Transform itemTransform, int index, int count, float deltaTime) {
             var targetPos = getItemTargetPosition(index, count);
-            var magnitude = (targetPos - trans.transform.localPosition).magnitude;
-            trans.transform.localPosition =
-                Vector3.MoveTowards(trans.transform.localPosition, targetPos, magnitude * deltaTime * 10.0f);
+            var magnitude = (targetPos - itemTransform.localPosition).magnitude;
+            itemTransform.localPosition =
+                Vector3.MoveTowards(itemTransform.localPosition, targetPos, magnitude * deltaTime * 10.0f);
         }
 
         /// <summary>

@@ -18,13 +18,13 @@ namespace Game.BattleTable {
             _animator.SetBool("Expand", expand);
         }
 
-        public void setGem(int v) {
-            value = Mathf.Max(v, 0);
+        public void setGem(int gem) {
+            value = Mathf.Max(gem, 0);
             _gemText.text = $"{value}/{maxValue}";
         }
 
-        public void setMaxGem(int v) {
-            maxValue = Mathf.Max(v, 0);
+        public void setMaxGem(int maxGem) {
+            maxValue = Mathf.Max(maxGem, 0);
             _gemText.text = $"{value}/{maxValue}";
         }
     }

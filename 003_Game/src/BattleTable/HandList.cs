@@ -209,28 +209,28 @@ namespace Game.BattleTable {
             onBlockerClick?.Invoke(this);
         }
 
-        private void onHandItemClickCallback(HandItem servant, PointerEventData pointer) {
-            onHandItemClick?.Invoke(servant, this, pointer);
+        private void onHandItemClickCallback(HandItem hand, PointerEventData pointer) {
+            onHandItemClick?.Invoke(hand, this, pointer);
         }
 
-        private void onHandItemBeginDragCallback(HandItem servant, PointerEventData pointer) {
-            onHandItemBeginDrag?.Invoke(servant, this, pointer);
+        private void onHandItemBeginDragCallback(HandItem hand, PointerEventData pointer) {
+            onHandItemBeginDrag?.Invoke(hand, this, pointer);
         }
 
-        private void onHandItemDragCallback(HandItem servant, PointerEventData pointer) {
-            onHandItemDrag?.Invoke(servant, this, pointer);
+        private void onHandItemDragCallback(HandItem hand, PointerEventData pointer) {
+            onHandItemDrag?.Invoke(hand, this, pointer);
         }
 
-        private void onHandItemEndDragCallback(HandItem servant, PointerEventData pointer) {
-            onHandItemEndDrag?.Invoke(servant, this, pointer);
+        private void onHandItemEndDragCallback(HandItem hand, PointerEventData pointer) {
+            onHandItemEndDrag?.Invoke(hand, this, pointer);
         }
 
-        private void onHandItemPointerEnterCallback(HandItem servant, PointerEventData pointer) {
-            onHandItemPointerEnter?.Invoke(servant, this, pointer);
+        private void onHandItemPointerEnterCallback(HandItem hand, PointerEventData pointer) {
+            onHandItemPointerEnter?.Invoke(hand, this, pointer);
         }
 
-        private void onHandItemPointerExitCallback(HandItem servant, PointerEventData pointer) {
-            onHandItemPointerExit?.Invoke(servant, this, pointer);
+        private void onHandItemPointerExitCallback(HandItem hand, PointerEventData pointer) {
+            onHandItemPointerExit?.Invoke(hand, this, pointer);
         }
 
         /// <summary>
@@ -266,15 +266,14 @@ namespace Game.BattleTable {
         /// the pivot offset.
         /// </summary>
         private Vector3 getHandTargetLocalPosition(int position, int count) {
-            var rectTransform = _rectTransform;
-            var width = rectTransform?.rect.width ?? 10f;
+            var width = _rectTransform?.rect.width ?? 10f;
             var center = _rectTransform?.pivot.x ?? 0.5f;
 
-            var width2 = Mathf.Min((width - _maxHandWidth) / (count - 1), _maxHandWidth);
-            var totalWidth = width2 * (count - 1);
+            var spacing = Mathf.Min((width - _maxHandWidth) / (count - 1), _maxHandWidth);
+            var totalWidth = spacing * (count - 1);
             // The offset is width × (pivot.x − 0.5), which is zero for a centred pivot.
-            var rx = width * (center - 0.5f) + totalWidth * 0.5f - (position * width2);
-            return new Vector3(rx, position * _cardThickness, 0);
+            var x = width * (center - 0.5f) + totalWidth * 0.5f - (position * spacing);
+            return new Vector3(x, position * _cardThickness, 0);
         }
     }
 }

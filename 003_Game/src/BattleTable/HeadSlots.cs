@@ -139,29 +139,27 @@ namespace Game.BattleTable
         /// <param name="deltaTime">增量时间。</param>
         private void alignItems(float deltaTime)
         {
-            int index = 0;
             for (int i = 0; i < _itemList.Count; i++)
             {
                 var item = _itemList[i];
-                updateItemTransform(item.transform, index, deltaTime);
-                index++;
+                updateItemTransform(item.transform, i, deltaTime);
             }
         }
 
         /// <summary>
         /// 更新项变换。
         /// </summary>
-        /// <param name="trans">变换。</param>
+        /// <param name="itemTransform">变换。</param>
         /// <param name="index">项的Index。</param>
         /// <param name="deltaTime">增量时间。</param>
-        private void updateItemTransform(Transform trans, int index, float deltaTime)
+        private void updateItemTransform(Transform itemTransform, int index, float deltaTime)
         {
             var targetPosition = getItemTargetPosition(index);
-            var distance = (targetPosition - trans.transform.localPosition).magnitude;
+            var distance = (targetPosition - itemTransform.localPosition).magnitude;
             // The step is proportional to the remaining distance, which gives an ease-out. With
             // distance 2 and deltaTime 0.02, the item moves 0.4 and 1.6 remains. MoveTowards never
             // overshoots, so a deltaTime of 0.1 or more snaps the item onto its target.
-            trans.transform.localPosition = Vector3.MoveTowards(trans.transform.localPosition, targetPosition, distance * deltaTime * 10);
+            itemTransform.localPosition = Vector3.MoveTowards(itemTransform.localPosition, targetPosition, distance * deltaTime * 10);
         }
 
         /// <summary>

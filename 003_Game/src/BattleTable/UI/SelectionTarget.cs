@@ -55,9 +55,9 @@ namespace Game.BattleTable.UI
         /// </summary>
         private Vector3 getTargetPosition(int index)
         {
-            var sum = numbers.Count;
-            var amount = sum + 1;
-            var degrees = maxDegrees / amount * (index - (sum - 1) * 0.5f);
+            var count = numbers.Count;
+            var slots = count + 1;
+            var degrees = maxDegrees / slots * (index - (count - 1) * 0.5f);
             var rad = Mathf.Deg2Rad * degrees;
             var dir = new Vector3(Mathf.Sin(rad), 0, Mathf.Cos(rad));
             return dir * radius;
