@@ -110,13 +110,13 @@ namespace TouhouHeartstone
 
         public static Task<EventArg> doEvent(CardEngine game, Card card)
         {
-            var defineDeathEvent = game.getEventDefine<DeathEventDefine>();
-            var argDeathEvent = new EventArg(game, defineDeathEvent);
-            argDeathEvent.setVar(VAR_CARD, card);
-            argDeathEvent.setVar(VAR_PLAYER, THHCard.getOwner(card));
-            argDeathEvent.setVar(VAR_POSITION, card.pile.indexOf(card));
+            var define = game.getEventDefine<DeathEventDefine>();
+            var arg = new EventArg(game, define);
+            arg.setVar(VAR_CARD, card);
+            arg.setVar(VAR_PLAYER, THHCard.getOwner(card));
+            arg.setVar(VAR_POSITION, card.pile.indexOf(card));
 
-            return game.triggers.doEvent(argDeathEvent);
+            return game.triggers.doEvent(arg);
         }
 
         ICard ICardEventDefine.getCard(IEventArg arg)

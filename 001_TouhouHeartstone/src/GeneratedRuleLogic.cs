@@ -126,19 +126,19 @@ namespace TouhouHeartstone
         }
         public bool checkCondition(CardEngine game,IEventArg arg)
         {
-            var e = this.entryNode;
-            if(e != null)
+            var entry = this.entryNode;
+            if(entry != null)
             {
                 Flow flow = new Flow(new FlowEnv(game, null, null, arg));
-                var condPort = e.getTriggerCondtionValuePort();
+                var condPort = entry.getTriggerCondtionValuePort();
                 if (condPort == null || condPort.getConnectedOutputPort() == null)
                 {
                     return true;
                 }
-                var t = game.getValue<bool>(flow, condPort);
-                if (t.IsCompleted)
+                var task = game.getValue<bool>(flow, condPort);
+                if (task.IsCompleted)
                 {
-                    return t.Result;
+                    return task.Result;
                 }
                 else
                 {
@@ -149,12 +149,12 @@ namespace TouhouHeartstone
         }
         public Task execute(CardEngine game, IEventArg arg)
         {
-            var e = this.entryNode;
-            if (e != null)
+            var entry = this.entryNode;
+            if (entry != null)
             {
                 Flow flow = new Flow(new FlowEnv(game, null, null, arg));
 
-                return game.runActions(flow, e.getActionOutputPort());
+                return game.runActions(flow, entry.getActionOutputPort());
             }
             return Task.CompletedTask;
         }
@@ -195,18 +195,18 @@ namespace TouhouHeartstone
         }
         public Task execute(CardEngine game, Dictionary<string, object> arguments = null)
         {
-            var e = this.entryNode;
-            if(e != null)
+            var entry = this.entryNode;
+            if(entry != null)
             {
                 var flowEnv = new FlowEnv(game, null, null, null);
                 if(arguments != null){
-                    foreach(var p in arguments)
+                    foreach(var argument in arguments)
                     {
-                        flowEnv.SetArgument(p.Key, p.Value);
+                        flowEnv.SetArgument(argument.Key, argument.Value);
                     }
                 }
                 Flow flow = new Flow(flowEnv);
-                return game.runActions(flow, e.getActionOutputPort());
+                return game.runActions(flow, entry.getActionOutputPort());
             }
             return Task.CompletedTask;
         }

@@ -43,7 +43,7 @@ namespace TouhouHeartstone {
             var value = arg.getVar<int>(VAR_VALUE);
             var hit = new List<Card>();
             for (int i = 0; i < value; i++) {
-                var damage = await THHCard.damage(LinqHelper.random(cards.Where(c => (!THHCard.isDead(c, game, true, true))), game), game, source, 1);
+                var damage = await THHCard.damage(LinqHelper.random(cards.Where(c => !THHCard.isDead(c, game, true, true)), game), game, source, 1);
                 if (null != damage) {
                     var card = damage.getVar<Card>(VAR_CARD);
                     if (null != card)
