@@ -265,7 +265,7 @@ namespace Game
         /// <summary>
         /// 获取目标
         /// </summary>
-        [ObsoletedKeyMethod(-10, "玩家", "获取目标")]
+        [ObsoletedKeyMethod(ObsoletedActionDefineID.GetTarget, "玩家", "获取目标")]
         [System.Obsolete]
         [return: ActionNodeParam("目标卡牌")]
         public static Card getTarget(EventArg eventArg, [ActionNodeParam("目标名")] string targetName)
@@ -401,7 +401,7 @@ namespace Game
         /// <summary>
         /// 获取牌库中满足条件的卡牌
         /// </summary>
-        [ObsoletedKeyMethod(-6, "牌堆", "获取牌库中满足条件的卡牌")]
+        [ObsoletedKeyMethod(ObsoletedActionDefineID.GetCardsInDeckWithCondition, "牌堆", "获取牌库中满足条件的卡牌")]
         [return: ActionNodeParam("卡牌")]
         [System.Obsolete]
         public static async Task<Card[]> getCardsInDeckWithCondition(CardEngine game, Card card, Flow flow, ActionNode node, [ActionNodeParam("条件")] ControlInput condition)
@@ -430,7 +430,7 @@ namespace Game
         /// <summary>
         /// 过滤满足条件的卡牌
         /// </summary>
-        [ObsoletedKeyMethod(-7, "牌堆", "过滤满足条件的卡牌")]
+        [ObsoletedKeyMethod(ObsoletedActionDefineID.GetCardsWithCondition, "牌堆", "过滤满足条件的卡牌")]
         [return: ActionNodeParam("卡牌")]
         [System.Obsolete]
         public static async Task<Card[]> getCardsWithCondition(CardEngine game, Flow flow, ActionNode node
@@ -458,7 +458,7 @@ namespace Game
         /// <summary>
         /// 获取卡牌数量
         /// </summary>
-        [ObsoletedKeyMethod(-5, "牌堆", "获取卡牌数量")]
+        [ObsoletedKeyMethod(ObsoletedActionDefineID.GetCardsCount, "牌堆", "获取卡牌数量")]
         [return: ActionNodeParam("数量")]
         [System.Obsolete]
         public static int getCardsCount([ActionNodeParam("卡牌")] Card[] cards)
@@ -504,7 +504,7 @@ namespace Game
         /// 玩家牌堆是否发生改变 <br/>
         /// 仅在【牌变化时】的事件中生效
         /// </summary>
-        [ObsoletedKeyMethod(-13, "牌堆", "玩家牌堆是否发生改变")]
+        [ObsoletedKeyMethod(ObsoletedActionDefineID.IsPlayerPileChanged, "牌堆", "玩家牌堆是否发生改变")]
         [System.Obsolete]
         [return: ActionNodeParam("是否已改变")]
         public static bool isPlayerPileChanged(EventArg moveCardEvent, [ActionNodeParam("玩家")] Player player, [ActionNodeParam("牌堆名")] string pileName)
