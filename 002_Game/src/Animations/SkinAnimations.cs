@@ -225,7 +225,7 @@ namespace Game.Animations
                 worldDirection = parent.TransformDirection(worldDirection);
             }
             Quaternion rotation = Quaternion.LookRotation(worldDirection);
-            return UnityEngine.Object.Instantiate<TableEffect>(prefab, pos, rotation, parent);
+            return UnityEngine.Object.Instantiate(prefab, pos, rotation, parent);
         }
 
         public override ColorTargetGroup[] getColorTargetGroups()
